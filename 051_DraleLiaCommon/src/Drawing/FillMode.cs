@@ -1,0 +1,12 @@
+namespace DraleLia.Common.Drawing {
+    using System;
+
+    /// <summary>
+    /// Serializable, so keep the member order stable. Members choose tiling or stretching.
+    /// </summary>
+    [Serializable()]
+    public enum FillMode {
+	    Tile,
+	    Stretch
+	}
+}

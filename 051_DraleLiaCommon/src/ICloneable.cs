@@ -1,0 +1,8 @@
+namespace DraleLia.Common {
+    /// <summary>
+    /// Typed clone that returns T directly, with no cast from object.
+    /// </summary>
+    public interface ICloneable<T> {
+        T Clone();
+    }
+}

@@ -1,0 +1,21 @@
+namespace DraleLia.Effects.Displacement
+{
+    using System;
+
+    /// <summary>
+    /// Serialized by underlying value, so reordering members changes the meaning of stored data.
+    /// </summary>
+    [Serializable]
+    public enum MapOption
+    {
+        Red,
+        Green,
+        Blue,
+        Alpha,
+        RGB,
+        ARGB,
+        Hue,
+        Saturation,
+        Value
+    }
+}

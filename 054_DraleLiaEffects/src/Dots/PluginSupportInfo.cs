@@ -1,0 +1,36 @@
+using System;
+using System.Reflection;
+using PaintDotNet;
+
+namespace DraleLia.Effects.Dots
+{
+    public class PluginSupportInfo : IPluginSupportInfo
+    {
+        public string Author
+        {
+            get { return "DraleLia"; }
+        }
+
+        public string Copyright
+        {
+            // Indexing [0] requires the assembly to carry an AssemblyCopyrightAttribute.
+            get { return ((AssemblyCopyrightAttribute)GetType().Assembly.GetCustomAttributes(typeof(AssemblyCopyrightAttribute), false)[0]).Copyright; }
+        }
+
+        public string DisplayName
+        {
+            // Uses the same localized name as the effect's menu entry.
+            get { return Dots.StaticName; }
+        }
+
+        public Version Version
+        {
+            get { return new Version(1, 0); }
+        }
+
+        public Uri WebsiteUri
+        {
+            get { return new Uri("http://paintdotnet.forumer.com/viewtopic.php?f=16&t=22521"); }
+        }
+    }
+}

@@ -1,0 +1,128 @@
+using System;
+using System.IO;
+using System.Drawing;
+using ImageShackUpload.UploadSites;
+using System.Windows.Forms;
+using System.ComponentModel.Design;
+using PhotobucketNet;
+
+namespace ImageShackUpload.UploadSites
+{
+    public class PhotobucketAccountSettings
+    {
+        [StorageName("Reg code")]
+        public string RegCode { get; set; }
+
+    }
+
+    public class Photobucket : UploadMethod
+    {
+
+        public Photobucket()
+            : base("Photobucket", false, "http://www.photobucket.com/", typeof(PhotobucketAccountSettings))
+        {
+
+
+
+        }
+
+        /// <summary>
+        /// Checks once for PhotobucketNet.dll in the Effects folder under the current directory and
+        /// caches the result for all instances.
+        /// </summary>
+        public override bool Enabled()
+        {
+            if (!HasCalcEnabled)
+            {
+                string AppPath = Path.Combine(Environment.CurrentDirectory, "Effects");
+                string Location = Path.Combine(AppPath, "PhotobucketNet.dll");
+                HasCalcEnabled = true;
+                IsEnabled = File.Exists(Location);
+
+            }
+            return IsEnabled;
+        }
+        /// <summary>
+        /// Runs the browser login, then packs the five token fields into one "Reg code" string
+        /// joined by "-".
+        /// </summary>
+        public override object GetTokenMethod()
+        {
+            PhotobucketAccountSettings output = new PhotobucketAccountSettings();
+            PhotobucketNet.Photobucket photobucket = new PhotobucketNet.Photobucket(ApiKey, ApiSecret);
+            photobucket.LaunchUserLogin();
+            DialogResult dlgResult = MessageBox.Show("Press the button the web page tells you to.", "", MessageBoxButtons.OKCancel);
+            if (dlgResult != DialogResult.OK)
+            {
+                // On cancel, an empty setting list is returned instead of the settings object.
+                return new AccountSettingList();
+            }
+            UserToken userToken = photobucket.RequestUserToken();
+            // Splitting on "-" must give back exactly these five fields, so a value that itself
+            // contains "-" would shift the later fields.
+            output.RegCode = userToken.Token + "-"
+                + userToken.TokenSecret + "-"
+                + userToken.Username + "-"
+                + userToken.Subdomain + "-"
+                + userToken.UserHomeUrl;
+
+            
+            return output;
+        }
+
+        /// <summary>
+        /// Should return a value that can be sent to ParseResponse()
+        /// </summary>
+        public override string UploadImage(Image image, Profile token, UploadProgressEventHandler callback)
+        {
+
+            var photobucket = new PhotobucketNet.Photobucket(ApiKey, ApiSecret);
+            string regCode = token.AccountSettings["Reg code"].Value;
+            string[] regCodeBits = regCode.Split('-');
+            var userToken = new UserToken(regCodeBits[0], regCodeBits[1], regCodeBits[2], regCodeBits[3], regCodeBits[4]);
+            photobucket.UserToken = userToken;
+
+            // Every upload uses this same temp file, so two uploads at once would write over each
+            // other.
+            string fileToUpload = Path.Combine(Path.GetTempPath(), "yhsjjie.png");
+            image.Save(fileToUpload);
+            var resultFromUpload = photobucket.UploadMediaItemToBaseAlbum(MediaItem.CreateFromFile(userToken.Username, fileToUpload, MediaType.image));
+
+            try
+            {
+                File.Delete(fileToUpload);
+            }
+            catch
+            {
+            }
+
+            // Returns "pageUrl|directUrl", which ParseResponse splits on "|".
+            return resultFromUpload.BrowserUrl + "|" + resultFromUpload.Url;
+        }
+
+        /// <summary>
+        /// Parses the output of UploadImage.
+        /// </summary>
+        public override UploadedImage ParseResponse(string response)
+        {
+            string[] parts = response.Split('|');
+            return new UploadedImage()
+            {
+                Hyperlink = parts[0],
+                DirectLink = parts[1]
+            };
+
+
+
+        }
+
+        public const string ApiKey = "YOUR_API_KEY";
+        public const string ApiSecret = "YOUR_API_SECRET";
+        private static bool HasCalcEnabled;
+        private static bool IsEnabled;
+
+    }
+
+    
+
+}
