@@ -1,0 +1,90 @@
+// Stand-in for the host editor: the command line that lists, runs and configures the plug-ins.
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using PaintDotNet;
+using PaintDotNet.Effects;
+
+namespace PdnHost
+{
+    public static class Program
+    {
+        private const string Usage =
+            "PdnHost list\n" +
+            "PdnHost run \"<effect name>\" in.png out.png [Name=Value ...]\n" +
+            "PdnHost dialog \"<effect name>\" in.png out.png\n";
+
+        [STAThread]
+        public static int Main(string[] args)
+        {
+            try
+            {
+                switch (args.Length > 0 ? args[0] : "")
+                {
+                    case "list":
+                        List();
+                        return 0;
+                    case "run":
+                        if (args.Length < 4) break;
+                        Run(args[1], args[2], args[3], args.Skip(4).ToArray());
+                        return 0;
+                    case "dialog":
+                        if (args.Length < 4) break;
+                        return Dialog(args[1], args[2], args[3]);
+                }
+                Console.Error.Write(Usage);
+                return 2;
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine(e);
+                return 1;
+            }
+        }
+
+        private static void List()
+        {
+            foreach (Effect effect in PluginLoader.LoadEffects())
+            {
+                Console.WriteLine("effect\t{0}\t{1}\t{2}", effect.Name, effect.SubMenuName ?? "", effect.Category);
+            }
+        }
+
+        private static void Run(string name, string input, string output, string[] settings)
+        {
+            Effect effect = PluginLoader.FindEffect(name);
+            Surface source = EffectHost.LoadImage(input);
+            EffectConfigToken token = EffectHost.CreateToken(effect, source);
+            foreach (string setting in settings)
+            {
+                int eq = setting.IndexOf('=');
+                if (eq < 0)
+                {
+                    throw new ArgumentException("Expected Name=Value: " + setting);
+                }
+                EffectHost.SetValue(token, setting.Substring(0, eq), setting.Substring(eq + 1));
+            }
+            EffectHost.SaveImage(EffectHost.Render(effect, token, source), output);
+        }
+
+        // Shows the dialog; each token change renders the preview into the output file, OK renders it for good.
+        private static int Dialog(string name, string input, string output)
+        {
+            Effect effect = PluginLoader.FindEffect(name);
+            Surface source = EffectHost.LoadImage(input);
+            EffectConfigDialog dialog = EffectHost.CreateDialog(effect, source);
+            if (dialog == null)
+            {
+                Console.Error.WriteLine("\"{0}\" has no dialog", name);
+                return 1;
+            }
+            dialog.EffectTokenChanged += (s, e) => EffectHost.SaveImage(EffectHost.Render(effect, dialog.EffectToken, source), output);
+            if (dialog.ShowDialog() != DialogResult.OK)
+            {
+                return 1;
+            }
+            EffectHost.SaveImage(EffectHost.Render(effect, dialog.EffectToken, source), output);
+            return 0;
+        }
+    }
+}

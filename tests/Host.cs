@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using System.Linq;
+using PaintDotNet;
+using PaintDotNet.Effects;
+using PdnHost;
+
+namespace Tests
+{
+    /// <summary>Reaches the plug-ins as the host does: by menu name through PdnHost's loader and render path.</summary>
+    public static class Host
+    {
+        static Host()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "Plugins.slnx")))
+            {
+                dir = Path.GetDirectoryName(dir);
+            }
+            PluginLoader.HostDirectory = Path.Combine(dir, "bin");
+        }
+
+        public static Effect Effect(string name)
+        {
+            return PluginLoader.FindEffect(name);
+        }
+
+        public static Surface Image(int width, int height, Func<int, int, ColorBgra> pixel)
+        {
+            Surface s = new Surface(width, height);
+            for (int y = 0; y < height; ++y)
+                for (int x = 0; x < width; ++x)
+                    s[x, y] = pixel(x, y);
+            return s;
+        }
+
+        public static Surface Fill(int width, int height, ColorBgra color)
+        {
+            return Image(width, height, (x, y) => color);
+        }
+
+        /// <summary>As `PdnHost run`: the default token, changed by each "Name=Value", rendered over the image.</summary>
+        public static Surface Run(string effectName, Surface source, params string[] settings)
+        {
+            Effect effect = Effect(effectName);
+            return Render(effect, Token(effect, source, settings), source);
+        }
+
+        public static EffectConfigToken Token(Effect effect, Surface source, params string[] settings)
+        {
+            EffectConfigToken token = EffectHost.CreateToken(effect, source);
+            foreach (string s in settings)
+            {
+                int eq = s.IndexOf('=');
+                EffectHost.SetValue(token, s.Substring(0, eq), s.Substring(eq + 1));
+            }
+            return token;
+        }
+
+        public static Surface Render(Effect effect, EffectConfigToken token, Surface source, PdnRegion selection = null)
+        {
+            return EffectHost.Render(effect, token, source, selection);
+        }
+
+        public static string TempFile(string extension)
+        {
+            return Path.Combine(Path.GetTempPath(), "pdntest-" + Guid.NewGuid().ToString("N") + extension);
+        }
+
+        public static ColorBgra Bgra(int b, int g, int r, int a = 255)
+        {
+            return ColorBgra.FromBgra((byte)b, (byte)g, (byte)r, (byte)a);
+        }
+    }
+}
