@@ -53,7 +53,7 @@ namespace Anaglyph
             : base(StaticName, StaticIcon, StaticSubMenuName, EffectFlags.Configurable)
         {
 
-            opDesaturate = new Desaturate();
+            opDesaturate = new PaintDotNet.UnaryPixelOps.Desaturate();
         }
 
         // As part of the Effect base class, we need to override 

@@ -14,6 +14,18 @@ namespace PdnHost
         /// <summary>The folder that holds Effects/ and FileTypes/: the host's own folder unless set.</summary>
         public static string HostDirectory { get; set; } = Path.GetDirectoryName(typeof(PluginLoader).Assembly.Location);
 
+        // As the editor does, a library a plug-in needs is found beside the plug-ins, whatever
+        // version the reference asks for (a .resources file names System.Resources.Extensions 4.0.0.0).
+        static PluginLoader()
+        {
+            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
+            {
+                string file = new AssemblyName(e.Name).Name + ".dll";
+                return new[] { "Effects", "FileTypes" }.Select(f => Path.Combine(HostDirectory, f, file))
+                    .Where(File.Exists).Select(Assembly.LoadFrom).FirstOrDefault();
+            };
+        }
+
         public static IEnumerable<Assembly> LoadAssemblies(string folder)
         {
             string dir = Path.Combine(HostDirectory, folder);
