@@ -5,6 +5,10 @@ using PaintDotNet;
 using PaintDotNet.Effects;
 using PdnHost;
 
+// Making the token of most effects makes their dialog, and Mono's font lookup is not safe when
+// forms are made on several threads at once (fontconfig assertions kill the test host).
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     /// <summary>Reaches the plug-ins as the host does: by menu name through PdnHost's loader and render path.</summary>

@@ -84,6 +84,11 @@ namespace PaintDotNet.Effects
         {
         }
 
+        public Effect(string name, Image image, EffectFlags effectFlags)
+            : this(name, image, null, effectFlags)
+        {
+        }
+
         public Effect(string name, Image image, string subMenuName, bool isConfigurable)
             : this(name, image, subMenuName, isConfigurable ? EffectFlags.Configurable : EffectFlags.None)
         {

@@ -96,6 +96,11 @@ namespace PaintDotNet
             return GetPointAddressUnchecked(x, y);
         }
 
+        public ColorBgra GetPoint(int x, int y)
+        {
+            return this[x, y];
+        }
+
         public ColorBgra GetPointUnchecked(int x, int y)
         {
             return *GetPointAddressUnchecked(x, y);

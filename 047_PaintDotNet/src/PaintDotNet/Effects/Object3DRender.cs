@@ -149,8 +149,8 @@ namespace PaintDotNet.Effects
 
                         if (ray.IntersectsSphere(new Vector3D(0, 0, 0), sphereRad, ref ix))
                         {
-                            // texture co-ordinates for sphere
-                            float u1 = (float)((Math.Atan((double)(ix.Z / ix.X)) + (Math.PI / 2)) / Math.PI);
+                            // texture co-ordinates for sphere: u goes once around the Y axis
+                            float u1 = (float)((Math.Atan2((double)ix.Z, (double)ix.X) + Math.PI) / (2 * Math.PI));
                             // v is 0 at the top pole and 1 at the bottom pole.
                             float v1 = (float)(Math.Acos((double)(ix.Y / ix.Length)) / Math.PI);
 

@@ -205,12 +205,12 @@ namespace TELSABEX.Controls
             Vector2D center = new Vector2D(w / 2.0f, h / 2.0f);
 
             Vector2D TLine = new Vector2D(1, 0);
-            TLine.Rotate(lowerHue);
+            TLine.Rotate(-lowerHue);
             // Radial line at each hue bound, running from the lower saturation radius to the upper
-            // saturation radius.
+            // saturation radius. Screen y runs down, so the angles are negated, as for the arcs.
             e.Graphics.DrawLine(pen, VecToPt(center + TLine * (w / 2.0f) * this.m_lowerSat), VecToPt(center + TLine * (w / 2.0f) * this.m_upperSat));
             Vector2D BLine = new Vector2D(1, 0);
-            BLine.Rotate(upperHue);
+            BLine.Rotate(-upperHue);
             e.Graphics.DrawLine(pen, VecToPt(center + BLine * (w / 2.0f) * this.m_lowerSat), VecToPt(center + BLine * (w / 2.0f) * this.m_upperSat));
 
             if (this.m_lowerSat != 0 || this.m_upperSat != 0)
