@@ -94,6 +94,25 @@ namespace Tests
         }
 
         [Fact]
+        public void AlphaMap_RunsFromPngFileToPngFile()
+        {
+            // As `PdnHost run`: a palette PNG is loaded, rendered and saved, then read back.
+            string input = TempFile(".png"), output = TempFile(".png");
+            using (Bitmap b = new Bitmap(2, 1, PixelFormat.Format32bppArgb))
+            {
+                b.SetPixel(0, 0, Color.FromArgb(90, 10, 20, 30));
+                b.SetPixel(1, 0, Color.FromArgb(255, 200, 100, 0));
+                b.Save(input, ImageFormat.Png);
+            }
+            Surface src = PdnHost.EffectHost.LoadImage(input);
+            Assert.Equal(Bgra(30, 20, 10, 90), src[0, 0]);
+            PdnHost.EffectHost.SaveImage(Run("AlphaMap", src, "Amount1=Amount1Option3"), output);
+            Surface dst = PdnHost.EffectHost.LoadImage(output);
+            Assert.Equal(Bgra(30, 20, 10, 20), dst[0, 0]);
+            Assert.Equal(Bgra(0, 100, 200, 100), dst[1, 0]);
+        }
+
+        [Fact]
         public void AlphaMap_FourModes()
         {
             Surface src = Fill(1, 1, Bgra(30, 60, 90, 40));

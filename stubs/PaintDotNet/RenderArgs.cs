@@ -1,6 +1,7 @@
 // Stand-in for the host editor's API: the surface an effect reads or writes, with a GDI+ view of it.
 using System;
 using System.Drawing;
+using System.Drawing.Imaging;
 
 namespace PaintDotNet
 {
@@ -27,7 +28,10 @@ namespace PaintDotNet
             {
                 if (bitmap == null)
                 {
-                    bitmap = surface.CreateAliasedBitmap();
+                    // Premultiplied, so that Mono's GDI+ draws straight into the surface's memory
+                    // (for straight ARGB it draws into a copy that never reaches the surface).
+                    // Opaque pixels are the same either way.
+                    bitmap = new Bitmap(surface.Width, surface.Height, surface.Stride, PixelFormat.Format32bppPArgb, surface.Scan0Pointer);
                 }
                 return bitmap;
             }

@@ -227,22 +227,26 @@ namespace PaintDotNet
         public static Surface CopyFromBitmap(Bitmap bitmap)
         {
             Surface surface = new Surface(bitmap.Width, bitmap.Height);
-            using (Bitmap alias = surface.CreateAliasedBitmap())
-            using (Graphics g = Graphics.FromImage(alias))
-            {
-                g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
-                g.DrawImage(bitmap, new Rectangle(0, 0, bitmap.Width, bitmap.Height));
-            }
+            surface.CopyFromBitmap(bitmap);
             return surface;
         }
 
+        /// <summary>Copies an image's pixels (as 32-bit BGRA) into the top left of this surface.</summary>
         public void CopyFromBitmap(Image image)
         {
-            using (Bitmap alias = CreateAliasedBitmap())
-            using (Graphics g = Graphics.FromImage(alias))
+            Bitmap bitmap = image as Bitmap ?? new Bitmap(image);
+            Rectangle rect = Rectangle.Intersect(new Rectangle(0, 0, bitmap.Width, bitmap.Height), Bounds);
+            BitmapData data = bitmap.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+            try
             {
-                g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
-                g.DrawImage(image, new Rectangle(0, 0, image.Width, image.Height));
+                for (int y = 0; y < rect.Height; ++y)
+                {
+                    Buffer.MemoryCopy((byte*)data.Scan0 + (long)y * data.Stride, GetRowAddressUnchecked(y), rect.Width * 4L, rect.Width * 4L);
+                }
+            }
+            finally
+            {
+                bitmap.UnlockBits(data);
             }
         }
 
