@@ -236,8 +236,7 @@ namespace PaintDotNet
             return surface;
         }
 
-        // Copied through LockBits: under Mono, GDI+ drawing onto a bitmap over outside memory
-        // (an aliased bitmap) does not reach that memory.
+        /// <summary>Copies an image's pixels (as 32-bit BGRA) into the top left of this surface.</summary>
         public void CopyFromBitmap(Image image)
         {
             Bitmap bitmap = image as Bitmap ?? new Bitmap(image);
@@ -253,10 +252,6 @@ namespace PaintDotNet
             finally
             {
                 bitmap.UnlockBits(data);
-                if (bitmap != image)
-                {
-                    bitmap.Dispose();
-                }
             }
         }
 
