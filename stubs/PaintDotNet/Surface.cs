@@ -227,22 +227,21 @@ namespace PaintDotNet
         public static Surface CopyFromBitmap(Bitmap bitmap)
         {
             Surface surface = new Surface(bitmap.Width, bitmap.Height);
-            using (Bitmap alias = surface.CreateAliasedBitmap())
-            using (Graphics g = Graphics.FromImage(alias))
-            {
-                g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
-                g.DrawImage(bitmap, new Rectangle(0, 0, bitmap.Width, bitmap.Height));
-            }
+            surface.CopyFromBitmap((Image)bitmap);
             return surface;
         }
 
         public void CopyFromBitmap(Image image)
         {
             using (Bitmap alias = CreateAliasedBitmap())
-            using (Graphics g = Graphics.FromImage(alias))
             {
-                g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
-                g.DrawImage(image, new Rectangle(0, 0, image.Width, image.Height));
+                using (Graphics g = Graphics.FromImage(alias))
+                {
+                    g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
+                    g.DrawImage(image, new Rectangle(0, 0, image.Width, image.Height));
+                }
+                // Under Mono, libgdiplus draws into a buffer of its own; LockBits writes it back here.
+                alias.UnlockBits(alias.LockBits(Bounds, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb));
             }
         }
 

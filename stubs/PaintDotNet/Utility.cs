@@ -1,5 +1,6 @@
 // Stand-in for the host editor's API: the small maths helpers the plug-ins call.
 using System;
+using System.Windows.Forms;
 
 namespace PaintDotNet
 {
@@ -33,6 +34,23 @@ namespace PaintDotNet
         public static byte ClampToByte(double x)
         {
             return (byte)(x < 0 ? 0 : (x > 255 ? 255 : x));
+        }
+
+        /// <summary>Puts a number typed past the up-down's range back to the nearest end of it.</summary>
+        public static void ClipNumericUpDown(NumericUpDown upDown)
+        {
+            decimal value;
+            if (decimal.TryParse(upDown.Text, out value) && (value < upDown.Minimum || value > upDown.Maximum))
+            {
+                upDown.Text = (value < upDown.Minimum ? upDown.Minimum : upDown.Maximum).ToString();
+            }
+        }
+
+        /// <summary>Whether the up-down's text is a number within its range.</summary>
+        public static bool CheckNumericUpDown(NumericUpDown upDown)
+        {
+            decimal value;
+            return decimal.TryParse(upDown.Text, out value) && value >= upDown.Minimum && value <= upDown.Maximum;
         }
     }
 }

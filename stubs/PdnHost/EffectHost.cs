@@ -124,6 +124,8 @@ namespace PdnHost
         public static Surface Render(Effect effect, EffectConfigToken token, Surface source, PdnRegion selection = null)
         {
             Surface dst = source.Clone();
+            // As in the editor, the render gets a copy of the token, so later edits don't reach it.
+            token = token == null ? null : (EffectConfigToken)token.Clone();
             effect.EnvironmentParameters = Environment(source, selection);
             using (RenderArgs dstArgs = new RenderArgs(dst))
             using (RenderArgs srcArgs = new RenderArgs(source))

@@ -2,6 +2,7 @@
 // the editor does (every Effect subclass with a public parameterless constructor).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -13,6 +14,21 @@ namespace PdnHost
     {
         /// <summary>The folder that holds Effects/ and FileTypes/: the host's own folder unless set.</summary>
         public static string HostDirectory { get; set; } = Path.GetDirectoryName(typeof(PluginLoader).Assembly.Location);
+
+        static PluginLoader()
+        {
+            // The editor runs in a UI language of its own (this stand-in's is English), which the
+            // plug-ins read for their texts.
+            CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.GetCultureInfo("en-US");
+            // As in the editor, the libraries a plug-in brings (whatever version it asks for) are
+            // found beside it.
+            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
+            {
+                string file = new AssemblyName(e.Name).Name + ".dll";
+                return new[] { "Effects", "FileTypes" }.Select(folder => Path.Combine(HostDirectory, folder, file))
+                    .Where(File.Exists).Select(Assembly.LoadFrom).FirstOrDefault();
+            };
+        }
 
         public static IEnumerable<Assembly> LoadAssemblies(string folder)
         {
