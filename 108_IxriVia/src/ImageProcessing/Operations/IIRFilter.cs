@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using IxriVia.Expressions;
+using IxriVia.ImageProcessing.Filters;
 using IxriVia.ImageProcessing;
 
 namespace IxriVia.ImageProcessing.Operations
@@ -71,6 +71,12 @@ namespace IxriVia.ImageProcessing.Operations
             ApplyToPlane(plane, plane);
         }
 
+        protected override void ApplyToPlane(BitmapPlane srcPlane, BitmapPlane dstPlane)
+        {
+            if (dstPlane != srcPlane)
+                dstPlane.Assign(srcPlane);
+            IIRFilters.Smooth(dstPlane, FilterSize);
+        }
     }
 
     public class IIRHighpassOperation : InPlaceBitmapOperation
@@ -91,5 +97,17 @@ namespace IxriVia.ImageProcessing.Operations
 
         }
 
+        /// <summary>
+        /// (source - smoothed source) * Scale + Bias.
+        /// </summary>
+        protected override void ApplyToPlane(BitmapPlane srcPlane, BitmapPlane dstPlane)
+        {
+            var smooth = new BitmapPlane(srcPlane);
+            IIRFilters.Smooth(smooth, FilterSize);
+            if (dstPlane != srcPlane)
+                dstPlane.Assign(srcPlane);
+            for (int i = 0; i < dstPlane.Pixels.Length; i++)
+                dstPlane.Pixels[i] = (dstPlane.Pixels[i] - smooth.Pixels[i]) * Scale + Bias;
+        }
     }
 }

@@ -46,5 +46,25 @@ namespace IxriVia.ImageProcessing.Operations
             // Runs only after the resized texture is ready in _texture.
             base.Apply();
         }
+
+        /// <summary>
+        /// Adds Amplitude times the texture's slope toward (DX, DY): texture(x, y) minus
+        /// texture(x + DX, y + DY), the neighbour held at the texture edge. Each plane uses the
+        /// texture plane of its index, or the last one for a gray texture.
+        /// </summary>
+        protected override void ApplyToPlane(BitmapPlane srcPlane, BitmapPlane dstPlane, int planeIndex)
+        {
+            var texture = _texture.Planes[System.Math.Min(planeIndex, _texture.PlaneCount - 1)];
+            dstPlane.New(srcPlane.Width, srcPlane.Height);
+            for (int y = 0; y < srcPlane.Height; y++)
+            {
+                int yShift = System.Math.Max(0, System.Math.Min(srcPlane.Height - 1, y + DY));
+                for (int x = 0; x < srcPlane.Width; x++)
+                {
+                    int xShift = System.Math.Max(0, System.Math.Min(srcPlane.Width - 1, x + DX));
+                    dstPlane[x, y] = srcPlane[x, y] + Amplitude * (texture[x, y] - texture[xShift, yShift]);
+                }
+            }
+        }
     }
 }

@@ -1,4 +1,5 @@
 using IxriVia.Utilities.GUI;
+using PaintDotNet;
 using PaintDotNet.Effects;
 using System;
 using System.Drawing;
@@ -41,5 +42,19 @@ namespace IxriVia.Paint.Net.Plugins.IncreaseLocalContrast
         }
 
         private EffectOperation _effectOperation;
+
+        /// <summary>
+        /// The operation runs on the whole source once per source and settings; each call copies
+        /// its rectangles of the result.
+        /// </summary>
+        public override void Render(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs, Rectangle[] rois, int startIndex, int length)
+        {
+            if (_effectOperation == null)
+            {
+                _effectOperation = new EffectOperation();
+            }
+            _effectOperation.CheckParams((EffectPluginConfigToken)parameters, srcArgs.Bitmap);
+            PlanarBitmapRender.Render(_effectOperation.Result, dstArgs, srcArgs, rois, startIndex, length);
+        }
     }
 }
