@@ -9,6 +9,7 @@ namespace IxriVia.Paint.Net.Plugins.IncreaseLocalContrast
     {
         private NumericUpDown _filterSize;
         private NumericUpDown _maxContrast;
+        private bool _initializing;
 
         public EffectPluginConfigDialog()
         {
@@ -22,7 +23,10 @@ namespace IxriVia.Paint.Net.Plugins.IncreaseLocalContrast
 
         private void Changed(object sender, EventArgs e)
         {
-            FinishTokenUpdate();
+            if (!_initializing)
+            {
+                FinishTokenUpdate();
+            }
         }
 
         protected override void InitialInitToken()
@@ -35,8 +39,10 @@ namespace IxriVia.Paint.Net.Plugins.IncreaseLocalContrast
             var token = (EffectPluginConfigToken)effectToken;
             if (_filterSize != null)
             {
+                _initializing = true;
                 _filterSize.Value = (decimal)(token.FilterSize * 100);
                 _maxContrast.Value = (decimal)(token.MaxContrast * 100);
+                _initializing = false;
             }
         }
 
