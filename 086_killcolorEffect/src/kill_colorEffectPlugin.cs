@@ -409,11 +409,11 @@ namespace kill_colorEffect
 				double dy = y - iy;
 				// Blends the four neighbouring cache cells by the fractional offsets dx and dy.
 				// The padded row and column make ix+1 and iy+1 valid at the image edge.
-				l = (cache_l[ix + iy * w] * dx * dy) + (cache_l[ix + 1 + iy * w] * (1.0 - dx) * dy) + (cache_l[ix + (iy + 1) * w] * dx * (1.0 - dy)) + (cache_l[ix + 1 + (iy + 1) * w] * (1.0 - dx) * (1.0 - dy));
-				a = (cache_a[ix + iy * w] * dx * dy) + (cache_a[ix + 1 + iy * w] * (1.0 - dx) * dy) + (cache_a[ix + (iy + 1) * w] * dx * (1.0 - dy)) + (cache_a[ix + 1 + (iy + 1) * w] * (1.0 - dx) * (1.0 - dy));
-				b = (cache_b[ix + iy * w] * dx * dy) + (cache_b[ix + 1 + iy * w] * (1.0 - dx) * dy) + (cache_b[ix + (iy + 1) * w] * dx * (1.0 - dy)) + (cache_b[ix + 1 + (iy + 1) * w] * (1.0 - dx) * (1.0 - dy));
+				l = (cache_l[ix + iy * w] * (1.0 - dx) * (1.0 - dy)) + (cache_l[ix + 1 + iy * w] * dx * (1.0 - dy)) + (cache_l[ix + (iy + 1) * w] * (1.0 - dx) * dy) + (cache_l[ix + 1 + (iy + 1) * w] * dx * dy);
+				a = (cache_a[ix + iy * w] * (1.0 - dx) * (1.0 - dy)) + (cache_a[ix + 1 + iy * w] * dx * (1.0 - dy)) + (cache_a[ix + (iy + 1) * w] * (1.0 - dx) * dy) + (cache_a[ix + 1 + (iy + 1) * w] * dx * dy);
+				b = (cache_b[ix + iy * w] * (1.0 - dx) * (1.0 - dy)) + (cache_b[ix + 1 + iy * w] * dx * (1.0 - dy)) + (cache_b[ix + (iy + 1) * w] * (1.0 - dx) * dy) + (cache_b[ix + 1 + (iy + 1) * w] * dx * dy);
 				// Clamped to 0..255 before the byte cast.
-				alpha= (byte)Math.Min(255.0,Math.Max(0.0,cache_alpha[ix + iy * w] * dx * dy + cache_alpha[ix + 1 + iy * w] * (1.0 - dx) * dy + cache_alpha[ix + (iy + 1) * w] * dx * (1.0 - dy) + cache_alpha[ix + 1 + (iy + 1) * w] * (1.0 - dx) * (1.0 - dy)));
+				alpha= (byte)Math.Min(255.0,Math.Max(0.0,cache_alpha[ix + iy * w] * (1.0 - dx) * (1.0 - dy) + cache_alpha[ix + 1 + iy * w] * dx * (1.0 - dy) + cache_alpha[ix + (iy + 1) * w] * (1.0 - dx) * dy + cache_alpha[ix + 1 + (iy + 1) * w] * dx * dy));
 			}
 			else if (Amount12)
 			{
@@ -440,9 +440,9 @@ namespace kill_colorEffect
 				rgbtolab(src[(ix < w) ? ix + 1 : w, iy], out l2, out a2, out b2);
 				rgbtolab(src[ix, (iy < h) ? iy + 1 : h], out l3, out a3, out b3);
 				rgbtolab(src[(ix < w) ? ix + 1 : w, (iy < h) ? iy + 1 : h], out l4, out a4, out b4);
-				l = (l1 * dx * dy) + (l2 * (1.0 - dx) * dy) + (l3 * dx * (1.0 - dy)) + (l4 * (1.0 - dx) * (1.0 - dy));
-				a = (a1 * dx * dy) + (a2 * (1.0 - dx) * dy) + (a3 * dx * (1.0 - dy)) + (a4 * (1.0 - dx) * (1.0 - dy));
-				b = (b1 * dx * dy) + (b2 * (1.0 - dx) * dy) + (b3 * dx * (1.0 - dy)) + (b4 * (1.0 - dx) * (1.0 - dy));
+				l = (l1 * (1.0 - dx) * (1.0 - dy)) + (l2 * dx * (1.0 - dy)) + (l3 * (1.0 - dx) * dy) + (l4 * dx * dy);
+				a = (a1 * (1.0 - dx) * (1.0 - dy)) + (a2 * dx * (1.0 - dy)) + (a3 * (1.0 - dx) * dy) + (a4 * dx * dy);
+				b = (b1 * (1.0 - dx) * (1.0 - dy)) + (b2 * dx * (1.0 - dy)) + (b3 * (1.0 - dx) * dy) + (b4 * dx * dy);
 				alpha = src.GetBilinearSample(x,y).A;
 			}
 		}

@@ -28,7 +28,7 @@ namespace PixelatedFrame {
 
 	public class EffectPlugin : Effect{
 
-		public EffectPlugin() : base(StaticName,StaticIcon,StaticSubMenuName,EffectFlags.SingleThreaded) {
+		public EffectPlugin() : base(StaticName,StaticIcon,StaticSubMenuName,EffectFlags.Configurable | EffectFlags.SingleThreaded) {
 		}
 
 		public static string StaticName {
@@ -88,8 +88,8 @@ namespace PixelatedFrame {
 						// 40 columns.
 						if(k/xPercent < token.FrameSize ||
 							j/yPercent < token.FrameSize ||
-							(dstArgs.Width-k)/xPercent < token.FrameSize ||
-								(dstArgs.Height-j)/yPercent < token.FrameSize){
+							(dstArgs.Width-1-k)/xPercent < token.FrameSize ||
+								(dstArgs.Height-1-j)/yPercent < token.FrameSize){
 							ColorBgra color = new ColorBgra();
 							color = ColorBgra.FromColor(temp2.GetPixel(k,j));
 							dstArgs.Surface[k,j] = color;

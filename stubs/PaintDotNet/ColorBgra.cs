@@ -44,6 +44,16 @@ namespace PaintDotNet
             return c;
         }
 
+        public static ColorBgra FromOpaqueInt32(int color)
+        {
+            return FromUInt32((uint)color | 0xff000000);
+        }
+
+        public static int ToOpaqueInt32(ColorBgra color)
+        {
+            return (int)(color.Bgra & 0xffffff);
+        }
+
         public static ColorBgra FromColor(Color c)
         {
             return FromBgra(c.B, c.G, c.R, c.A);

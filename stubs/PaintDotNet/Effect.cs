@@ -1,11 +1,21 @@
 // Stand-in for the host editor's API: the effect base class and what the host hands an effect.
 using System;
 using System.Drawing;
+using System.Windows.Forms;
 
 namespace PaintDotNet.Effects
 {
     [Flags]
     public enum EffectFlags
+    {
+        None = 0,
+        Configurable = 1,
+        SingleThreaded = 2
+    }
+
+    /// <summary>How the host runs an effect (older form of EffectFlags).</summary>
+    [Flags]
+    public enum EffectDirectives
     {
         None = 0,
         Configurable = 1,
@@ -86,6 +96,16 @@ namespace PaintDotNet.Effects
 
         public Effect(string name, Image image, string subMenuName, bool isConfigurable)
             : this(name, image, subMenuName, isConfigurable ? EffectFlags.Configurable : EffectFlags.None)
+        {
+        }
+
+        public Effect(string name, Image image, string subMenuName, EffectDirectives directives, bool isConfigurable)
+            : this(name, image, subMenuName, (EffectFlags)directives | (isConfigurable ? EffectFlags.Configurable : EffectFlags.None))
+        {
+        }
+
+        public Effect(string name, Image image, Keys shortcutKeys, string subMenuName, EffectDirectives directives, bool isConfigurable)
+            : this(name, image, subMenuName, directives, isConfigurable)
         {
         }
 

@@ -92,16 +92,17 @@ namespace PaintDotNet.Effects
             return new PropertyBasedEffectConfigDialog(props, configUI, (string)windowProps[ControlInfoPropertyNames.WindowTitle].Value);
         }
 
+        // The token and both surfaces are set before the plug-in's OnSetRenderInfo, which may read them.
         protected override void OnSetRenderInfo(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs)
         {
-            OnSetRenderInfo((PropertyBasedEffectConfigToken)parameters, dstArgs, srcArgs);
+            Token = (PropertyBasedEffectConfigToken)parameters;
+            DstArgs = dstArgs;
+            SrcArgs = srcArgs;
+            OnSetRenderInfo(Token, dstArgs, srcArgs);
         }
 
         protected virtual void OnSetRenderInfo(PropertyBasedEffectConfigToken newToken, RenderArgs dstArgs, RenderArgs srcArgs)
         {
-            Token = newToken;
-            DstArgs = dstArgs;
-            SrcArgs = srcArgs;
         }
 
         public override void Render(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs, Rectangle[] rois, int startIndex, int length)

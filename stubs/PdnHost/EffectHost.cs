@@ -40,6 +40,7 @@ namespace PdnHost
         /// <summary>The default token: the properties' defaults, or the first token the dialog makes.</summary>
         public static EffectConfigToken CreateToken(Effect effect, Surface source)
         {
+            effect.EnvironmentParameters = Environment(source, null);
             PropertyBasedEffect propertyBased = effect as PropertyBasedEffect;
             if (propertyBased != null)
             {
@@ -62,7 +63,8 @@ namespace PdnHost
             if (propertyToken != null)
             {
                 Property property = propertyToken.GetProperty(name);
-                property.Value = Parse(text, property.ValueType);
+                // A list choice is named by its text (an enum member's name, a type's full name).
+                property.Value = property is StaticListChoiceProperty ? text : Parse(text, property.ValueType);
                 return;
             }
             if (token == null)
@@ -88,7 +90,7 @@ namespace PdnHost
             throw new ArgumentException(token.GetType().Name + " has no member " + name);
         }
 
-        /// <summary>Reads a Name=Value value as the member's type.</summary>
+        /// <summary>Reads a Name=Value value as the member's type (a colour for an int is its opaque RGB, as colour wheels hold it).</summary>
         public static object Parse(string text, Type type)
         {
             CultureInfo inv = CultureInfo.InvariantCulture;
@@ -105,7 +107,7 @@ namespace PdnHost
                 Color color = Color.FromArgb(unchecked((int)uint.Parse(text.TrimStart('#'), NumberStyles.HexNumber)));
                 if (type == typeof(int))
                 {
-                    return color.ToArgb();
+                    return color.ToArgb() & 0xffffff;
                 }
                 return type == typeof(Color) ? (object)color : ColorBgra.FromColor(color);
             }
