@@ -96,6 +96,24 @@ namespace PDNPI_IndirectUI
             return configUI;
         }
 
+        protected override void OnSetRenderInfo(PropertyBasedEffectConfigToken newToken, RenderArgs dstArgs, RenderArgs srcArgs)
+        {
+            Rectangle bounds;
+
+            mRadius = newToken.GetProperty<Int32Property>(Settings.Radius).Value;
+            mBlur = newToken.GetProperty<Int32Property>(Settings.Blur).Value;
+            mBlurLimit = newToken.GetProperty<Int32Property>(Settings.BlurLimit).Value;
+            mQuality = newToken.GetProperty<Int32Property>(Settings.Quality).Value;
+            mFocalPoint = newToken.GetProperty<DoubleVectorProperty>(Settings.FocalPoint).Value;
+
+            // -1..1 on each axis spans the selection's bounding box, the area the underlay shows;
+            // 0,0 is its centre.
+            bounds = EnvironmentParameters.GetSelection(srcArgs.Surface.Bounds).GetBoundsInt();
+            mFGPoint = new Point((int)Math.Round(bounds.Left + (mFocalPoint.First + 1) * bounds.Width / 2),
+                                 (int)Math.Round(bounds.Top + (mFocalPoint.Second + 1) * bounds.Height / 2));
+            base.OnSetRenderInfo(newToken, dstArgs, srcArgs);
+        }
+
         /// <summary>
         /// Pixels outside the selection are skipped, so their destination values stay as they are.
         /// </summary>

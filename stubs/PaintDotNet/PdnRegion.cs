@@ -19,13 +19,18 @@ namespace PaintDotNet
             region = new Region(path);
         }
 
-        public Rectangle GetBoundsInt()
+        public RectangleF GetBounds()
         {
             using (Bitmap b = new Bitmap(1, 1))
             using (Graphics g = Graphics.FromImage(b))
             {
-                return Rectangle.Round(region.GetBounds(g));
+                return region.GetBounds(g);
             }
+        }
+
+        public Rectangle GetBoundsInt()
+        {
+            return Rectangle.Round(GetBounds());
         }
 
         public bool IsVisible(int x, int y)

@@ -1,5 +1,6 @@
 // Stand-in for the host editor's API: the plain dialog generated for a property-based effect, one
-// labelled control per property (slider and number box, check box, list, text box, colour button).
+// labelled control per property (slider and number box, check box, list, text box, colour button,
+// a pad with X and Y sliders for a 2-D vector).
 using System;
 using System.Drawing;
 using System.Linq;
@@ -89,6 +90,10 @@ namespace PaintDotNet.Effects
                 text.TextChanged += (s, e) => Set(name, text.Text);
                 control = text;
             }
+            else if (property is DoubleVectorProperty)
+            {
+                control = new DoubleVectorControl(info, value => Set(name, value)) { Tag = name };
+            }
             else if (info.ControlType == PropertyControlType.ColorWheel)
             {
                 Button button = new Button { Width = 260, Tag = name, Text = "Colour..." };
@@ -177,6 +182,10 @@ namespace PaintDotNet.Effects
                 else if (control is TextBox)
                 {
                     ((TextBox)control).Text = (string)property.Value;
+                }
+                else if (control is DoubleVectorControl)
+                {
+                    ((DoubleVectorControl)control).SetValue((Pair<double, double>)property.Value);
                 }
                 else if (control is Panel)
                 {

@@ -109,6 +109,12 @@ namespace PdnHost
                 }
                 return type == typeof(Color) ? (object)color : ColorBgra.FromColor(color);
             }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Pair<,>))
+            {
+                string[] parts = text.Split(',');
+                Type[] args = type.GetGenericArguments();
+                return Activator.CreateInstance(type, Parse(parts[0].Trim(), args[0]), Parse(parts[1].Trim(), args[1]));
+            }
             if (type == typeof(Surface))
             {
                 return LoadImage(text);

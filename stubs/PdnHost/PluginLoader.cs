@@ -14,6 +14,22 @@ namespace PdnHost
         /// <summary>The folder that holds Effects/ and FileTypes/: the host's own folder unless set.</summary>
         public static string HostDirectory { get; set; } = Path.GetDirectoryName(typeof(PluginLoader).Assembly.Location);
 
+        static PluginLoader()
+        {
+            AppDomain.CurrentDomain.AssemblyResolve += ResolveFromPluginFolders;
+        }
+
+        /// <summary>A library a plug-in brought along (beside it in Effects/ or FileTypes/), found by its name.</summary>
+        private static Assembly ResolveFromPluginFolders(object sender, ResolveEventArgs args)
+        {
+            string file = new AssemblyName(args.Name).Name + ".dll";
+            return new[] { "Effects", "FileTypes" }
+                .Select(folder => Path.Combine(HostDirectory, folder, file))
+                .Where(File.Exists)
+                .Select(Assembly.LoadFrom)
+                .FirstOrDefault();
+        }
+
         public static IEnumerable<Assembly> LoadAssemblies(string folder)
         {
             string dir = Path.Combine(HostDirectory, folder);
