@@ -109,8 +109,8 @@ namespace PDNPI_IndirectUI
 			{
 				x2 = (int)Math.Round(x - mFrequency / 2);
 				y = (int)Math.Round(x + mFrequency / 2);
-				if (x2 < 0)
-					x2 = 0;
+				if (x2 < left)
+					x2 = left;
 				if (x2 > Math.Round(selection.Right - 1f))
 					x2 = (int)Math.Round(selection.Right - 1f);
 				if (y > Math.Round(selection.Right - 1f))

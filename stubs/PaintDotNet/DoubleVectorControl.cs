@@ -53,6 +53,7 @@ namespace PaintDotNet.Effects
             sliderX.ValueChanged += (s, e) => Sync(sliderX.Value / scale, Y);
             sliderY.ValueChanged += (s, e) => Sync(X, sliderY.Value / scale);
             Size = new Size(340, padSize.Height + 96);
+            SetValue(property.Value);
         }
 
         private double X { get { return (double)numberX.Value; } }

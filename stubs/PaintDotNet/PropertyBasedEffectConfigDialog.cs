@@ -132,6 +132,7 @@ namespace PaintDotNet.Effects
                 Minimum = (decimal)Math.Max(min, -1e9),
                 Maximum = (decimal)Math.Min(max, 1e9),
                 Increment = Convert.ToDecimal(info.GetValue(ControlInfoPropertyNames.UpDownIncrement) ?? (isDouble ? 0.01 : 1)),
+                Value = Convert.ToDecimal(property.Value),
                 Location = new Point(264, 4),
                 Width = 72
             };
@@ -139,6 +140,8 @@ namespace PaintDotNet.Effects
             {
                 Minimum = (int)Math.Max(min * scale, -1e9),
                 Maximum = (int)Math.Min(max * scale, 1e9),
+                // Mono's TrackBar reports its value when its window is made: it must be the token's.
+                Value = (int)Math.Round(Convert.ToDouble(property.Value) * scale),
                 TickStyle = TickStyle.None,
                 Location = new Point(0, 0),
                 Width = 260

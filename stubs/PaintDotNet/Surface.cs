@@ -227,22 +227,25 @@ namespace PaintDotNet
         public static Surface CopyFromBitmap(Bitmap bitmap)
         {
             Surface surface = new Surface(bitmap.Width, bitmap.Height);
-            using (Bitmap alias = surface.CreateAliasedBitmap())
-            using (Graphics g = Graphics.FromImage(alias))
-            {
-                g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
-                g.DrawImage(bitmap, new Rectangle(0, 0, bitmap.Width, bitmap.Height));
-            }
+            surface.CopyFromBitmap(bitmap);
             return surface;
         }
 
+        /// <summary>
+        /// Copies the image's pixels into this surface's memory through LockBits (drawing onto an
+        /// aliased 32-bit ARGB bitmap would not reach this memory under Mono's libgdiplus, which
+        /// draws on a copy of it).
+        /// </summary>
         public void CopyFromBitmap(Image image)
         {
-            using (Bitmap alias = CreateAliasedBitmap())
-            using (Graphics g = Graphics.FromImage(alias))
+            Bitmap bitmap = image as Bitmap ?? new Bitmap(image);
+            Rectangle rect = new Rectangle(0, 0, Math.Min(width, bitmap.Width), Math.Min(height, bitmap.Height));
+            BitmapData data = new BitmapData { Width = rect.Width, Height = rect.Height, Stride = Stride, PixelFormat = PixelFormat.Format32bppArgb, Scan0 = scan0 };
+            bitmap.LockBits(rect, ImageLockMode.ReadOnly | ImageLockMode.UserInputBuffer, PixelFormat.Format32bppArgb, data);
+            bitmap.UnlockBits(data);
+            if (bitmap != image)
             {
-                g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
-                g.DrawImage(image, new Rectangle(0, 0, image.Width, image.Height));
+                bitmap.Dispose();
             }
         }
 
