@@ -231,21 +231,22 @@ namespace PaintDotNet
             return surface;
         }
 
-        /// <summary>
-        /// Copies the image's pixels into this surface's memory through LockBits (drawing onto an
-        /// aliased 32-bit ARGB bitmap would not reach this memory under Mono's libgdiplus, which
-        /// draws on a copy of it).
-        /// </summary>
+        /// <summary>Copies an image's pixels (as 32-bit BGRA) into the top left of this surface.</summary>
         public void CopyFromBitmap(Image image)
         {
             Bitmap bitmap = image as Bitmap ?? new Bitmap(image);
-            Rectangle rect = new Rectangle(0, 0, Math.Min(width, bitmap.Width), Math.Min(height, bitmap.Height));
-            BitmapData data = new BitmapData { Width = rect.Width, Height = rect.Height, Stride = Stride, PixelFormat = PixelFormat.Format32bppArgb, Scan0 = scan0 };
-            bitmap.LockBits(rect, ImageLockMode.ReadOnly | ImageLockMode.UserInputBuffer, PixelFormat.Format32bppArgb, data);
-            bitmap.UnlockBits(data);
-            if (bitmap != image)
+            Rectangle rect = Rectangle.Intersect(new Rectangle(0, 0, bitmap.Width, bitmap.Height), Bounds);
+            BitmapData data = bitmap.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+            try
             {
-                bitmap.Dispose();
+                for (int y = 0; y < rect.Height; ++y)
+                {
+                    Buffer.MemoryCopy((byte*)data.Scan0 + (long)y * data.Stride, GetRowAddressUnchecked(y), rect.Width * 4L, rect.Width * 4L);
+                }
+            }
+            finally
+            {
+                bitmap.UnlockBits(data);
             }
         }
 
