@@ -73,18 +73,20 @@ namespace OldPhoto
       // transparent inner edge.
       frostedRender = new RenderArgs(new Surface(dstArgs.Size));
       frostedEffect.SetRenderInfo(token5, frostedRender, dstArgs);
+
+      // Sepia and hue run over the whole image first: the blur and the frosting below read
+      // neighbours beyond each rectangle, which must already be toned (else seams show).
+      Rectangle[] whole = { dstArgs.Bounds };
+      sepiaEffect.Render(whole, 0, 1);
+      hslEffect.Render(whole, 0, 1);
     }
 
 	public override void Render(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs, Rectangle[] rois, int startIndex, int length)
 	{
       FrameConfigToken token = (FrameConfigToken)parameters;
 
-      // Order matters: sepia writes dstArgs, then hue, blur and grain each read what the step
-      // before left there.
-      sepiaEffect.Render(rois, startIndex, length);
-
-      hslEffect .Render(rois, startIndex, length);
-
+      // Order matters: sepia and hue (run in OnSetRenderInfo) wrote dstArgs, then blur and grain
+      // each read what the step before left there.
       unfocusEffect.Render(rois, startIndex, length);
 
       noiseEffect.Render(rois, startIndex, length);

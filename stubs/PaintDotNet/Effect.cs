@@ -120,10 +120,23 @@ namespace PaintDotNet.Effects
             return null;
         }
 
+        private EffectConfigToken renderToken;
+        private RenderArgs renderDstArgs;
+        private RenderArgs renderSrcArgs;
+
         /// <summary>Called by the host once before the rectangles of a render are handed out.</summary>
         public void SetRenderInfo(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs)
         {
+            renderToken = parameters;
+            renderDstArgs = dstArgs;
+            renderSrcArgs = srcArgs;
             OnSetRenderInfo(parameters, dstArgs, srcArgs);
+        }
+
+        /// <summary>Renders the rectangles with the token and surfaces of the last SetRenderInfo.</summary>
+        public void Render(Rectangle[] rois, int startIndex, int length)
+        {
+            Render(renderToken, renderDstArgs, renderSrcArgs, rois, startIndex, length);
         }
 
         protected virtual void OnSetRenderInfo(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs)

@@ -48,16 +48,12 @@ namespace PaintDotNet.Effects
         }
     }
 
-    public abstract class PropertyBasedEffect : Effect
+    public abstract class PropertyBasedEffect : Effect<PropertyBasedEffectConfigToken>
     {
         protected PropertyBasedEffect(string name, Image image, string subMenuName, EffectFlags flags)
             : base(name, image, subMenuName, flags)
         {
         }
-
-        protected RenderArgs DstArgs { get; private set; }
-        protected RenderArgs SrcArgs { get; private set; }
-        protected PropertyBasedEffectConfigToken Token { get; private set; }
 
         public PropertyCollection CreatePropertyCollection()
         {
@@ -91,24 +87,5 @@ namespace PaintDotNet.Effects
             OnCustomizeConfigUIWindowProperties(windowProps);
             return new PropertyBasedEffectConfigDialog(props, configUI, (string)windowProps[ControlInfoPropertyNames.WindowTitle].Value);
         }
-
-        protected override void OnSetRenderInfo(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs)
-        {
-            OnSetRenderInfo((PropertyBasedEffectConfigToken)parameters, dstArgs, srcArgs);
-        }
-
-        protected virtual void OnSetRenderInfo(PropertyBasedEffectConfigToken newToken, RenderArgs dstArgs, RenderArgs srcArgs)
-        {
-            Token = newToken;
-            DstArgs = dstArgs;
-            SrcArgs = srcArgs;
-        }
-
-        public override void Render(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs, Rectangle[] rois, int startIndex, int length)
-        {
-            OnRender(rois, startIndex, length);
-        }
-
-        protected abstract void OnRender(Rectangle[] rois, int startIndex, int length);
     }
 }

@@ -68,9 +68,9 @@ namespace Veldazo.ChannelMixEffect
             };
 
             xbEnAddA.Checked =
-            xbEnAddA.Checked =
-            xbEnAddA.Checked =
-            xbEnAddA.Checked = true;
+            xbEnAddR.Checked =
+            xbEnAddG.Checked =
+            xbEnAddB.Checked = true;
 
             // Fills the controls from the token kept by CreateInitialToken.
             InitDialogFromToken(this.initToken);
@@ -86,9 +86,9 @@ namespace Veldazo.ChannelMixEffect
             xbEnB.Checked = false;
 
             xbEnAddA.Checked =
-            xbEnAddA.Checked =
-            xbEnAddA.Checked =
-            xbEnAddA.Checked = false;
+            xbEnAddR.Checked =
+            xbEnAddG.Checked =
+            xbEnAddB.Checked = false;
         }
 
         /// <summary>
