@@ -250,6 +250,36 @@ namespace PaintDotNet
             }
         }
 
+        /// <summary>
+        /// Fills this surface with the source scaled to fit it, each pixel the alpha-weighted mean
+        /// of the source pixels it covers (for shrinking; enlarging takes the nearest pixel).
+        /// </summary>
+        public void SuperSamplingFitSurface(Surface source)
+        {
+            for (int y = 0; y < height; ++y)
+            {
+                int top = y * source.height / height;
+                int bottom = Math.Max(top + 1, (y + 1) * source.height / height);
+                for (int x = 0; x < width; ++x)
+                {
+                    int left = x * source.width / width;
+                    int right = Math.Max(left + 1, (x + 1) * source.width / width);
+                    long b = 0, g = 0, r = 0, a = 0;
+                    for (int sy = top; sy < bottom; ++sy)
+                    {
+                        for (int sx = left; sx < right; ++sx)
+                        {
+                            ColorBgra c = source[sx, sy];
+                            b += c.B * c.A; g += c.G * c.A; r += c.R * c.A; a += c.A;
+                        }
+                    }
+                    long n = (long)(bottom - top) * (right - left);
+                    this[x, y] = a == 0 ? ColorBgra.TransparentBlack
+                        : ColorBgra.FromBgra((byte)(b / a), (byte)(g / a), (byte)(r / a), (byte)(a / n));
+                }
+            }
+        }
+
         public void Dispose()
         {
             if (scan0 != IntPtr.Zero)
