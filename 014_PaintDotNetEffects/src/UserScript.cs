@@ -6,7 +6,7 @@ using PaintDotNet.Effects;
 
 namespace PaintDotNet.Effects
 {
-        public class UserScript: Effect {
+        public partial class UserScript: Effect {
     public override void Render(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs, Rectangle[] rois, int startIndex, int length)
 {
 

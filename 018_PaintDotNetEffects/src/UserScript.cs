@@ -84,7 +84,7 @@ public partial class UserScript
 
 		ObnozoRGBtoHSV(R, G, B, ref H2, ref S2, ref V);
 		
-		if (invertHue == true) H2 = 360 - H2;
+		if (invertHue == true && H2 != -999) H2 = 360 - H2;
 		if (invertSaturation == true) S2 = 1 - S2;
 		if (invertValue == true) V = 1 - V;
 		

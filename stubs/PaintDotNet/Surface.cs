@@ -232,6 +232,7 @@ namespace PaintDotNet
             {
                 g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
                 g.DrawImage(bitmap, new Rectangle(0, 0, bitmap.Width, bitmap.Height));
+                FlushAlias(alias);
             }
             return surface;
         }
@@ -243,7 +244,15 @@ namespace PaintDotNet
             {
                 g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
                 g.DrawImage(image, new Rectangle(0, 0, image.Width, image.Height));
+                FlushAlias(alias);
             }
+        }
+
+        /// <summary>Mono's GDI+ draws into a copy of an aliased bitmap's pixels and writes them
+        /// back only when the bitmap is locked; this makes it do so.</summary>
+        internal static void FlushAlias(Bitmap alias)
+        {
+            alias.UnlockBits(alias.LockBits(new Rectangle(0, 0, alias.Width, alias.Height), ImageLockMode.ReadOnly, alias.PixelFormat));
         }
 
         public void Dispose()
