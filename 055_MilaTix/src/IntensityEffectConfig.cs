@@ -64,7 +64,7 @@ namespace MilaTix
             token.allowGreenChannel = greenCheckBox.Checked;
             token.allowRedChannel = redCheckBox.Checked;
             // The bar runs 0..255, so the token holds a fraction in 0..1; 128 gives about 0.502.
-            token.lordavik = lordavikBar.Value / 255f;
+            token.opacity = lordavikBar.Value / 255f;
             token.removeColorChannels = removeCheckBox.Checked;
             token.swizzleColors = swizzleBox.Checked;
             token.SwizzleTunnel.EmptyValue = emptyValueBox.Checked;
@@ -98,7 +98,7 @@ namespace MilaTix
         }
 
         /// <summary>
-        /// Reverses InitTokenFromDialog; the lordavik fraction is scaled back to 0..255, so 0.5
+        /// Reverses InitTokenFromDialog; the opacity fraction is scaled back to 0..255, so 0.5
         /// becomes 127 after truncation.
         /// </summary>
         protected override void InitDialogFromToken(EffectConfigToken effectToken)
@@ -109,12 +109,12 @@ namespace MilaTix
             blueCheckBox.Checked = token.allowBlueChannel;
             alphaCheckBox.Checked = token.allowAlphaChannel;
             modeBox.SelectedIndex = (int)token.mode;
-            int op = (int)(token.lordavik * 255);
+            int op = (int)(token.opacity * 255);
             // Setting the bar or numeric value fires ItemChange, which rewrites the token from the
             // dialog while it is still only partly loaded from the token.
             lordavikBar.Value = op;
             // The label shows percent, truncated: 0.5 shows "50%".
-            label3.Text = (int)(token.lordavik * 100f) + "%";
+            label3.Text = (int)(token.opacity * 100f) + "%";
             lordavikNumeric.Value = op;
             removeCheckBox.Checked = token.removeColorChannels;
             swizzleBox.Checked = token.swizzleColors;

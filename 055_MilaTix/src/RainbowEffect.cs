@@ -31,7 +31,7 @@ namespace MilaTix
 		/// </summary>
 		public override void Render(PaintDotNet.Effects.EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs, Rectangle[] rois, int startIndex, int length)
 		{
-			Rectangle selection = this.EnvironmentParameters.GetSelection(srcArgs.Bounds);
+			Rectangle selection = this.EnvironmentParameters.GetSelection(srcArgs.Bounds).GetBoundsInt();
 			// The token must be an IntensityEffectToken; any other type leaves it null and the
 			// first field read throws.
 			IntensityEffectToken token = parameters as IntensityEffectToken;

@@ -33,6 +33,17 @@ namespace PaintDotNet.Effects
             }
         }
 
+        /// <summary>On showing, the dialog's controls are filled from a copy of its token, so that
+        /// edits the filling itself sets off do not change the values still to be read.</summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            if (theEffectToken != null)
+            {
+                InitDialogFromToken((EffectConfigToken)theEffectToken.Clone());
+            }
+            base.OnLoad(e);
+        }
+
         protected virtual void InitialInitToken()
         {
         }
