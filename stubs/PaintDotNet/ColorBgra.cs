@@ -44,6 +44,16 @@ namespace PaintDotNet
             return c;
         }
 
+        public static ColorBgra FromOpaqueInt32(int color)
+        {
+            return FromUInt32((uint)color | 0xff000000);
+        }
+
+        public static int ToOpaqueInt32(ColorBgra color)
+        {
+            return (int)(color.Bgra & 0xffffff);
+        }
+
         public static ColorBgra FromColor(Color c)
         {
             return FromBgra(c.B, c.G, c.R, c.A);
@@ -103,6 +113,7 @@ namespace PaintDotNet
         public static ColorBgra Black { get { return FromBgra(0, 0, 0, 255); } }
         public static ColorBgra White { get { return FromBgra(255, 255, 255, 255); } }
         public static ColorBgra Transparent { get { return FromBgra(255, 255, 255, 0); } }
+        public static ColorBgra Zero { get { return FromUInt32(0); } }
         public static ColorBgra TransparentBlack { get { return FromBgra(0, 0, 0, 0); } }
     }
 }
