@@ -125,7 +125,7 @@ namespace PaintDotNet.Effects
                     if(Amount3==4)
                     {
                         bSwap=src[x,y].R;
-                        gSwap=src[x,y].B;
+                        rSwap=src[x,y].B;
                     }
                     if(Amount1==5)
                     {
