@@ -4,7 +4,7 @@ using System.Drawing;
 
 namespace PaintDotNet.Effects
 {
-    public class UserScript : Effect
+    public partial class UserScript : Effect
     {
         public unsafe override void Render(EffectConfigToken parameters,
                                            RenderArgs dstArgs,

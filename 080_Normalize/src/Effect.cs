@@ -32,6 +32,7 @@ namespace Normalize
             byte maxR = 0;
             byte maxB = 0;
             byte maxG = 0;
+            minR = minG = minB = 255;
 
             for (int y = selectionRegion.GetBoundsInt().Top; y < selectionRegion.GetBoundsInt().Bottom; y++)
             {

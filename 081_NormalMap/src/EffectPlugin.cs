@@ -308,7 +308,7 @@ namespace NormalMap
                             nv2 = (Float4)src[x + 1, y + 1];
                         }
                     }
-                    else if (y == roi.Bottom - 1)
+                    else if (y == src.Height - 1)
                     {
                         d0 = (Float4)src[0, y - 1];
                         d1 = d0;
