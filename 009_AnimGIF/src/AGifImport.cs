@@ -50,7 +50,7 @@ namespace AnimGIF
                     // Set the active frame of the image object
                     originalImg.SelectActiveFrame(dimension, framectr);
                     // Save the active image
-                    Bitmap currentFrame = new Bitmap((Image)originalImg.Clone());
+                    Bitmap currentFrame = new Bitmap(originalImg);
 
                     // Add the file to the Paint.NET file's list of layers (frames)
                     ((System.Collections.ArrayList)output.Layers).Add(new BitmapLayer(Surface.CopyFromBitmap(currentFrame)));
@@ -69,7 +69,7 @@ namespace AnimGIF
         }
 
         /// <summary>
-        /// The stream is assembled by hand: one GIF encoding per layer, cut at fixed offsets and
+        /// The stream is assembled by hand: one GIF encoding per layer, cut at its own offsets and
         /// joined under a single header.
         /// </summary>
         protected override void OnSaveT(Document input, Stream output, PropertyBasedSaveConfigToken token, Surface scratch, ProgressEventHandler callback)
@@ -123,14 +123,18 @@ namespace AnimGIF
             {
                 //Turn the surface into a stream
                 Bitmap surf = ((BitmapLayer)((System.Collections.ArrayList)input.Layers)[r]).Surface.CreateAliasedBitmap();
-                // Each layer is encoded separately. The fixed offsets below assume every encoding
-                // shares the same leading layout.
+                // Each layer is encoded separately. The offsets below are read from each encoding's
+                // own leading layout.
                 surf.Save(tempstream, ImageFormat.Gif);
 
 
                 // This holds only the current layer's bytes, because the buffer is emptied after
                 // each pass.
                 temparray = tempstream.ToArray();
+                // Header plus global colour table (781 bytes for a 256-entry table), then the
+                // image, after the encoder's own 8-byte control block where it writes one.
+                int headLength = 13 + (3 << ((temparray[10] & 7) + 1));
+                int imageStart = temparray[headLength] == 0x21 ? headLength + 8 : headLength;
 
 
 
@@ -138,17 +142,17 @@ namespace AnimGIF
                 if (r == 0)
                 {
                     //1st image
-                    writer.Write(temparray, 0, 781);
+                    writer.Write(temparray, 0, headLength);
                     //ANIMATION HEADER
                     writer.Write(gifheader, 0, 19);
                 }
                 //Frame start block
                 writer.Write(ctrlExt, 0, 8);
                 //the actual image without the header and ending bye
-                writer.Write(temparray, 789, temparray.Length - 790);
+                writer.Write(temparray, imageStart, temparray.Length - imageStart - 1);
 
                 // The trailing byte is written only once, after the final layer. Each frame's own
-                // last byte was dropped by the length - 790 slice.
+                // last byte was dropped by the slice above.
                 if (r == ((ArrayList)input.Layers).Count - 1)
                     writer.Write((byte)0x3B);
 

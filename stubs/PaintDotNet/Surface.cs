@@ -96,6 +96,11 @@ namespace PaintDotNet
             return GetPointAddressUnchecked(x, y);
         }
 
+        public ColorBgra GetPoint(int x, int y)
+        {
+            return this[x, y];
+        }
+
         public ColorBgra GetPointUnchecked(int x, int y)
         {
             return *GetPointAddressUnchecked(x, y);
@@ -232,6 +237,7 @@ namespace PaintDotNet
             {
                 g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
                 g.DrawImage(bitmap, new Rectangle(0, 0, bitmap.Width, bitmap.Height));
+                SyncAlias(alias);
             }
             return surface;
         }
@@ -243,7 +249,15 @@ namespace PaintDotNet
             {
                 g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
                 g.DrawImage(image, new Rectangle(0, 0, image.Width, image.Height));
+                SyncAlias(alias);
             }
+        }
+
+        // Mono's GDI+ draws into its own copy of an aliased bitmap's pixels and writes them back
+        // to the surface's memory only when the bitmap's bits are locked.
+        private static void SyncAlias(Bitmap alias)
+        {
+            alias.UnlockBits(alias.LockBits(new Rectangle(0, 0, alias.Width, alias.Height), ImageLockMode.ReadWrite, alias.PixelFormat));
         }
 
         public void Dispose()

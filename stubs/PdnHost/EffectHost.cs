@@ -55,13 +55,14 @@ namespace PdnHost
             }
         }
 
-        /// <summary>Sets one setting: a property of a property-based token, else a field or property of the token.</summary>
-        public static void SetValue(EffectConfigToken token, string name, string text)
+        /// <summary>Sets one setting (of an effect or a save): a property of a property-based token, else a field or property of the token.</summary>
+        public static void SetValue(object token, string name, string text)
         {
-            PropertyBasedEffectConfigToken propertyToken = token as PropertyBasedEffectConfigToken;
-            if (propertyToken != null)
+            PropertyCollection properties = token is PropertyBasedEffectConfigToken ? ((PropertyBasedEffectConfigToken)token).Properties
+                : token is PropertyBasedSaveConfigToken ? ((PropertyBasedSaveConfigToken)token).Properties : null;
+            if (properties != null)
             {
-                Property property = propertyToken.GetProperty(name);
+                Property property = properties[name];
                 property.Value = Parse(text, property.ValueType);
                 return;
             }

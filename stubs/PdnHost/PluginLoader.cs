@@ -1,18 +1,36 @@
 // Stand-in for the host editor: finds the effects in the plug-in assemblies beside the host, as
-// the editor does (every Effect subclass with a public parameterless constructor).
+// the editor does (every Effect subclass with a public parameterless constructor), and the file
+// types that each file-type factory offers.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using PaintDotNet;
 using PaintDotNet.Effects;
 
 namespace PdnHost
 {
     public static class PluginLoader
     {
-        /// <summary>The folder that holds Effects/ and FileTypes/: the host's own folder unless set.</summary>
-        public static string HostDirectory { get; set; } = Path.GetDirectoryName(typeof(PluginLoader).Assembly.Location);
+        private static string hostDirectory;
+
+        static PluginLoader()
+        {
+            HostDirectory = Path.GetDirectoryName(typeof(PluginLoader).Assembly.Location);
+        }
+
+        /// <summary>The folder that holds Effects/, FileTypes/ and the user files (UserData/): the host's own folder unless set.</summary>
+        public static string HostDirectory
+        {
+            get { return hostDirectory; }
+            set
+            {
+                hostDirectory = value;
+                PdnInfo.ApplicationDir = value;
+                PdnInfo.UserDataPath = Path.Combine(value, "UserData");
+            }
+        }
 
         public static IEnumerable<Assembly> LoadAssemblies(string folder)
         {
@@ -61,6 +79,40 @@ namespace PdnHost
                     }
                 }
             }
+        }
+
+        public static IEnumerable<FileType> LoadFileTypes()
+        {
+            foreach (Assembly assembly in LoadAssemblies("FileTypes"))
+            {
+                foreach (Type type in LoadableTypes(assembly))
+                {
+                    if (typeof(IFileTypeFactory).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null)
+                    {
+                        foreach (FileType fileType in ((IFileTypeFactory)Activator.CreateInstance(type)).GetFileTypeInstances())
+                        {
+                            yield return fileType;
+                        }
+                    }
+                }
+            }
+        }
+
+        public static FileType FindFileType(string name)
+        {
+            FileType fileType = LoadFileTypes().FirstOrDefault(t => t.Name == name);
+            if (fileType == null)
+            {
+                throw new ArgumentException("No file type named \"" + name + "\"");
+            }
+            return fileType;
+        }
+
+        /// <summary>The first file type that loads files with the path's extension.</summary>
+        public static FileType FindFileTypeFor(string path)
+        {
+            string ext = Path.GetExtension(path);
+            return LoadFileTypes().FirstOrDefault(t => t.SupportsLoading && t.SupportsExtension(ext));
         }
 
         public static Effect FindEffect(string name)

@@ -12,7 +12,9 @@ namespace PdnHost
         private const string Usage =
             "PdnHost list\n" +
             "PdnHost run \"<effect name>\" in.png out.png [Name=Value ...]\n" +
-            "PdnHost dialog \"<effect name>\" in.png out.png\n";
+            "PdnHost dialog \"<effect name>\" in.png out.png\n" +
+            "PdnHost open in.ext out.png\n" +
+            "PdnHost save \"<file type name>\" in.png out.ext [Name=Value ...]\n";
 
         [STAThread]
         public static int Main(string[] args)
@@ -31,6 +33,15 @@ namespace PdnHost
                     case "dialog":
                         if (args.Length < 4) break;
                         return Dialog(args[1], args[2], args[3]);
+                    case "open":
+                        if (args.Length < 3) break;
+                        EffectHost.SaveImage(FileTypeHost.Flatten(FileTypeHost.Open(args[1])), args[2]);
+                        return 0;
+                    case "save":
+                        if (args.Length < 4) break;
+                        FileType fileType = PluginLoader.FindFileType(args[1]);
+                        FileTypeHost.Save(fileType, FileTypeHost.Open(args[2]), args[3], FileTypeHost.CreateToken(fileType, args.Skip(4).ToArray()));
+                        return 0;
                 }
                 Console.Error.Write(Usage);
                 return 2;
@@ -47,6 +58,10 @@ namespace PdnHost
             foreach (Effect effect in PluginLoader.LoadEffects())
             {
                 Console.WriteLine("effect\t{0}\t{1}\t{2}", effect.Name, effect.SubMenuName ?? "", effect.Category);
+            }
+            foreach (FileType fileType in PluginLoader.LoadFileTypes())
+            {
+                Console.WriteLine("filetype\t{0}\t{1}", fileType.Name, string.Join(" ", fileType.Extensions));
             }
         }
 
