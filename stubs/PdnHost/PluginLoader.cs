@@ -16,11 +16,6 @@ namespace PdnHost
     {
         private static string hostDirectory;
 
-        static PluginLoader()
-        {
-            HostDirectory = Path.GetDirectoryName(typeof(PluginLoader).Assembly.Location);
-        }
-
         /// <summary>The folder that holds Effects/, FileTypes/ and the user files (UserData/): the host's own folder unless set.</summary>
         public static string HostDirectory
         {
@@ -46,6 +41,7 @@ namespace PdnHost
                 return new[] { "Effects", "FileTypes" }.Select(folder => Path.Combine(HostDirectory, folder, file))
                     .Where(File.Exists).Select(Assembly.LoadFrom).FirstOrDefault();
             };
+            HostDirectory = Path.GetDirectoryName(typeof(PluginLoader).Assembly.Location);
         }
 
         public static IEnumerable<Assembly> LoadAssemblies(string folder)
