@@ -88,5 +88,14 @@ namespace Tests
             Assert.Equal(src[3, 2], dst[0, 2]);
             Assert.Equal(src[2, 1], dst[1, 2]);
         }
+
+        [Fact]
+        public void PowerStretch_StretchesAroundTheCentreAndLeavesTheRest()
+        {
+            Surface src = Image(40, 40, (x, y) => Bgra(x * 6, y * 6, 100));
+            Surface dst = Run("Power Stretch", src, "Amount1=100", "Amount3=40", "Amount4=-30");
+            Assert.NotEqual(src[20, 20], dst[20, 20]);
+            Assert.Equal(src[0, 0], dst[0, 0]);
+        }
     }
 }

@@ -294,8 +294,8 @@ namespace PowerStretch20Beta
 
                             // Requires the sample and its +1 neighbours to stay inside the
                             // selection; otherwise the pixel is filled with the primary colour.
-                            if (m2 < selection.Left || m2 > selection.Right - 1 ||
-                                n2 < selection.Top || n2 > selection.Bottom - 1)
+                            if (m2 < selection.Left || m2 >= selection.Right - 1 ||
+                                n2 < selection.Top || n2 >= selection.Bottom - 1)
                             {
                                 dst[x, y] = loadedPrimaryColor;
                                 continue;
