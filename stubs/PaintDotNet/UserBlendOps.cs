@@ -41,17 +41,20 @@ namespace PaintDotNet
         {
             protected abstract int Blend(int lhs, int rhs);
 
+            // Where both layers are there the channels blend; where only one shows, it keeps its own colour.
             public override ColorBgra Apply(ColorBgra lhs, ColorBgra rhs)
             {
-                int la = lhs.A, ra = rhs.A;
-                int outA = ra + la * (255 - ra) / 255;
-                if (outA == 0)
+                int both = lhs.A * rhs.A;
+                int lhsOnly = lhs.A * 255 - both;
+                int rhsOnly = rhs.A * 255 - both;
+                int total = both + lhsOnly + rhsOnly;
+                if (total == 0)
                 {
                     return ColorBgra.TransparentBlack;
                 }
-                Func<int, int, int> mix = (l, r) =>
-                    (Utility.Clamp(Blend(l, r), 0, 255) * ra * la + r * ra * (255 - la) + l * la * (255 - ra) + outA * 255 / 2) / (outA * 255);
-                return ColorBgra.FromBgra((byte)mix(lhs.B, rhs.B), (byte)mix(lhs.G, rhs.G), (byte)mix(lhs.R, rhs.R), (byte)outA);
+                Func<int, int, byte> mix = (l, r) =>
+                    (byte)((Utility.Clamp(Blend(l, r), 0, 255) * both + l * lhsOnly + r * rhsOnly + total / 2) / total);
+                return ColorBgra.FromBgra(mix(lhs.B, rhs.B), mix(lhs.G, rhs.G), mix(lhs.R, rhs.R), (byte)((total + 127) / 255));
             }
         }
 
