@@ -152,7 +152,7 @@ namespace Tests
             }
         }
 
-        private static System.Collections.Generic.IEnumerable<Control> Controls(Control parent)
+        internal static System.Collections.Generic.IEnumerable<Control> Controls(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
         }
