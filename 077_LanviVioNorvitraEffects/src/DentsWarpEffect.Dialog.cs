@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
+using TrackBar = LanviVio.UI.TrackBar;
 
 namespace LanviVio.Norvitra.Effects
 {

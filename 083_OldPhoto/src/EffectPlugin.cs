@@ -74,21 +74,21 @@ namespace OldPhoto
       frostedRender = new RenderArgs(new Surface(dstArgs.Size));
       frostedEffect.SetRenderInfo(token5, frostedRender, dstArgs);
 
-      // Sepia and hue run over the whole image first: the blur and the frosting below read
-      // neighbours beyond each rectangle, which must already be toned (else seams show).
+      // Sepia, hue and the blurred copy are made for the whole image first: the blur and the
+      // frosting read neighbours beyond each rectangle, which must be toned and not yet blended
+      // (else seams show).
       Rectangle[] whole = { dstArgs.Bounds };
       sepiaEffect.Render(whole, 0, 1);
       hslEffect.Render(whole, 0, 1);
+      unfocusEffect.Render(whole, 0, 1);
     }
 
 	public override void Render(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs, Rectangle[] rois, int startIndex, int length)
 	{
       FrameConfigToken token = (FrameConfigToken)parameters;
 
-      // Order matters: sepia and hue (run in OnSetRenderInfo) wrote dstArgs, then blur and grain
-      // each read what the step before left there.
-      unfocusEffect.Render(rois, startIndex, length);
-
+      // Order matters: sepia and hue (run in OnSetRenderInfo, with the blur) wrote dstArgs, then
+      // grain reads what they left there.
       noiseEffect.Render(rois, startIndex, length);
 
       int lim = startIndex + length;
