@@ -1,5 +1,5 @@
-// Stand-in for the host editor's API: an effect with a typed token; the host's SetRenderInfo hands
-// it the token and surfaces, and each Render call hands it a slice of the rectangles.
+// Stand-in for the host editor's API: an effect with a typed token. The host's render info
+// (token, destination, source) is kept before the typed OnSetRenderInfo runs.
 using System.Drawing;
 
 namespace PaintDotNet.Effects
@@ -12,20 +12,20 @@ namespace PaintDotNet.Effects
         {
         }
 
+        protected TToken Token { get; private set; }
         protected RenderArgs DstArgs { get; private set; }
         protected RenderArgs SrcArgs { get; private set; }
-        protected TToken Token { get; private set; }
 
-        protected override void OnSetRenderInfo(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs)
+        protected sealed override void OnSetRenderInfo(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs)
         {
-            OnSetRenderInfo((TToken)parameters, dstArgs, srcArgs);
+            Token = (TToken)parameters;
+            DstArgs = dstArgs;
+            SrcArgs = srcArgs;
+            OnSetRenderInfo(Token, dstArgs, srcArgs);
         }
 
         protected virtual void OnSetRenderInfo(TToken newToken, RenderArgs dstArgs, RenderArgs srcArgs)
         {
-            Token = newToken;
-            DstArgs = dstArgs;
-            SrcArgs = srcArgs;
         }
 
         public override void Render(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs, Rectangle[] rois, int startIndex, int length)
@@ -33,6 +33,6 @@ namespace PaintDotNet.Effects
             OnRender(rois, startIndex, length);
         }
 
-        protected abstract void OnRender(Rectangle[] rois, int startIndex, int length);
+        protected abstract void OnRender(Rectangle[] renderRects, int startIndex, int length);
     }
 }

@@ -2,6 +2,7 @@
 // the editor does (every Effect subclass with a public parameterless constructor).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -16,18 +17,17 @@ namespace PdnHost
 
         static PluginLoader()
         {
-            AppDomain.CurrentDomain.AssemblyResolve += ResolveFromPluginFolders;
-        }
-
-        /// <summary>A library a plug-in brought along (beside it in Effects/ or FileTypes/), found by its name.</summary>
-        private static Assembly ResolveFromPluginFolders(object sender, ResolveEventArgs args)
-        {
-            string file = new AssemblyName(args.Name).Name + ".dll";
-            return new[] { "Effects", "FileTypes" }
-                .Select(folder => Path.Combine(HostDirectory, folder, file))
-                .Where(File.Exists)
-                .Select(Assembly.LoadFrom)
-                .FirstOrDefault();
+            // The editor runs in a UI language of its own (this stand-in's is English), which the
+            // plug-ins read for their texts.
+            CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.GetCultureInfo("en-US");
+            // As in the editor, the libraries a plug-in brings (whatever version it asks for) are
+            // found beside it.
+            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
+            {
+                string file = new AssemblyName(e.Name).Name + ".dll";
+                return new[] { "Effects", "FileTypes" }.Select(folder => Path.Combine(HostDirectory, folder, file))
+                    .Where(File.Exists).Select(Assembly.LoadFrom).FirstOrDefault();
+            };
         }
 
         public static IEnumerable<Assembly> LoadAssemblies(string folder)
