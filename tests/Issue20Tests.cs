@@ -147,7 +147,8 @@ namespace Tests
                     "<components><image><value>" + Convert.ToBase64String(png.ToArray()) +
                     "</value><left>25</left><top>25</top><width>50</width><height>50</height><percent/></image></components>");
             }
-            Environment.SetEnvironmentVariable("PDN_USER_DATA", dir);
+            string userData = PdnInfo.UserDataPath;
+            PdnInfo.UserDataPath = dir;
             Effect effect = Effect("PDNWatermark");
             Surface src = Fill(8, 8, Bgra(200, 100, 0));
             using (EffectConfigDialog dialog = EffectHost.CreateDialog(effect, src))
@@ -161,7 +162,7 @@ namespace Tests
                 Assert.Equal(Bgra(200, 100, 0), dst[6, 6]);
                 dialog.Close();
             }
-            Environment.SetEnvironmentVariable("PDN_USER_DATA", null);
+            PdnInfo.UserDataPath = userData;
         }
     }
 }
