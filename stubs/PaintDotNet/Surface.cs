@@ -188,6 +188,15 @@ namespace PaintDotNet
             CopySurface(source, roi.Location, roi);
         }
 
+        /// <summary>Copies the rectangles rois[startIndex] to rois[startIndex + length - 1], each to its own place.</summary>
+        public void CopySurface(Surface source, Rectangle[] rois, int startIndex, int length)
+        {
+            for (int i = startIndex; i < startIndex + length; ++i)
+            {
+                CopySurface(source, rois[i]);
+            }
+        }
+
         public void CopySurface(Surface source, Point dstOffset)
         {
             CopySurface(source, dstOffset, source.Bounds);
