@@ -41,10 +41,12 @@ namespace NormalMap
 
         protected override void InitDialogFromToken(EffectConfigToken effectToken)
         {
+            // Each box change writes all three boxes into the token, so the values are read first.
             EffectPluginConfigToken token = (EffectPluginConfigToken)effectToken;
-            lightX.Value = (decimal)token.lightX;
-            lightY.Value = (decimal)token.lightY;
-            lightZ.Value = (decimal)token.lightZ;
+            decimal x = (decimal)token.lightX, y = (decimal)token.lightY, z = (decimal)token.lightZ;
+            lightX.Value = x;
+            lightY.Value = y;
+            lightZ.Value = z;
         }
 
         private void light_ValueChanged(object sender, EventArgs e)
