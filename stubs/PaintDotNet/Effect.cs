@@ -1,11 +1,21 @@
 // Stand-in for the host editor's API: the effect base class and what the host hands an effect.
 using System;
 using System.Drawing;
+using System.Windows.Forms;
 
 namespace PaintDotNet.Effects
 {
     [Flags]
     public enum EffectFlags
+    {
+        None = 0,
+        Configurable = 1,
+        SingleThreaded = 2
+    }
+
+    /// <summary>How the host runs an effect (older form of EffectFlags).</summary>
+    [Flags]
+    public enum EffectDirectives
     {
         None = 0,
         Configurable = 1,
@@ -94,6 +104,16 @@ namespace PaintDotNet.Effects
         {
         }
 
+        public Effect(string name, Image image, string subMenuName, EffectDirectives directives, bool isConfigurable)
+            : this(name, image, subMenuName, (EffectFlags)directives | (isConfigurable ? EffectFlags.Configurable : EffectFlags.None))
+        {
+        }
+
+        public Effect(string name, Image image, Keys shortcutKeys, string subMenuName, EffectDirectives directives, bool isConfigurable)
+            : this(name, image, subMenuName, directives, isConfigurable)
+        {
+        }
+
         public Effect(string name, Image image, string subMenuName, EffectFlags effectFlags)
         {
             this.name = name;
@@ -125,10 +145,23 @@ namespace PaintDotNet.Effects
             return null;
         }
 
+        private EffectConfigToken renderToken;
+        private RenderArgs renderDstArgs;
+        private RenderArgs renderSrcArgs;
+
         /// <summary>Called by the host once before the rectangles of a render are handed out.</summary>
         public void SetRenderInfo(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs)
         {
+            renderToken = parameters;
+            renderDstArgs = dstArgs;
+            renderSrcArgs = srcArgs;
             OnSetRenderInfo(parameters, dstArgs, srcArgs);
+        }
+
+        /// <summary>Renders the rectangles with the token and surfaces of the last SetRenderInfo.</summary>
+        public void Render(Rectangle[] rois, int startIndex, int length)
+        {
+            Render(renderToken, renderDstArgs, renderSrcArgs, rois, startIndex, length);
         }
 
         protected virtual void OnSetRenderInfo(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs)
