@@ -90,7 +90,7 @@ namespace PaintDotNet.Effects
 					dst[j,i]	= src.GetBilinearSample(cx-x    ,cy-y);
 					// Mirrors column j across the vertical centre, so each inner-loop pass writes
 					// both halves.
-					dst[width-j-1,i]= src.GetBilinearSample(cx+x    ,cy-y);
+					dst[width-j-1,i]= src.GetBilinearSample(cx+x-1  ,cy-y);
 				}
 			}
 			
