@@ -8,6 +8,12 @@ namespace PdnHost
 {
     public static class FileTypeHost
     {
+        // The editor's machine always has the user's local application-data folder; file types write there.
+        static FileTypeHost()
+        {
+            Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create);
+        }
+
         /// <summary>Loads a file through the file type that claims its extension, else as a plain image.</summary>
         public static Document Open(string path)
         {
