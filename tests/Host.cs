@@ -5,6 +5,10 @@ using PaintDotNet;
 using PaintDotNet.Effects;
 using PdnHost;
 
+// The plug-ins share process-wide state (WinForms, Mono's GDI+, the host's folders, message boxes):
+// test classes run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     /// <summary>Reaches the plug-ins as the host does: by menu name through PdnHost's loader and render path.</summary>

@@ -15,7 +15,7 @@ namespace Tests
     public class Issue5Tests
     {
         // Runs the action, answering each message box it shows; returns how many it showed.
-        private static int Answering(DialogResult answer, Action action)
+        internal static int Answering(DialogResult answer, Action action)
         {
             HashSet<Form> shown = new HashSet<Form>();
             using (Timer timer = new Timer { Interval = 20 })

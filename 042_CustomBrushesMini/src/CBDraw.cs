@@ -114,6 +114,7 @@ namespace CustomBrushesMini
 				MinimumSize = new Size(500, 300);
 				BackColor = Color.FromArgb(201, 211, 226);
 				Load += new System.EventHandler(this.CBDraw_Load);
+				FormClosing += new FormClosingEventHandler(this.CBDraw_FormClosing);
 			    FormBorderStyle = FormBorderStyle.Sizable;
 			    MaximizeBox = true;
 			    MinimizeBox = false;

@@ -115,6 +115,9 @@ namespace PaintDotNet.Effects
 
         public EffectEnvironmentParameters EnvironmentParameters { get; set; }
 
+        /// <summary>The host's services (such as PaintDotNet.AppModel.IAppInfoService), set by the host.</summary>
+        public IServiceProvider Services { get; set; }
+
         public virtual EffectConfigDialog CreateConfigDialog()
         {
             return null;

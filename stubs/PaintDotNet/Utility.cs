@@ -1,5 +1,6 @@
 // Stand-in for the host editor's API: the small maths helpers the plug-ins call.
 using System;
+using System.Drawing;
 
 namespace PaintDotNet
 {
@@ -33,6 +34,17 @@ namespace PaintDotNet
         public static byte ClampToByte(double x)
         {
             return (byte)(x < 0 ? 0 : (x > 255 ? 255 : x));
+        }
+
+        public static float Distance(PointF a, PointF b)
+        {
+            float dx = a.X - b.X, dy = a.Y - b.Y;
+            return (float)Math.Sqrt(dx * dx + dy * dy);
+        }
+
+        public static PointF Lerp(PointF from, PointF to, float frac)
+        {
+            return new PointF(from.X + (to.X - from.X) * frac, from.Y + (to.Y - from.Y) * frac);
         }
     }
 }

@@ -18,6 +18,16 @@ namespace PdnHost
         static PluginLoader()
         {
             HostDirectory = Path.GetDirectoryName(typeof(PluginLoader).Assembly.Location);
+            AppDomain.CurrentDomain.AssemblyResolve += ResolveBesidePlugins;
+        }
+
+        // A library a plug-in was built against in another version (System.Resources.Extensions for
+        // preserialized resources, say) is taken from the plug-in folders by its name.
+        private static Assembly ResolveBesidePlugins(object sender, ResolveEventArgs args)
+        {
+            string file = new AssemblyName(args.Name).Name + ".dll";
+            return new[] { "Effects", "FileTypes" }.Select(folder => Path.Combine(HostDirectory, folder, file))
+                .Where(File.Exists).Select(Assembly.LoadFrom).FirstOrDefault();
         }
 
         /// <summary>The folder that holds Effects/, FileTypes/ and the user files (UserData/): the host's own folder unless set.</summary>
@@ -69,6 +79,7 @@ namespace PdnHost
                         try
                         {
                             effect = (Effect)Activator.CreateInstance(type);
+                            effect.Services = new HostServices();
                         }
                         catch (TargetInvocationException e)
                         {

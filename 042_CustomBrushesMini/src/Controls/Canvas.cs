@@ -307,14 +307,16 @@ namespace CustomBrushesMini.Controls
                 // The file holds PNG data whatever its extension.
                 string DataFile = "uds" + UndoFileUName + ".chs";
 
-                FileStream stream = new FileStream(Path.Combine(CBInfo.HistoryDirectory, DataFile), FileMode.Create);
+                // The snapshot is taken before the file is opened, so a failure (no canvas yet)
+                // leaves no file open to block the next save.
                 using (Bitmap snapshot = this.CanvasImage.CreateAliasedBitmap())
                 {
+                    FileStream stream = new FileStream(Path.Combine(CBInfo.HistoryDirectory, DataFile), FileMode.Create);
                     snapshot.Save(stream, ImageFormat.Png);
+                    stream.Flush();
+                    stream.Close();
+                    stream.Dispose();
                 }
-                stream.Flush();
-                stream.Close();
-                stream.Dispose();
 
                 UndoFileUName++;
                 History.Add(DataFile);
