@@ -1,6 +1,8 @@
-// Stand-in for the web sites the plug-ins reach: a small HTTP server on this machine that the
-// plug-ins reach through a proxy setting (Mono's http_proxy, or WebRequest.DefaultWebProxy).
-// A GET of http://<host>/<path> serves the file <root>/<host>/<path>; anything else is 404.
+// Stand-in for the web servers the plug-ins call, which can't be had here: a small HTTP server on
+// this machine that answers every request (GET or POST, as a plain server or as a proxy given
+// absolute URLs) with the file at the URL's path in a folder: <folder>/<host>/<path> if that
+// exists, else <folder>/<path>; 404 when there is none. Point a plug-in at it with Mono's
+// http_proxy environment variable, e.g. http_proxy=http://127.0.0.1:<port>/.
 using System;
 using System.IO;
 using System.Net;
@@ -13,11 +15,11 @@ namespace HttpStandIn
     public sealed class Server : IDisposable
     {
         private readonly TcpListener listener;
-        private readonly string root;
+        private readonly string folder;
 
-        public Server(string root, int port = 0)
+        public Server(string folder, int port = 0)
         {
-            this.root = root;
+            this.folder = folder;
             listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             new Thread(Accept) { IsBackground = true }.Start();
@@ -25,55 +27,88 @@ namespace HttpStandIn
 
         public int Port { get { return ((IPEndPoint)listener.LocalEndpoint).Port; } }
 
-        /// <summary>A proxy that sends every request to this server.</summary>
-        public IWebProxy Proxy { get { return new WebProxy("127.0.0.1", Port); } }
+        /// <summary>Each request line seen, e.g. "GET http://host/files/a.txt HTTP/1.1".</summary>
+        public event Action<string> Requested;
+
+        public static int Main(string[] args)
+        {
+            if (args.Length < 1)
+            {
+                Console.Error.WriteLine("HttpStandIn <folder> [port]");
+                return 2;
+            }
+            Server server = new Server(args[0], args.Length > 1 ? int.Parse(args[1]) : 0);
+            server.Requested += line => Console.WriteLine(line);
+            Console.WriteLine("http://127.0.0.1:{0}/ serves {1}", server.Port, Path.GetFullPath(args[0]));
+            Thread.Sleep(Timeout.Infinite);
+            return 0;
+        }
 
         private void Accept()
         {
-            try
+            while (true)
             {
-                while (true)
+                TcpClient client;
+                try
                 {
-                    TcpClient client = listener.AcceptTcpClient();
-                    ThreadPool.QueueUserWorkItem(_ => Serve(client));
+                    client = listener.AcceptTcpClient();
                 }
-            }
-            catch (SocketException)
-            {
-                // Stopped.
-            }
-            catch (ObjectDisposedException)
-            {
+                catch (SocketException)
+                {
+                    return;
+                }
+                catch (ObjectDisposedException)
+                {
+                    return;
+                }
+                new Thread(() => Answer(client)) { IsBackground = true }.Start();
             }
         }
 
-        private void Serve(TcpClient client)
+        private void Answer(TcpClient client)
         {
             using (client)
             using (NetworkStream stream = client.GetStream())
             {
-                string[] request = ReadLine(stream).Split(' ');
-                string host = null;
-                for (string line = ReadLine(stream); line.Length > 0; line = ReadLine(stream))
+                string request = ReadLine(stream);
+                int length = 0;
+                for (string header = ReadLine(stream); header.Length > 0; header = ReadLine(stream))
                 {
-                    if (line.StartsWith("Host:", StringComparison.OrdinalIgnoreCase))
+                    if (header.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase))
                     {
-                        host = line.Substring(5).Trim().Split(':')[0];
+                        length = int.Parse(header.Substring(15).Trim());
                     }
                 }
-                Uri uri = request.Length > 1 && Uri.IsWellFormedUriString(request[1], UriKind.Absolute)
-                    ? new Uri(request[1])
-                    : new Uri("http://" + host + (request.Length > 1 ? request[1] : "/"));
-                string file = Path.Combine(root, uri.Host, Uri.UnescapeDataString(uri.AbsolutePath).TrimStart('/'));
-                if (request[0] == "GET" && File.Exists(file))
+                for (int i = 0; i < length; ++i)
                 {
-                    Reply(stream, "200 OK", File.ReadAllBytes(file));
+                    stream.ReadByte();
                 }
-                else
+                if (Requested != null)
                 {
-                    Reply(stream, "404 Not Found", Encoding.ASCII.GetBytes("Not found: " + uri));
+                    Requested(request);
+                }
+                string[] parts = request.Split(' ');
+                string file = parts.Length > 1 ? Find(parts[1]) : null;
+                byte[] body = file != null ? File.ReadAllBytes(file) : Encoding.ASCII.GetBytes("Not found");
+                byte[] head = Encoding.ASCII.GetBytes(string.Format("HTTP/1.1 {0}\r\nContent-Length: {1}\r\nConnection: close\r\n\r\n",
+                    file != null ? "200 OK" : "404 Not Found", body.Length));
+                stream.Write(head, 0, head.Length);
+                stream.Write(body, 0, body.Length);
+            }
+        }
+
+        private string Find(string target)
+        {
+            Uri uri = new Uri(new Uri("http://localhost/"), target);
+            string path = Uri.UnescapeDataString(uri.AbsolutePath).TrimStart('/');
+            foreach (string candidate in new[] { Path.Combine(folder, uri.Host, path), Path.Combine(folder, path) })
+            {
+                if (path.Length > 0 && File.Exists(candidate))
+                {
+                    return candidate;
                 }
             }
+            return null;
         }
 
         private static string ReadLine(Stream stream)
@@ -89,26 +124,9 @@ namespace HttpStandIn
             return line.ToString();
         }
 
-        private static void Reply(Stream stream, string status, byte[] body)
-        {
-            byte[] head = Encoding.ASCII.GetBytes("HTTP/1.0 " + status + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
-            stream.Write(head, 0, head.Length);
-            stream.Write(body, 0, body.Length);
-        }
-
         public void Dispose()
         {
             listener.Stop();
-        }
-
-        /// <summary>HttpStandIn.exe &lt;port&gt; &lt;root folder&gt;: serves until killed.</summary>
-        public static void Main(string[] args)
-        {
-            using (Server server = new Server(args[1], int.Parse(args[0])))
-            {
-                Console.WriteLine("Serving {0} on 127.0.0.1:{1}; set http_proxy=http://127.0.0.1:{1}/", args[1], server.Port);
-                Thread.Sleep(Timeout.Infinite);
-            }
         }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the host editor's API: the small maths helpers the plug-ins call.
 using System;
 using System.Windows.Forms;
+using System.Drawing;
 
 namespace PaintDotNet
 {
@@ -51,6 +52,17 @@ namespace PaintDotNet
         {
             decimal value;
             return decimal.TryParse(upDown.Text, out value) && value >= upDown.Minimum && value <= upDown.Maximum;
+        }
+
+        public static float Distance(PointF a, PointF b)
+        {
+            float dx = a.X - b.X, dy = a.Y - b.Y;
+            return (float)Math.Sqrt(dx * dx + dy * dy);
+        }
+
+        public static PointF Lerp(PointF from, PointF to, float frac)
+        {
+            return new PointF(from.X + (to.X - from.X) * frac, from.Y + (to.Y - from.Y) * frac);
         }
     }
 }

@@ -81,6 +81,7 @@ namespace PdnHost
                         try
                         {
                             effect = (Effect)Activator.CreateInstance(type);
+                            effect.Services = new HostServices();
                         }
                         catch (TargetInvocationException e)
                         {
