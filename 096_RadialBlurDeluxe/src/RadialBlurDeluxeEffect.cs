@@ -84,6 +84,71 @@ namespace RadialBlurDeluxe
 		}
 
         /// <summary>
+        /// Spins each pixel around the centre: Quality samples spread over Amount degrees, half
+        /// each way, averaged with alpha weighting. Positions are 16.16 fixed point relative to
+        /// the centre and turn through Rotate in sub-steps of at most 0.02 radians, where its
+        /// small-angle sine and cosine hold.
+        /// </summary>
+        public override void Render(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs, Rectangle[] rois, int startIndex, int length)
+        {
+            RadialBlurDeluxeConfigToken token = (RadialBlurDeluxeConfigToken)parameters;
+            Surface dst = dstArgs.Surface;
+            Surface src = srcArgs.Surface;
+            int w = src.Width;
+            int h = src.Height;
+            int fcx = (int)(token.CenterX * w * 65536);
+            int fcy = (int)(token.CenterY * h * 65536);
+            double step = token.Amount * Math.PI / 180.0 / token.Quality;
+            int substeps = Math.Max(1, (int)Math.Ceiling(step / 0.02));
+            int fr = (int)Math.Round(step / substeps * 65536);
+            int fr2 = (fr * fr) >> 11;
+            int n = token.Quality / 2;
+
+            for (int i = startIndex; i < startIndex + length; ++i)
+            {
+                Rectangle rect = rois[i];
+                for (int y = rect.Top; y < rect.Bottom; ++y)
+                {
+                    for (int x = rect.Left; x < rect.Right; ++x)
+                    {
+                        int fx = (x << 16) + 32768 - fcx;
+                        int fy = (y << 16) + 32768 - fcy;
+                        ColorBgra c = src[x, y];
+                        long b = c.B * c.A, g = c.G * c.A, r = c.R * c.A, a = c.A;
+                        int count = 1;
+
+                        for (int dir = -1; dir <= 1; dir += 2)
+                        {
+                            int ox = fx;
+                            int oy = fy;
+                            for (int k = 0; k < n; ++k)
+                            {
+                                for (int s = 0; s < substeps; ++s)
+                                {
+                                    Rotate(ref ox, ref oy, dir * fr, fr2);
+                                }
+                                int sx = (ox + fcx) >> 16;
+                                int sy = (oy + fcy) >> 16;
+                                if (sx >= 0 && sy >= 0 && sx < w && sy < h)
+                                {
+                                    c = src[sx, sy];
+                                    b += c.B * c.A;
+                                    g += c.G * c.A;
+                                    r += c.R * c.A;
+                                    a += c.A;
+                                    ++count;
+                                }
+                            }
+                        }
+
+                        dst[x, y] = a == 0 ? ColorBgra.FromBgra(0, 0, 0, 0)
+                            : ColorBgra.FromBgra((byte)(b / a), (byte)(g / a), (byte)(r / a), (byte)(a / count));
+                    }
+                }
+            }
+        }
+
+        /// <summary>
         /// Fixed-point step. In C#, * binds tighter than &gt;&gt;, so each term is ((v &gt;&gt; 8)
         /// * f) &gt;&gt; 8. Shifting the operand first keeps the product within int range. Example:
         /// y = 65536, fr = 256 gives (256 * 256) &gt;&gt; 8 = 256, the same as y * fr / 65536. The

@@ -76,6 +76,7 @@ namespace PaintDotNet.Effects
                         // Reset per-row triplet
                         if (x == rect.Left)
                         {
+                            phase = 1;
                             r = this.Amount1;
                             g = this.Amount2;
                             b = this.Amount3;

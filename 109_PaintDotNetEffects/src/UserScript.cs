@@ -6,14 +6,18 @@ namespace PaintDotNet.Effects
 {
     public class UserScript : Effect
     {
+        // The red, green and blue steps, set from the token before each render, and the rectangle counter.
+        int Amount1, Amount2, Amount3;
+        int threadCount;
+
         public override void Render(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs, Rectangle[] rois, int startIndex, int length)
         {
             ThreeAmountsConfigToken properties = (ThreeAmountsConfigToken)parameters;
             // The token values are copied into the amounts here because the per-rectangle Render
             // reads those, not the token.
-            base.Amount1 = properties.Amount1;
-            base.Amount2 = properties.Amount2;
-            base.Amount3 = properties.Amount3;
+            this.Amount1 = properties.Amount1;
+            this.Amount2 = properties.Amount2;
+            this.Amount3 = properties.Amount3;
             // Only the slice from startIndex through startIndex + length - 1 of rois is handled in
             // this call.
             for (int i = startIndex; i < (startIndex + length); i++)
@@ -25,9 +29,9 @@ namespace PaintDotNet.Effects
         public UserScript() :
             base("ThreadsMarker", null, "Advanced", true) 
         {
-            base.Amount1 = 2;
-            base.Amount2 = 2;
-            base.Amount3 = 2;
+            this.Amount1 = 2;
+            this.Amount2 = 2;
+            this.Amount3 = 2;
         }
         
         public override EffectConfigDialog CreateConfigDialog()

@@ -354,9 +354,8 @@ namespace WaterReflectionEffect
                                     nx2 = (float)(nx - u);
                                 }
 
-                                // This check compares the column with selection.Bottom, a vertical
-                                // bound, not with the width.
-                                if (nx2 >= selection.Bottom)
+                                // The same when it pushes the column off the right edge.
+                                if (nx2 >= selection.Right)
                                 {
                                     nx2 = (float)(nx - u);
                                 }

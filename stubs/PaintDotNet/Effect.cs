@@ -56,7 +56,7 @@ namespace PaintDotNet.Effects
     {
         private readonly PdnRegion selection;
 
-        public EffectEnvironmentParameters(ColorBgra primaryColor, ColorBgra secondaryColor, float brushWidth, PdnRegion selection, Surface sourceSurface)
+        public EffectEnvironmentParameters(ColorBgra primaryColor, ColorBgra secondaryColor, int brushWidth, PdnRegion selection, Surface sourceSurface)
         {
             PrimaryColor = primaryColor;
             SecondaryColor = secondaryColor;
@@ -67,7 +67,7 @@ namespace PaintDotNet.Effects
 
         public ColorBgra PrimaryColor { get; private set; }
         public ColorBgra SecondaryColor { get; private set; }
-        public float BrushWidth { get; private set; }
+        public int BrushWidth { get; private set; }
         public Surface SourceSurface { get; private set; }
 
         /// <summary>The selection, or the whole bounding rectangle when nothing is selected.</summary>
