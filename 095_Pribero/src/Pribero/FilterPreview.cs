@@ -105,7 +105,7 @@ namespace Pribero
 					// Out-of-range or image-less requests are ignored and the current scale stays.
 					if ((image == null)
 						|| (value < 1) || (value > 2000)
-						|| (((image.Width * scale / 100) < 2) || ((image.Height * scale / 100) < 2)))
+						|| (((image.Width * value / 100) < 2) || ((image.Height * value / 100) < 2)))
 					{ 
 						return; 
 					}
