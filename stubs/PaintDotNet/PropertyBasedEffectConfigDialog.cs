@@ -1,5 +1,6 @@
 // Stand-in for the host editor's API: the plain dialog generated for a property-based effect, one
-// labelled control per property (slider and number box, check box, list, text box, colour button).
+// labelled control per property (slider and number box, check box, list, text box, colour button,
+// a pad with X and Y sliders for a 2-D vector).
 using System;
 using System.Drawing;
 using System.Linq;
@@ -89,6 +90,10 @@ namespace PaintDotNet.Effects
                 text.TextChanged += (s, e) => Set(name, text.Text);
                 control = text;
             }
+            else if (property is DoubleVectorProperty)
+            {
+                control = new DoubleVectorControl(info, value => Set(name, value)) { Tag = name };
+            }
             else if (info.ControlType == PropertyControlType.ColorWheel)
             {
                 Button button = new Button { Width = 260, Tag = name, Text = "Colour..." };
@@ -127,6 +132,7 @@ namespace PaintDotNet.Effects
                 Minimum = (decimal)Math.Max(min, -1e9),
                 Maximum = (decimal)Math.Min(max, 1e9),
                 Increment = Convert.ToDecimal(info.GetValue(ControlInfoPropertyNames.UpDownIncrement) ?? (isDouble ? 0.01 : 1)),
+                Value = Convert.ToDecimal(property.Value),
                 Location = new Point(264, 4),
                 Width = 72
             };
@@ -134,6 +140,8 @@ namespace PaintDotNet.Effects
             {
                 Minimum = (int)Math.Max(min * scale, -1e9),
                 Maximum = (int)Math.Min(max * scale, 1e9),
+                // Mono's TrackBar reports its value when its window is made: it must be the token's.
+                Value = (int)Math.Round(Convert.ToDouble(property.Value) * scale),
                 TickStyle = TickStyle.None,
                 Location = new Point(0, 0),
                 Width = 260
@@ -177,6 +185,10 @@ namespace PaintDotNet.Effects
                 else if (control is TextBox)
                 {
                     ((TextBox)control).Text = (string)property.Value;
+                }
+                else if (control is DoubleVectorControl)
+                {
+                    ((DoubleVectorControl)control).SetValue((Pair<double, double>)property.Value);
                 }
                 else if (control is Panel)
                 {
