@@ -1,8 +1,10 @@
 namespace TilesR
 {
+    using System;
+    using System.Drawing;
     using PaintDotNet;
     using PaintDotNet.Effects;
-    using TilesR.Properties;
+    using global::TilesR.Properties;
     using System.Windows.Forms;
     using PaintDotNet.IndirectUI;
     using PaintDotNet.Data;
@@ -53,6 +55,70 @@ namespace TilesR
             this.bcAdjustment = new BrightnessAndContrastAdjustment();
             this.screenBlendOp = new PaintDotNet.UserBlendOps.ScreenBlendOp();
             }
+
+        /// <summary>
+        /// Tiles: the image is cut into square tiles of Amount2 pixels on a grid turned by
+        /// Amount1 tenths of a degree around the image centre, and each tile bulges like a lens
+        /// by Amount3 percent (pinches when negative). A soft glow of the tiles' highlights (the
+        /// tiles blurred by a tenth of the tile size, darkened and given contrast) is then laid
+        /// over them in screen mode.
+        /// </summary>
+        public override void Render(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs, Rectangle[] rois, int startIndex, int length)
+        {
+            ThreeAmountsConfigToken token = (ThreeAmountsConfigToken)parameters;
+            Surface src = srcArgs.Surface;
+            Surface dst = dstArgs.Surface;
+            double angle = token.Amount1 * Math.PI / 1800.0;
+            double cos = Math.Cos(angle);
+            double sin = Math.Sin(angle);
+            double size = token.Amount2;
+            double half = size / 2.0;
+            double curvature = token.Amount3 / 100.0;
+            double cx = src.Width / 2.0;
+            double cy = src.Height / 2.0;
+            int radius = Math.Max(1, token.Amount2 / 10);
+            AmountEffectConfigToken blurToken = new AmountEffectConfigToken(radius);
+            TwoAmountsConfigToken bcToken = new TwoAmountsConfigToken(-40, 60);
+
+            for (int i = startIndex; i < startIndex + length; ++i)
+            {
+                Rectangle rect = Rectangle.Intersect(rois[i], src.Bounds);
+                Rectangle around = Rectangle.Intersect(Rectangle.Inflate(rect, radius, radius), src.Bounds);
+                using (Surface tiles = new Surface(src.Width, src.Height))
+                using (Surface glow = new Surface(src.Width, src.Height))
+                using (RenderArgs tilesArgs = new RenderArgs(tiles))
+                using (RenderArgs glowArgs = new RenderArgs(glow))
+                {
+                    for (int y = around.Top; y < around.Bottom; ++y)
+                    {
+                        for (int x = around.Left; x < around.Right; ++x)
+                        {
+                            // Into the turned grid, then the offset from the tile's centre.
+                            double dx = x + 0.5 - cx;
+                            double dy = y + 0.5 - cy;
+                            double u = dx * cos + dy * sin;
+                            double v = -dx * sin + dy * cos;
+                            double tu = u - Math.Floor(u / size) * size - half;
+                            double tv = v - Math.Floor(v / size) * size - half;
+                            double f = curvature * (tu * tu + tv * tv) / (half * half);
+                            u -= tu * f;
+                            v -= tv * f;
+                            tiles[x, y] = src.GetBilinearSampleClamped((float)(u * cos - v * sin + cx - 0.5), (float)(u * sin + v * cos + cy - 0.5));
+                        }
+                    }
+                    Rectangle[] one = new Rectangle[] { rect };
+                    this.blurEffect.Render(blurToken, glowArgs, tilesArgs, one, 0, 1);
+                    this.bcAdjustment.Render(bcToken, glowArgs, glowArgs, one, 0, 1);
+                    for (int y = rect.Top; y < rect.Bottom; ++y)
+                    {
+                        for (int x = rect.Left; x < rect.Right; ++x)
+                        {
+                            dst[x, y] = this.screenBlendOp.Apply(tiles[x, y], glow[x, y]);
+                        }
+                    }
+                }
+            }
+        }
 
     }
 
