@@ -46,7 +46,8 @@ namespace ImageShackUpload
         {
             string[] subKeyNames = parent.GetSubKeyNames();
             for (int s = 0; s < subKeyNames.Length; s++) {
-                if (subKeyNames[s] == name) {
+                // Key names are case-insensitive (Mono's registry lists them in lower case).
+                if (string.Equals(subKeyNames[s], name, System.StringComparison.OrdinalIgnoreCase)) {
                     return parent.OpenSubKey(subKeyNames[s], true);
                 }
             }
