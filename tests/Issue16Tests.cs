@@ -171,6 +171,44 @@ namespace Tests
         }
 
         [Fact]
+        public void EditProfiles_NewProfileEditedAndSaved_IsOfferedAndStoredWithItsAccount()
+        {
+            Profile("Old", "ImageShack", 0);
+            EffectConfigDialog dialog = EffectHost.CreateDialog(Effect("Upload to..."), Picture());
+            dialog.Show();
+            Wait(() => Links(dialog).Length == 1);
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (o, e) =>
+                {
+                    Form sites = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Edit Profiles");
+                    if (sites == null || !sites.Visible)
+                        return;
+                    timer.Stop();
+                    All(sites).OfType<Button>().Single(b => b.Name == "btnProfileAdd").PerformClick();
+                    All(sites).OfType<ListBox>().Single().SelectedIndex = 1;
+                    Func<string, TextBox> box = label => All(sites).OfType<Label>().Single(l => l.Text == label).Parent.Controls.OfType<TextBox>().Single();
+                    box("Name").Text = "Mine";
+                    All(sites).OfType<ComboBox>().Single().SelectedItem = "TinyPic";
+                    box("Username").Text = "pat";
+                    Assert.True(box("Password").UseSystemPasswordChar);
+                    box("Password").Text = "pw";
+                    All(sites).OfType<Button>().Single(b => b.Name == "btnOk").PerformClick();
+                };
+                timer.Start();
+                All(dialog).OfType<Button>().Single(b => b.Text == "Edit Profiles...").PerformClick();
+            }
+            Assert.Equal(new[] { "Old", "Mine" }, Links(dialog));
+            dialog.Close();
+            RegistryKey profiles = Registry.CurrentUser.OpenSubKey(ProfilesKey);
+            RegistryKey mine = profiles.GetSubKeyNames().Select(n => profiles.OpenSubKey(n)).Single(k => (string)k.GetValue("name") == "Mine");
+            Assert.Equal("TinyPic", mine.GetValue("method"));
+            Assert.Equal(1, mine.GetValue("pos"));
+            Assert.Equal("pat", mine.OpenSubKey("Account").GetValue("Username"));
+            Assert.Equal("pw", mine.OpenSubKey("Account").GetValue("Password"));
+        }
+
+        [Fact]
         public void FailedUpload_ReturnsToSiteSelectionWithTheError_AndTheStagesAreShownOnceAgain()
         {
             Profile("Second", "FTP", 1, "Server", "127.0.0.1:" + FreePort(), "Username", "u", "Password", "p",
