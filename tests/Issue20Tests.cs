@@ -154,6 +154,7 @@ namespace Tests
             using (EffectConfigDialog dialog = EffectHost.CreateDialog(effect, src))
             {
                 dialog.Show();
+                Application.DoEvents();
                 Find<ComboBox>(dialog, "comboBoxWatermark").SelectedIndex = 1;
                 Surface dst = Render(effect, dialog.EffectToken, src);
                 Assert.Equal(Bgra(0, 0, 255), dst[3, 3]);
