@@ -1,7 +1,7 @@
 using System.Drawing;
 using PaintDotNet;
 using PaintDotNet.Effects;
-using PaintDotNet.UserBlendOps;
+using static PaintDotNet.UserBlendOps;
 
 namespace StockLibrary
 {

@@ -10,6 +10,9 @@ namespace PaintDotNet.Effects
     {
         protected EffectConfigToken theEffectToken;
 
+        /// <summary>Set by a dialog that shows the render's state itself: UpdateDisplay runs after each preview render.</summary>
+        protected bool hasCustomUpdateDisplay;
+
         public EffectConfigDialog()
         {
             StartPosition = FormStartPosition.CenterScreen;
@@ -58,6 +61,14 @@ namespace PaintDotNet.Effects
             {
                 EffectTokenChanged(this, EventArgs.Empty);
             }
+            if (hasCustomUpdateDisplay)
+            {
+                UpdateDisplay();
+            }
+        }
+
+        protected virtual void UpdateDisplay()
+        {
         }
     }
 }

@@ -12,17 +12,24 @@ namespace PaintDotNet.Effects
 	{
 	   public SparklesConfigDialog() : base()
 	   {
+			InitializeComponent();
+			this.shape.SelectedIndexChanged += new System.EventHandler(this.value_change);
+			this.blendMode.SelectedIndexChanged += new System.EventHandler(this.value_change);
 			this.hasCustomUpdateDisplay = true;
 			// The constructor and InitialInitToken build the same default token, and they must
 			// stay in step.
-			this.theEffectToken = new SparklesConfigToken(0,0.0,-10,0,0,100,0.0,0.0,1.0,0);																  
+			this.theEffectToken = new SparklesConfigToken();
+			initializing = true;
+			InitDialogFromToken(theEffectToken);
+			initializing = false;
+			showValues();
 	   }// SparklesConfigDialog() : base()
 	   
 		public Sparkle mySparkle;
 
 		protected override void InitialInitToken()
 		{
-		  theEffectToken = new SparklesConfigToken(0,0.0,-10,0,0,100,0.0,0.0,1.0,0);																  
+		  theEffectToken = new SparklesConfigToken();																  
 		}//InitialInitToken
 
 		protected override void InitDialogFromToken(EffectConfigToken effectToken)
@@ -51,6 +58,7 @@ namespace PaintDotNet.Effects
             // into the list.
             this.shape.Items[token.shape] = 
             	 "• "+this.shape.Items[token.shape];
+            this.shape.SelectedIndex = token.shape;
 
             foreach (string o in effecttoken.mode_Array)
             {

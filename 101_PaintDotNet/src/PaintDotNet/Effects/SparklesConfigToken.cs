@@ -34,13 +34,13 @@ namespace PaintDotNet.Effects
         public double sizePercent { get { return SizePercent; } set { SizePercent = value; } }
 
         /// <summary>
-        /// Defaults give a 0–50 size range at 100% scale with no offset.
+        /// Defaults give a 1–50 size range (the dialog's sizes start at 1) at 100% scale with no offset.
         /// </summary>
         public SparklesConfigToken()
         {
             Threshold = 200;
             MaxSize = 50;
-            MinSize = 0;
+            MinSize = 1;
             Probability = 0.005;
             Intensity = 1;
             Seed = 0;

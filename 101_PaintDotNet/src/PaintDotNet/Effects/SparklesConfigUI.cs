@@ -81,7 +81,6 @@ namespace PaintDotNet.Effects
 		 	shape.TabIndex = 0;
 		 	shape.DropDownStyle = ComboBoxStyle.DropDown;
 		 	shape.ForeColor = System.Drawing.SystemColors.ControlText;
-		 	shape.TextAlign = HorizontalAlignment.Left;
 		 	shape.BackColor = System.Drawing.SystemColors.Window;
 
 		 	
@@ -123,7 +122,6 @@ namespace PaintDotNet.Effects
 		 	blendMode.TabIndex = 3;
 		 	blendMode.DropDownStyle = ComboBoxStyle.DropDown;
 		 	blendMode.ForeColor = System.Drawing.SystemColors.ControlText;
-		 	blendMode.TextAlign = HorizontalAlignment.Left;
 		 	blendMode.BackColor = System.Drawing.SystemColors.Window;
 
 		 	
