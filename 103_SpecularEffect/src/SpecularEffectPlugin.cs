@@ -202,13 +202,13 @@ namespace SpecularEffect {
 
                     if (x1 < 0) x1 = x1 + w;
                     if (x2 < 0) x2 = x2 + w;
-                    if (x3 >= w) x3 = x3 - w;
-                    if (x4 >= w) x4 = x4 - w;
+                    if (x3 >= selection.Right) x3 = x3 - w;
+                    if (x4 >= selection.Right) x4 = x4 - w;
 
                     if (y1 < 0) y1 = y1 + h;
                     if (y3 < 0) y3 = y3 + h;
-                    if (y2 >= h) y2 = y2 - h;
-                    if (y4 >= h) y4 = y4 - h;
+                    if (y2 >= selection.Bottom) y2 = y2 - h;
+                    if (y4 >= selection.Bottom) y4 = y4 - h;
 
                     if (chanR == 1) {
                         A1 = A1 + (src[x1, y1].R * 256.0 * 256 * 256);

@@ -193,14 +193,12 @@ namespace SREffect
                     {
 
                         // The window runs from x-Amount3 to x+Amount3-1 because the upper bound is
-                        // exclusive. The low side clamps to the image origin and the high side to
-                        // the rect edge, so a window can be cut short at the rect's right or
-                        // bottom. With Amount3=3 it holds at most 6x6 = 36 samples, and with 0 it
+                        // exclusive. Both sides clamp to the image's edges. With Amount3=3 it holds at most 6x6 = 36 samples, and with 0 it
                         // is empty.
                         x1 = x - Amount3; if (x1 < 0) x1 = 0;
-                        x2 = x + Amount3; if (x2 > rect.Right) x2 = rect.Right;
+                        x2 = x + Amount3; if (x2 > src.Width) x2 = src.Width;
                         y1 = y - Amount3; if (y1 < 0) y1 = 0;
-                        y2 = y + Amount3; if (y2 > rect.Bottom) y2 = rect.Bottom;
+                        y2 = y + Amount3; if (y2 > src.Height) y2 = src.Height;
 
                         for (int y1s = y1; y1s < y2; y1s++)
                         {
@@ -248,9 +246,9 @@ namespace SREffect
                         // Same window rule as above, but sized by Amount5, which allows up to
                         // 40x40 = 1600 samples per pixel.
                         x1 = x - Amount5; if (x1 < 0) x1 = 0;
-                        x2 = x + Amount5; if (x2 > rect.Right) x2 = rect.Right;
+                        x2 = x + Amount5; if (x2 > src.Width) x2 = src.Width;
                         y1 = y - Amount5; if (y1 < 0) y1 = 0;
-                        y2 = y + Amount5; if (y2 > rect.Bottom) y2 = rect.Bottom;
+                        y2 = y + Amount5; if (y2 > src.Height) y2 = src.Height;
 
                         // value is not reset, so it keeps the count from the alpha window and adds
                         // this window's count to it.

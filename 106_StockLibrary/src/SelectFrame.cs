@@ -21,7 +21,7 @@ namespace StockLibrary
         /// <summary>Lists every picture in the Stock folder, by file name.</summary>
         private void SelectFrame_Load(object sender, EventArgs e)
         {
-            string stockDir = PdnInfo.UserDataPath + "\\Stock";
+            string stockDir = Path.Combine(PdnInfo.UserDataPath, "Stock");
             if (Directory.Exists(stockDir))
             {
                 ArrayList files = new ArrayList(Directory.GetFiles(stockDir));

@@ -588,7 +588,7 @@ namespace PaintDotNet.Effects
 	 		this.Controls.Add(cancelButton);
 
 	 		this.Name = "SparklesConfigDialog";
-			this.ClientSize = new System.Drawing.Size(200, 400 + shapeHeight + 25);
+			this.ClientSize = new System.Drawing.Size(200, 425 + shapeHeight + 30);
 			this.minSize.Maximum = this.maxSize.Maximum;
 			this.minSize.Value = 1;
 			
