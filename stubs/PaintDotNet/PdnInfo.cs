@@ -1,21 +1,18 @@
-// Stand-in for the host editor's API: facts about the editor's installation. The user data folder
-// is $PDN_USER_DATA when set, else "Image Editor User Files" in the user's documents folder.
-using System;
+// Stand-in for the host editor's API: where the editor keeps its program and its user files
+// (the host sets both; by default the folder of this assembly and a UserData folder beside it).
 using System.IO;
 
 namespace PaintDotNet
 {
     public static class PdnInfo
     {
-        public static string UserDataPath
+        static PdnInfo()
         {
-            get
-            {
-                string path = Environment.GetEnvironmentVariable("PDN_USER_DATA");
-                return string.IsNullOrEmpty(path)
-                    ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Image Editor User Files")
-                    : path;
-            }
+            ApplicationDir = Path.GetDirectoryName(typeof(PdnInfo).Assembly.Location);
+            UserDataPath = Path.Combine(ApplicationDir, "UserData");
         }
+
+        public static string ApplicationDir { get; set; }
+        public static string UserDataPath { get; set; }
     }
 }
