@@ -142,8 +142,8 @@ namespace Tests
                         b.SetPixel(x, y, x < 2 ? Color.FromArgb(0, 255, 0) : Color.FromArgb(255, 128, 0));
                 b.Save(Path.Combine(userData, "Stock", "halves.png"), ImageFormat.Png);
             }
-            string old = Environment.GetEnvironmentVariable("PDN_USER_DATA");
-            Environment.SetEnvironmentVariable("PDN_USER_DATA", userData);
+            string old = PdnInfo.UserDataPath;
+            PdnInfo.UserDataPath = userData;
             try
             {
                 Surface src = Fill(4, 2, Bgra(200, 100, 50));
@@ -158,7 +158,7 @@ namespace Tests
             }
             finally
             {
-                Environment.SetEnvironmentVariable("PDN_USER_DATA", old);
+                PdnInfo.UserDataPath = old;
             }
         }
 
