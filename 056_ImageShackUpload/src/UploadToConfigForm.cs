@@ -270,8 +270,8 @@ namespace ImageShackUpload
             uploadUI.Progress = (selectedStage.ShowProgress ? -1 : -2);
             uploadUI.Error = "";
             uploadUI.ErrorTooltip = "";
-            // Handlers are attached to every new stage and never detached, so a stage object
-            // reused from the shared list gains another set each time it is shown.
+            // Handlers are attached to every new stage and never detached; UploadStage.Stages gives
+            // new stage objects on each use, so each stage shown has one set.
             newStage.RequestedAddLink += new RequestedAddLinkEventHandler(SelectedStage_RequestedAddLink);
             newStage.RequestedClearLinks += new EventHandler(SelectedStage_RequestedClearLinks);
             newStage.RequestedSwitchStage += new ReqestedSwitchStageEventHandler(SelectedStage_RequestedSwitchStage);
