@@ -18,6 +18,7 @@ namespace Tests
                 dir = Path.GetDirectoryName(dir);
             }
             PluginLoader.HostDirectory = Path.Combine(dir, "bin");
+            PdnInfo.ApplicationDir = PluginLoader.HostDirectory;
         }
 
         public static Effect Effect(string name)

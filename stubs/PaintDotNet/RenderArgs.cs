@@ -47,7 +47,12 @@ namespace PaintDotNet
 
         public void Dispose()
         {
-            if (graphics != null) graphics.Dispose();
+            if (graphics != null)
+            {
+                graphics.Flush();
+                Surface.FlushAliasedBitmap(bitmap);
+                graphics.Dispose();
+            }
             if (bitmap != null) bitmap.Dispose();
             graphics = null;
             bitmap = null;

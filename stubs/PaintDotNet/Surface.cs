@@ -90,6 +90,11 @@ namespace PaintDotNet
             return GetRowAddressUnchecked(y) + x;
         }
 
+        public ColorBgra* GetPointAddressUnchecked(Point pt)
+        {
+            return GetPointAddressUnchecked(pt.X, pt.Y);
+        }
+
         public ColorBgra* GetPointAddress(int x, int y)
         {
             CheckPoint(x, y);
@@ -99,6 +104,11 @@ namespace PaintDotNet
         public ColorBgra GetPointUnchecked(int x, int y)
         {
             return *GetPointAddressUnchecked(x, y);
+        }
+
+        public ColorBgra GetPointUnchecked(Point pt)
+        {
+            return GetPointUnchecked(pt.X, pt.Y);
         }
 
         /// <summary>Bilinear sample; outside the surface the colour is transparent black.</summary>
@@ -232,6 +242,8 @@ namespace PaintDotNet
             {
                 g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
                 g.DrawImage(bitmap, new Rectangle(0, 0, bitmap.Width, bitmap.Height));
+                g.Flush();
+                FlushAliasedBitmap(alias);
             }
             return surface;
         }
@@ -243,7 +255,18 @@ namespace PaintDotNet
             {
                 g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
                 g.DrawImage(image, new Rectangle(0, 0, image.Width, image.Height));
+                g.Flush();
+                FlushAliasedBitmap(alias);
             }
+        }
+
+        /// <summary>
+        /// Mono's libgdiplus draws on its own copy of a 32bppArgb bitmap and writes it back to the
+        /// bitmap's memory only when the bits are locked: this writes GDI+ drawing to the surface.
+        /// </summary>
+        internal static void FlushAliasedBitmap(Bitmap alias)
+        {
+            alias.UnlockBits(alias.LockBits(new Rectangle(0, 0, alias.Width, alias.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb));
         }
 
         public void Dispose()

@@ -142,7 +142,7 @@ namespace DraleLia.Common.Drawing
                 }
             }
 
-            ColorBgra accColor, oldColor, closestColor, diff;
+            ColorBgra accColor, oldColor, closestColor, diff, negDiff;
             Point current;
 
             // Rows go top to bottom and columns left to right. This order matters because error
@@ -163,6 +163,7 @@ namespace DraleLia.Common.Drawing
                     //     X   7 / 16
                     //3 / 16  5 / 16  1 / 16
                     diff = Subtract(oldColor, closestColor);
+                    negDiff = Subtract(closestColor, oldColor);
 
                     //right pixel
                     current = new Point(x + 1, y);
@@ -172,7 +173,7 @@ namespace DraleLia.Common.Drawing
                     if (rect.Contains(current))
                     {
                         accColor = dst.GetPointUnchecked(current);
-                        accColor = Add(accColor, Multiply(diff, 7.0 / 16.0));
+                        accColor = Subtract(Add(accColor, Multiply(diff, 7.0 / 16.0)), Multiply(negDiff, 7.0 / 16.0));
                         *dst.GetPointAddressUnchecked(current) = accColor;
                     }
 
@@ -181,7 +182,7 @@ namespace DraleLia.Common.Drawing
                     if (rect.Contains(current))
                     {
                         accColor = dst.GetPointUnchecked(current);
-                        accColor = Add(accColor, Multiply(diff, 3.0 / 16.0));
+                        accColor = Subtract(Add(accColor, Multiply(diff, 3.0 / 16.0)), Multiply(negDiff, 3.0 / 16.0));
                         *dst.GetPointAddressUnchecked(current) = accColor;
                     }
 
@@ -190,7 +191,7 @@ namespace DraleLia.Common.Drawing
                     if (rect.Contains(current))
                     {
                         accColor = dst.GetPointUnchecked(current);
-                        accColor = Add(accColor, Multiply(diff, 5.0 / 16.0));
+                        accColor = Subtract(Add(accColor, Multiply(diff, 5.0 / 16.0)), Multiply(negDiff, 5.0 / 16.0));
                         *dst.GetPointAddressUnchecked(current) = accColor;
                     }
 
@@ -199,7 +200,7 @@ namespace DraleLia.Common.Drawing
                     if (rect.Contains(current))
                     {
                         accColor = dst.GetPointUnchecked(current);
-                        accColor = Add(accColor, Multiply(diff, 1.0 / 16.0));
+                        accColor = Subtract(Add(accColor, Multiply(diff, 1.0 / 16.0)), Multiply(negDiff, 1.0 / 16.0));
                         *dst.GetPointAddressUnchecked(current) = accColor;
                     }
                 }
@@ -247,7 +248,7 @@ namespace DraleLia.Common.Drawing
                 }
             }
 
-            ColorBgra accColor, oldColor, closestColor, diff;
+            ColorBgra accColor, oldColor, closestColor, diff, negDiff;
             Point current;
 
             // Six neighbours each receive 1/8 of diff, so only 6/8 of the error is passed on.
@@ -268,13 +269,14 @@ namespace DraleLia.Common.Drawing
                     // 1 / 8   1 / 8   1 / 8
                     //     1 / 8
                     diff = Subtract(oldColor, closestColor);
+                    negDiff = Subtract(closestColor, oldColor);
                     
                     //1st pixel
                     current = new Point(x + 1, y);
                     if (rect.Contains(current))
                     {
                         accColor = dst.GetPointUnchecked(current);
-                        accColor = Add(accColor, Multiply(diff, 1.0 / 8.0));
+                        accColor = Subtract(Add(accColor, Multiply(diff, 1.0 / 8.0)), Multiply(negDiff, 1.0 / 8.0));
                         *dst.GetPointAddressUnchecked(current) = accColor;
                     }
 
@@ -283,7 +285,7 @@ namespace DraleLia.Common.Drawing
                     if (rect.Contains(current))
                     {
                         accColor = dst.GetPointUnchecked(current);
-                        accColor = Add(accColor, Multiply(diff, 1.0 / 8.0));
+                        accColor = Subtract(Add(accColor, Multiply(diff, 1.0 / 8.0)), Multiply(negDiff, 1.0 / 8.0));
                         *dst.GetPointAddressUnchecked(current) = accColor;
                     }
 
@@ -292,7 +294,7 @@ namespace DraleLia.Common.Drawing
                     if (rect.Contains(current))
                     {
                         accColor = dst.GetPointUnchecked(current);
-                        accColor = Add(accColor, Multiply(diff, 1.0 / 8.0));
+                        accColor = Subtract(Add(accColor, Multiply(diff, 1.0 / 8.0)), Multiply(negDiff, 1.0 / 8.0));
                         *dst.GetPointAddressUnchecked(current) = accColor;
                     }
 
@@ -301,7 +303,7 @@ namespace DraleLia.Common.Drawing
                     if (rect.Contains(current))
                     {
                         accColor = dst.GetPointUnchecked(current);
-                        accColor = Add(accColor, Multiply(diff, 1.0 / 8.0));
+                        accColor = Subtract(Add(accColor, Multiply(diff, 1.0 / 8.0)), Multiply(negDiff, 1.0 / 8.0));
                         *dst.GetPointAddressUnchecked(current) = accColor;
                     }
 
@@ -310,7 +312,7 @@ namespace DraleLia.Common.Drawing
                     if (rect.Contains(current))
                     {
                         accColor = dst.GetPointUnchecked(current);
-                        accColor = Add(accColor, Multiply(diff, 1.0 / 8.0));
+                        accColor = Subtract(Add(accColor, Multiply(diff, 1.0 / 8.0)), Multiply(negDiff, 1.0 / 8.0));
                         *dst.GetPointAddressUnchecked(current) = accColor;
                     }
 
@@ -319,7 +321,7 @@ namespace DraleLia.Common.Drawing
                     if (rect.Contains(current))
                     {
                         accColor = dst.GetPointUnchecked(current);
-                        accColor = Add(accColor, Multiply(diff, 1.0 / 8.0));
+                        accColor = Subtract(Add(accColor, Multiply(diff, 1.0 / 8.0)), Multiply(negDiff, 1.0 / 8.0));
                         *dst.GetPointAddressUnchecked(current) = accColor;
                     }
                 }
@@ -341,7 +343,8 @@ namespace DraleLia.Common.Drawing
         }
 
         /// <summary>
-        /// Clamping here means a channel where color2 exceeds color1 gives 0, not a negative value.
+        /// Clamping here means a channel where color2 exceeds color1 gives 0, not a negative value;
+        /// error diffusion therefore carries the negative part of the error as its own colour.
         /// </summary>
         private static ColorBgra Subtract(ColorBgra color1, ColorBgra color2)
         {

@@ -168,7 +168,7 @@ namespace DraleLia.Common.UI
 
             if (drawBorder)
             {
-                if (edgeStyle == EdgeStyle.EditBox)
+                if (edgeStyle == EdgeStyle.SolidBox)
                 {
                     using (Pen outerPen = new Pen(outsideEdgeColor))
                     {

@@ -40,7 +40,7 @@ namespace DraleLia.Common.UI
 		private Color lineColor = Color.DarkGray;
 		private int lineWidth = 1;
 		
-		private EdgeStyle edgeStyle = EdgeStyle.Sunken;
+		private EdgeStyle edgeStyle = EdgeStyle.SolidBox;
 		private Color insideEdgeColor = Color.White;
 		private Color outsideEdgeColor = Color.DarkGray;
 		
@@ -531,7 +531,7 @@ namespace DraleLia.Common.UI
 			r.X += crop - 2;
 			r.Width -= crop - 1;
 			
-			if (edgeStyle == EdgeStyle.Sunken)
+			if (edgeStyle == EdgeStyle.SolidBox)
 			{
 				// DrawRectangle covers Width + 1 by Height + 1 pixels, so one is taken off to keep
 				// the outline inside the control.

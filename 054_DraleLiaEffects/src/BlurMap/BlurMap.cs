@@ -72,7 +72,7 @@ namespace DraleLia.Effects.BlurMap
 						
 						// Repeat tiles the map: with map width 100, x = 250 reads column 50. Any
 						// other mode reads the map at the pixel's own coordinates.
-						if (token.fillMode == FillMode.Repeat)
+						if (token.fillMode == FillMode.Tile)
 						{
 							xPr = x % token.surface.Width;
 							yPr = y % token.surface.Height;

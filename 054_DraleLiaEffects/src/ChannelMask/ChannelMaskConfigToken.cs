@@ -1,7 +1,6 @@
 using System;
 using PaintDotNet.Effects;
 using PaintDotNet.PropertySystem;
-using DraleLia.Common.DataAccess;
 using DraleLia.Common;
 using DraleLia.Common.Drawing;
 using PaintDotNet;

@@ -597,7 +597,7 @@ namespace DraleLia.Effects.EffectsLab
             this.colorGradientMinMaxControlAlpha.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.colorGradientMinMaxControlAlpha.EnforceMinMax = true;
-            this.colorGradientMinMaxControlAlpha.GradientType = DraleLia.Common.UI.GradientType.Linear;
+            this.colorGradientMinMaxControlAlpha.GradientType = DraleLia.Common.UI.GradientType.Normal;
             this.colorGradientMinMaxControlAlpha.Increment = 15;
             this.colorGradientMinMaxControlAlpha.Location = new System.Drawing.Point(6, 18);
             this.colorGradientMinMaxControlAlpha.MaxColor = System.Drawing.Color.Black;
@@ -634,7 +634,7 @@ namespace DraleLia.Effects.EffectsLab
             this.colorGradientMinMaxControlValue.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.colorGradientMinMaxControlValue.EnforceMinMax = true;
-            this.colorGradientMinMaxControlValue.GradientType = DraleLia.Common.UI.GradientType.Linear;
+            this.colorGradientMinMaxControlValue.GradientType = DraleLia.Common.UI.GradientType.Normal;
             this.colorGradientMinMaxControlValue.Increment = 5;
             this.colorGradientMinMaxControlValue.Location = new System.Drawing.Point(6, 18);
             this.colorGradientMinMaxControlValue.MaxColor = System.Drawing.Color.White;
@@ -671,7 +671,7 @@ namespace DraleLia.Effects.EffectsLab
             this.colorGradientMinMaxControlSaturation.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.colorGradientMinMaxControlSaturation.EnforceMinMax = true;
-            this.colorGradientMinMaxControlSaturation.GradientType = DraleLia.Common.UI.GradientType.Linear;
+            this.colorGradientMinMaxControlSaturation.GradientType = DraleLia.Common.UI.GradientType.Normal;
             this.colorGradientMinMaxControlSaturation.Increment = 5;
             this.colorGradientMinMaxControlSaturation.Location = new System.Drawing.Point(6, 18);
             this.colorGradientMinMaxControlSaturation.MaxColor = System.Drawing.Color.Red;
@@ -708,7 +708,7 @@ namespace DraleLia.Effects.EffectsLab
             this.colorGradientMinMaxControlHue.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.colorGradientMinMaxControlHue.EnforceMinMax = false;
-            this.colorGradientMinMaxControlHue.GradientType = DraleLia.Common.UI.GradientType.Radial;
+            this.colorGradientMinMaxControlHue.GradientType = DraleLia.Common.UI.GradientType.Hue;
             this.colorGradientMinMaxControlHue.Increment = 15;
             this.colorGradientMinMaxControlHue.Location = new System.Drawing.Point(6, 18);
             this.colorGradientMinMaxControlHue.MaxColor = System.Drawing.Color.Black;

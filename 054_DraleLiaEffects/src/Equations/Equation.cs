@@ -2,8 +2,6 @@ using System;
 using PaintDotNet;
 using DraleLia.Common;
 using DraleLia.Common.Drawing;
-using DraleLia.Common.Gui;
-using DraleLia.Common.Misc;
 
 namespace DraleLia.Effects.Equations
 {

@@ -18,7 +18,7 @@ namespace DraleLia.Effects.SelectivePalette
         {
             // Starts as an empty array, not null, so a fresh token has a usable colour list.
             Colors = new ColorBgra[0];
-            DitherMethod = CD.DitherMethod.ClosestColor;
+            DitherMethod = CD.DitherMethod.Threshold;
         }
 
         protected SelectivePalateConfigToken(SelectivePalateConfigToken copyMe)

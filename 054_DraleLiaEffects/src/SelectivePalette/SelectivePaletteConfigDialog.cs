@@ -127,7 +127,7 @@ namespace DraleLia.Effects.SelectivePalette {
 			buttonAddColorPalette.Text = PluginResources.GetString("Effects.SelectivePalette.AddColorPaletteButton");
 			groupBoxDithering.Text = PluginResources.GetString("Effects.SelectivePalette.DitheringGroupBox");
 			groupBoxUserPalettes.Text = PluginResources.GetString("Effects.SelectivePalette.UserPalettesGroupBox");
-			this.radioButtonClosestColorDithering.Text = PluginResources.GetEnumName(typeof(DraleLia.Common.Drawing.DitherMethod), DraleLia.Common.Drawing.DitherMethod.ClosestColor);
+			this.radioButtonClosestColorDithering.Text = PluginResources.GetEnumName(typeof(DraleLia.Common.Drawing.DitherMethod), DraleLia.Common.Drawing.DitherMethod.Threshold);
 			this.radioButtonBayerDithering.Text = PluginResources.GetEnumName(typeof(DraleLia.Common.Drawing.DitherMethod), DraleLia.Common.Drawing.DitherMethod.Bayer);
 			this.radioButtonFloydSteinbergDithering.Text = PluginResources.GetEnumName(typeof(DraleLia.Common.Drawing.DitherMethod), DraleLia.Common.Drawing.DitherMethod.FloydSteinberg);
 			this.radioButtonAtkinsonDithering.Text = PluginResources.GetEnumName(typeof(DraleLia.Common.Drawing.DitherMethod), DraleLia.Common.Drawing.DitherMethod.Atkinson);
@@ -147,7 +147,7 @@ namespace DraleLia.Effects.SelectivePalette {
             ((SelectivePalateConfigToken)EffectToken).Colors = colorList.GetItems();
 			// If no radio button is checked, the token keeps its previous DitherMethod.
 			if (radioButtonClosestColorDithering.Checked)
-				((SelectivePalateConfigToken)EffectToken).DitherMethod = DraleLia.Common.Drawing.DitherMethod.ClosestColor;
+				((SelectivePalateConfigToken)EffectToken).DitherMethod = DraleLia.Common.Drawing.DitherMethod.Threshold;
 			else if (radioButtonFloydSteinbergDithering.Checked)
 				((SelectivePalateConfigToken)EffectToken).DitherMethod = DraleLia.Common.Drawing.DitherMethod.FloydSteinberg;
 			else if (radioButtonBayerDithering.Checked)
@@ -162,7 +162,7 @@ namespace DraleLia.Effects.SelectivePalette {
 			colorList.SetItems(token.Colors);
 			// A DitherMethod with no matching case leaves the radio buttons as they were.
 			switch (token.DitherMethod) {
-				case DraleLia.Common.Drawing.DitherMethod.ClosestColor:
+				case DraleLia.Common.Drawing.DitherMethod.Threshold:
 					radioButtonClosestColorDithering.Checked = true;
 					break;
 				case DraleLia.Common.Drawing.DitherMethod.FloydSteinberg:

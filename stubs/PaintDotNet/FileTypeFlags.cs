@@ -1,0 +1,12 @@
+// Stand-in for the host editor's API: what a file type can do.
+using System;
+
+namespace PaintDotNet
+{
+    [Flags]
+    public enum FileTypeFlags
+    {
+        None = 0,
+        SupportsLoading = 8
+    }
+}
