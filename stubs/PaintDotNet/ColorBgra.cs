@@ -44,6 +44,34 @@ namespace PaintDotNet
             return c;
         }
 
+        /// <summary>The colour as 0xRRGGBB; the colour must be opaque.</summary>
+        public static int ToOpaqueInt32(ColorBgra color)
+        {
+            if (color.A != 255)
+            {
+                throw new InvalidOperationException("Alpha value must be 255");
+            }
+            return (int)(color.Bgra & 0xffffff);
+        }
+
+        public static ColorBgra FromOpaqueInt32(int color)
+        {
+            return FromUInt32((uint)color | 0xff000000);
+        }
+
+        /// <summary>Four colours mixed by weights that add up to 65536, colour weighted by alpha.</summary>
+        public static ColorBgra BlendColors4W16IP(ColorBgra c1, uint w1, ColorBgra c2, uint w2, ColorBgra c3, uint w3, ColorBgra c4, uint w4)
+        {
+            ulong aw = (ulong)c1.A * w1 + (ulong)c2.A * w2 + (ulong)c3.A * w3 + (ulong)c4.A * w4;
+            byte a = (byte)((aw + 32768) >> 16);
+            if (aw == 0)
+            {
+                return FromBgra(0, 0, 0, 0);
+            }
+            Func<byte, byte, byte, byte, byte> mix = (v1, v2, v3, v4) => (byte)(((ulong)c1.A * w1 * v1 + (ulong)c2.A * w2 * v2 + (ulong)c3.A * w3 * v3 + (ulong)c4.A * w4 * v4 + aw / 2) / aw);
+            return FromBgra(mix(c1.B, c2.B, c3.B, c4.B), mix(c1.G, c2.G, c3.G, c4.G), mix(c1.R, c2.R, c3.R, c4.R), a);
+        }
+
         public static ColorBgra FromColor(Color c)
         {
             return FromBgra(c.B, c.G, c.R, c.A);

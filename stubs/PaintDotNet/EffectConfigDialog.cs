@@ -22,6 +22,7 @@ namespace PaintDotNet.Effects
         public Surface EffectSourceSurface { get; set; }
         public PdnRegion Selection { get; set; }
         public EffectEnvironmentParameters EnvironmentParameters { get; set; }
+        public IServiceProvider Services { get; } = new HostServices();
 
         public EffectConfigToken EffectToken
         {

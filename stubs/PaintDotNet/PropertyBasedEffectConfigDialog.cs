@@ -89,6 +89,10 @@ namespace PaintDotNet.Effects
                 text.TextChanged += (s, e) => Set(name, text.Text);
                 control = text;
             }
+            else if (property is DoubleVectorProperty)
+            {
+                control = VectorControl(info, name);
+            }
             else if (info.ControlType == PropertyControlType.ColorWheel)
             {
                 Button button = new Button { Width = 260, Tag = name, Text = "Colour..." };
@@ -155,6 +159,29 @@ namespace PaintDotNet.Effects
             return row;
         }
 
+        // Two number boxes, x and y, for a DoubleVectorProperty.
+        private Control VectorControl(PropertyControlInfo info, string name)
+        {
+            DoubleVectorProperty vector = (DoubleVectorProperty)info.Property;
+            GroupBox row = new GroupBox { Size = new Size(340, 48), Tag = name, Text = "x, y" };
+            NumericUpDown[] boxes = new NumericUpDown[2];
+            for (int i = 0; i < 2; ++i)
+            {
+                boxes[i] = new NumericUpDown
+                {
+                    DecimalPlaces = 2,
+                    Minimum = (decimal)(i == 0 ? vector.MinValues.First : vector.MinValues.Second),
+                    Maximum = (decimal)(i == 0 ? vector.MaxValues.First : vector.MaxValues.Second),
+                    Increment = Convert.ToDecimal(info.GetValue(i == 0 ? ControlInfoPropertyNames.UpDownIncrementX : ControlInfoPropertyNames.UpDownIncrementY) ?? 0.01),
+                    Location = new Point(6 + i * 90, 18),
+                    Width = 80
+                };
+                boxes[i].ValueChanged += (s, e) => Set(name, Pair.Create((double)boxes[0].Value, (double)boxes[1].Value));
+                row.Controls.Add(boxes[i]);
+            }
+            return row;
+        }
+
         protected override void InitDialogFromToken(EffectConfigToken effectToken)
         {
             PropertyBasedEffectConfigToken token = (PropertyBasedEffectConfigToken)effectToken;
@@ -177,6 +204,12 @@ namespace PaintDotNet.Effects
                 else if (control is TextBox)
                 {
                     ((TextBox)control).Text = (string)property.Value;
+                }
+                else if (control is GroupBox)
+                {
+                    Pair<double, double> point = (Pair<double, double>)property.Value;
+                    ((NumericUpDown)control.Controls[0]).Value = (decimal)point.First;
+                    ((NumericUpDown)control.Controls[1]).Value = (decimal)point.Second;
                 }
                 else if (control is Panel)
                 {

@@ -113,6 +113,12 @@ namespace PdnHost
             {
                 return LoadImage(text);
             }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Pair<,>))
+            {
+                string[] parts = text.Split(',');
+                Type[] args = type.GetGenericArguments();
+                return Activator.CreateInstance(type, Parse(parts[0], args[0]), Parse(parts[1], args[1]));
+            }
             if (typeof(Image).IsAssignableFrom(type))
             {
                 return new Bitmap(text);

@@ -14,6 +14,32 @@ namespace PdnHost
         /// <summary>The folder that holds Effects/ and FileTypes/: the host's own folder unless set.</summary>
         public static string HostDirectory { get; set; } = Path.GetDirectoryName(typeof(PluginLoader).Assembly.Location);
 
+        static PluginLoader()
+        {
+            AppDomain.CurrentDomain.AssemblyResolve += ResolvePluginDependency;
+        }
+
+        // A plug-in's own libraries (and the ones they ask for by another version, such as a
+        // resource reader) are found beside the plug-ins, by simple name.
+        private static Assembly ResolvePluginDependency(object sender, ResolveEventArgs args)
+        {
+            string name = new AssemblyName(args.Name).Name;
+            Assembly loaded = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == name);
+            if (loaded != null)
+            {
+                return loaded;
+            }
+            foreach (string folder in new[] { "Effects", "FileTypes" })
+            {
+                string file = Path.Combine(HostDirectory, folder, name + ".dll");
+                if (File.Exists(file))
+                {
+                    return Assembly.LoadFrom(file);
+                }
+            }
+            return null;
+        }
+
         public static IEnumerable<Assembly> LoadAssemblies(string folder)
         {
             string dir = Path.Combine(HostDirectory, folder);

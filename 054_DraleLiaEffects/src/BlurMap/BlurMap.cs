@@ -138,9 +138,9 @@ namespace DraleLia.Effects.BlurMap
 				var x1 = Math.Min(x + amount, src.Width);
 				// Every row has the same width, so averaging the row averages equals averaging the
 				// box.
-				colors.Add(ColorBgra.Blend( src.GetPointAddressUnchecked( x0, yy), x1 - x0));
+				colors.Add(Blend( src.GetPointAddressUnchecked( x0, yy), x1 - x0));
 			}
-			return ColorBgra.Blend(colors.ToArray());
+			return Blend(colors.ToArray());
 		}
 		
 		unsafe static public ColorBgra Blend(ColorBgra[] colors)

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Reflection;
 using PaintDotNet;
 using PaintDotNet.Effects;
-using PaintDotNet.Data;
 using DraleLia.Resources;
 using DraleLia.Common.Drawing;
 
@@ -47,7 +46,7 @@ namespace DraleLia.Effects.ChannelMask
 
         public override void Render(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs, Rectangle[] rois, int startIndex, int length)
         {
-            Rectangle selection = EnvironmentParameters.GetSelection(srcArgs.Bounds);
+            Rectangle selection = EnvironmentParameters.GetSelection(srcArgs.Bounds).GetBoundsInt();
             ChannelMaskConfigToken token = (ChannelMaskConfigToken)parameters;
             for (int i = startIndex; i < startIndex + length; ++i)
             {

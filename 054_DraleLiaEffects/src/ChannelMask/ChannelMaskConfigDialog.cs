@@ -9,7 +9,6 @@ using System.ComponentModel;
 using System.IO;
 using PaintDotNet;
 using PaintDotNet.Effects;
-using PaintDotNet.Data;
 using DraleLia.Common;
 using DraleLia.Common.Drawing;
 using DraleLia.Common.UI;
@@ -993,7 +992,7 @@ namespace DraleLia.Effects.ChannelMask
             ((ChannelMaskConfigToken)EffectToken).fileName = null;
             ((ChannelMaskConfigToken)EffectToken).layer = 0;
             ((ChannelMaskConfigToken)EffectToken).surface = null;
-            ((ChannelMaskConfigToken)EffectToken).fillMode = FillMode.Tile;
+            ((ChannelMaskConfigToken)EffectToken).fillMode = DraleLia.Common.Drawing.FillMode.Tile;
             ((ChannelMaskConfigToken)EffectToken).colorSpace = ColorSpace.RGB;
             ((ChannelMaskConfigToken)EffectToken).redMaskOption = MaskOption.None;
             ((ChannelMaskConfigToken)EffectToken).greenMaskOption = MaskOption.None;
@@ -1044,7 +1043,7 @@ namespace DraleLia.Effects.ChannelMask
             else
                 ((ChannelMaskConfigToken)EffectToken).surface = null;
 
-            ((ChannelMaskConfigToken)EffectToken).fillMode = (FillMode)comboBoxLayout.SelectedIndex;
+            ((ChannelMaskConfigToken)EffectToken).fillMode = (DraleLia.Common.Drawing.FillMode)comboBoxLayout.SelectedIndex;
             ((ChannelMaskConfigToken)EffectToken).colorSpace = (ColorSpace)comboBoxColorSpace.SelectedIndex;
 
             ((ChannelMaskConfigToken)EffectToken).redMaskOption = (MaskOption)comboBoxRed.SelectedIndex;

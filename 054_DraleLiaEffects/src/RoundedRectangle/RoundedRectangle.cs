@@ -6,7 +6,6 @@ using System.Drawing.Drawing2D;
 using PaintDotNet;
 using PaintDotNet.Effects;
 using PaintDotNet.PropertySystem;
-using PaintDotNet.Rendering;
 using DraleLia.Resources;
 using Point = System.Drawing.Point;
 

@@ -465,6 +465,13 @@ namespace DraleLia.Effects.SelectivePalette {
 			DeleteUnused();
 		}
 
+		/// <summary>
+		/// Shows the colour in the picker.
+		/// </summary>
+		public void SetColor(ColorBgra color) {
+			colorPicker.ColorBgra = color;
+		}
+
 		private void colorPicker_AddColorButtonClicked(object sender, EventArgs e) {
 			AddColor(colorPicker.ColorBgra);
 			FinishTokenUpdate();
