@@ -20,13 +20,14 @@ namespace DraleLia.Common.UI
         }
 
         /// <summary>
-        /// Always returns null and discards assignments, so neither the designer nor code can put
-        /// text over the image. It is also hidden from the property grid.
+        /// Always returns an empty caption (null makes Mono's window creation throw) and discards
+        /// assignments, so neither the designer nor code can put text over the image. It is also
+        /// hidden from the property grid.
         /// </summary>
         [Browsable(false)]
         public override string Text
         {
-            get { return null;}
+            get { return string.Empty;}
             set
             {
             }

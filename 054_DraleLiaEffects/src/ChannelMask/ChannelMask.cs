@@ -132,17 +132,17 @@ namespace DraleLia.Effects.ChannelMask
                 // In this branch, hue works on a 0..360 scale and saturation and value on 0..100,
                 // so inversion and blending use those ranges rather than 255.
                 ColorHSV hsv = ColorHSV.FromColor(original.ToColor());
-                int hue = CalculateH((byte)hsv.Hue, mask, token.hueMaskOption);
+                int hue = CalculateH(hsv.Hue, mask, token.hueMaskOption);
                 int saturation = CalculateSV((byte)hsv.Saturation, mask, token.saturationMaskOption);
                 int value = CalculateSV((byte)hsv.Value, mask, token.valueMaskOption);
                 int alpha = CalculateRGB(original.A, mask, token.alphaMaskOption);
                 if (token.hueInvert) hue = 360 - hue;
-                if (token.greenInvert) saturation = 100 - saturation;
-                if (token.blueInvert) value = 100 - value;
+                if (token.saturationInvert) saturation = 100 - saturation;
+                if (token.valueInvert) value = 100 - value;
                 if (token.alphaInvert) alpha = 255 - alpha;
                 if (token.hueBlend) hue = (hue + hsv.Hue) / 2;
-                if (token.greenBlend) saturation = (saturation + hsv.Saturation) / 2;
-                if (token.blueBlend) value = (value + hsv.Value) / 2;
+                if (token.saturationBlend) saturation = (saturation + hsv.Saturation) / 2;
+                if (token.valueBlend) value = (value + hsv.Value) / 2;
                 if (token.alphaBlend) alpha = (alpha + original.A) / 2;
                 Color color = (new ColorHSV(hue, saturation, value)).ToColor();
                 return ColorBgra.FromBgra(color.B, color.G, color.R, (byte)alpha);
@@ -261,32 +261,32 @@ namespace DraleLia.Effects.ChannelMask
         /// Returns a hue in degrees by scaling the mask channel to 0..360. None keeps the original
         /// unchanged.
         /// </summary>
-        public byte CalculateH(byte original, ColorBgra mask, MaskOption options)
+        public int CalculateH(int original, ColorBgra mask, MaskOption options)
         {
             if (options == MaskOption.Red)
             {
                 // For example, 64 gives 90.35, which rounds to 90.
-                return (byte)Math.Round(360.0 * mask.R / 255);
+                return (int)Math.Round(360.0 * mask.R / 255);
             }
             else if (options == MaskOption.Green)
             {
-                return (byte)Math.Round(360.0 * mask.G / 255);
+                return (int)Math.Round(360.0 * mask.G / 255);
             }
             else if (options == MaskOption.Blue)
             {
-                return (byte)Math.Round(360.0 * mask.B / 255);
+                return (int)Math.Round(360.0 * mask.B / 255);
             }
             else if (options == MaskOption.Alpha)
             {
-                return (byte)Math.Round(360.0 * mask.A / 255);
+                return (int)Math.Round(360.0 * mask.A / 255);
             }
             else if (options == MaskOption.RGB)
             {
-                return (byte)Math.Round(360.0 * (mask.B + mask.G + mask.R) / (255 * 3));
+                return (int)Math.Round(360.0 * (mask.B + mask.G + mask.R) / (255 * 3));
             }
             else if (options == MaskOption.ARGB)
             {
-                return (byte)Math.Round(360.0 * (mask.B + mask.G + mask.R + mask.A) / (255 * 4));
+                return (int)Math.Round(360.0 * (mask.B + mask.G + mask.R + mask.A) / (255 * 4));
             }
             else if (options == MaskOption.None)
             {
@@ -295,17 +295,17 @@ namespace DraleLia.Effects.ChannelMask
             else if (options == MaskOption.Hue)
             {
                 ColorHSV hsv = ColorHSV.FromColor(mask.ToColor());
-                return (byte)hsv.Hue;
+                return (int)hsv.Hue;
             }
             else if (options == MaskOption.Saturation)
             {
                 ColorHSV hsv = ColorHSV.FromColor(mask.ToColor());
-                return (byte)Math.Round(360.0 * hsv.Saturation / 100);
+                return (int)Math.Round(360.0 * hsv.Saturation / 100);
             }
             else
             {
                 ColorHSV hsv = ColorHSV.FromColor(mask.ToColor());
-                return (byte)Math.Round(360.0 * hsv.Value / 100);
+                return (int)Math.Round(360.0 * hsv.Value / 100);
             }
         }
     }

@@ -113,9 +113,9 @@ namespace DraleLia.Effects.RoundedRectangle
             // Smoothing is set here on the shared Graphics and applies to every later FillPath on
             // it.
             if (AntiAlias)
-                DstArgs.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+                dstArgs.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             else
-                DstArgs.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
+                dstArgs.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
 
             // The clamp stops a corner box from being wider or taller than the rectangle itself.
             // For example, Width 30 with CurveX 50 gives a box 30 wide, so the two top arcs meet
