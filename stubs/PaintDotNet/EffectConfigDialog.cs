@@ -29,7 +29,9 @@ namespace PaintDotNet.Effects
             get { return theEffectToken; }
             set
             {
-                theEffectToken = value;
+                // The dialog works on its own copy: token updates that filling the controls
+                // raises must not overwrite the settings still being read from the given token.
+                theEffectToken = (EffectConfigToken)value.Clone();
                 InitDialogFromToken(value);
             }
         }
