@@ -6,6 +6,7 @@ namespace PaintDotNet
         private readonly Surface surface;
 
         public BitmapLayer(Surface surface)
+            : base(surface.Width, surface.Height)
         {
             this.surface = surface;
         }

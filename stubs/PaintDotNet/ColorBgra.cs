@@ -44,16 +44,6 @@ namespace PaintDotNet
             return c;
         }
 
-        /// <summary>The colour as 0xRRGGBB; the colour must be opaque.</summary>
-        public static int ToOpaqueInt32(ColorBgra color)
-        {
-            if (color.A != 255)
-            {
-                throw new InvalidOperationException("Alpha value must be 255");
-            }
-            return (int)(color.Bgra & 0xffffff);
-        }
-
         public static ColorBgra FromOpaqueInt32(int color)
         {
             return FromUInt32((uint)color | 0xff000000);
@@ -70,6 +60,11 @@ namespace PaintDotNet
             }
             Func<byte, byte, byte, byte, byte> mix = (v1, v2, v3, v4) => (byte)(((ulong)c1.A * w1 * v1 + (ulong)c2.A * w2 * v2 + (ulong)c3.A * w3 * v3 + (ulong)c4.A * w4 * v4 + aw / 2) / aw);
             return FromBgra(mix(c1.B, c2.B, c3.B, c4.B), mix(c1.G, c2.G, c3.G, c4.G), mix(c1.R, c2.R, c3.R, c4.R), a);
+        }
+
+        public static int ToOpaqueInt32(ColorBgra color)
+        {
+            return (int)(color.Bgra & 0xffffff);
         }
 
         public static ColorBgra FromColor(Color c)
@@ -131,6 +126,7 @@ namespace PaintDotNet
         public static ColorBgra Black { get { return FromBgra(0, 0, 0, 255); } }
         public static ColorBgra White { get { return FromBgra(255, 255, 255, 255); } }
         public static ColorBgra Transparent { get { return FromBgra(255, 255, 255, 0); } }
+        public static ColorBgra Zero { get { return FromUInt32(0); } }
         public static ColorBgra TransparentBlack { get { return FromBgra(0, 0, 0, 0); } }
     }
 }

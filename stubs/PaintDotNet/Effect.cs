@@ -1,11 +1,21 @@
 // Stand-in for the host editor's API: the effect base class and what the host hands an effect.
 using System;
 using System.Drawing;
+using System.Windows.Forms;
 
 namespace PaintDotNet.Effects
 {
     [Flags]
     public enum EffectFlags
+    {
+        None = 0,
+        Configurable = 1,
+        SingleThreaded = 2
+    }
+
+    /// <summary>How the host runs an effect (older form of EffectFlags).</summary>
+    [Flags]
+    public enum EffectDirectives
     {
         None = 0,
         Configurable = 1,
@@ -46,7 +56,7 @@ namespace PaintDotNet.Effects
     {
         private readonly PdnRegion selection;
 
-        public EffectEnvironmentParameters(ColorBgra primaryColor, ColorBgra secondaryColor, float brushWidth, PdnRegion selection, Surface sourceSurface)
+        public EffectEnvironmentParameters(ColorBgra primaryColor, ColorBgra secondaryColor, int brushWidth, PdnRegion selection, Surface sourceSurface)
         {
             PrimaryColor = primaryColor;
             SecondaryColor = secondaryColor;
@@ -57,7 +67,7 @@ namespace PaintDotNet.Effects
 
         public ColorBgra PrimaryColor { get; private set; }
         public ColorBgra SecondaryColor { get; private set; }
-        public float BrushWidth { get; private set; }
+        public int BrushWidth { get; private set; }
         public Surface SourceSurface { get; private set; }
 
         /// <summary>The selection, or the whole bounding rectangle when nothing is selected.</summary>
@@ -84,8 +94,23 @@ namespace PaintDotNet.Effects
         {
         }
 
+        public Effect(string name, Image image, EffectFlags effectFlags)
+            : this(name, image, null, effectFlags)
+        {
+        }
+
         public Effect(string name, Image image, string subMenuName, bool isConfigurable)
             : this(name, image, subMenuName, isConfigurable ? EffectFlags.Configurable : EffectFlags.None)
+        {
+        }
+
+        public Effect(string name, Image image, string subMenuName, EffectDirectives directives, bool isConfigurable)
+            : this(name, image, subMenuName, (EffectFlags)directives | (isConfigurable ? EffectFlags.Configurable : EffectFlags.None))
+        {
+        }
+
+        public Effect(string name, Image image, Keys shortcutKeys, string subMenuName, EffectDirectives directives, bool isConfigurable)
+            : this(name, image, subMenuName, directives, isConfigurable)
         {
         }
 
@@ -115,15 +140,31 @@ namespace PaintDotNet.Effects
 
         public EffectEnvironmentParameters EnvironmentParameters { get; set; }
 
+        /// <summary>The host's services (such as PaintDotNet.AppModel.IAppInfoService), set by the host.</summary>
+        public IServiceProvider Services { get; set; }
+
         public virtual EffectConfigDialog CreateConfigDialog()
         {
             return null;
         }
 
+        private EffectConfigToken renderToken;
+        private RenderArgs renderDstArgs;
+        private RenderArgs renderSrcArgs;
+
         /// <summary>Called by the host once before the rectangles of a render are handed out.</summary>
         public void SetRenderInfo(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs)
         {
+            renderToken = parameters;
+            renderDstArgs = dstArgs;
+            renderSrcArgs = srcArgs;
             OnSetRenderInfo(parameters, dstArgs, srcArgs);
+        }
+
+        /// <summary>Renders the rectangles with the token and surfaces of the last SetRenderInfo.</summary>
+        public void Render(Rectangle[] rois, int startIndex, int length)
+        {
+            Render(renderToken, renderDstArgs, renderSrcArgs, rois, startIndex, length);
         }
 
         protected virtual void OnSetRenderInfo(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs)

@@ -22,7 +22,8 @@ namespace PaintDotNet.Effects
         public Surface EffectSourceSurface { get; set; }
         public PdnRegion Selection { get; set; }
         public EffectEnvironmentParameters EnvironmentParameters { get; set; }
-        public IServiceProvider Services { get; } = new HostServices();
+        /// <summary>The host's services, as handed to the effect this dialog configures.</summary>
+        public IServiceProvider Services { get { return Effect == null ? null : Effect.Services; } }
 
         public EffectConfigToken EffectToken
         {
@@ -34,6 +35,17 @@ namespace PaintDotNet.Effects
                 theEffectToken = (EffectConfigToken)value.Clone();
                 InitDialogFromToken(value);
             }
+        }
+
+        /// <summary>On showing, the dialog's controls are filled from a copy of its token, so that
+        /// edits the filling itself sets off do not change the values still to be read.</summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            if (theEffectToken != null)
+            {
+                InitDialogFromToken((EffectConfigToken)theEffectToken.Clone());
+            }
+            base.OnLoad(e);
         }
 
         protected virtual void InitialInitToken()

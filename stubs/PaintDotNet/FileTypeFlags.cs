@@ -7,6 +7,8 @@ namespace PaintDotNet
     public enum FileTypeFlags
     {
         None = 0,
+        SupportsLayers = 1,
+        SupportsSaving = 4,
         SupportsLoading = 8
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for the host editor's API: facts about the application, such as the user's data folder.
+// Stand-in for the host editor's API: what the editor tells about itself (the host provides it
+// through Effect.Services).
 namespace PaintDotNet.AppModel
 {
     public interface IAppInfoService

@@ -1,4 +1,5 @@
-// Stand-in for the host editor's API: an image handed to the generated dialog (e.g. an underlay).
+// Stand-in for the host editor's API: an image handed to the generated dialog (such as the
+// underlay of a 2-D vector control).
 using System.Drawing;
 
 namespace PaintDotNet

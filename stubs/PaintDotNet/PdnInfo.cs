@@ -1,11 +1,18 @@
-// Stand-in for the host editor's API: where the application lives (the folder that holds
-// Effects/ and FileTypes/). The host program sets it when it is not the API assembly's folder.
+// Stand-in for the host editor's API: where the editor keeps its program and its user files
+// (the host sets both; by default the folder of this assembly and a UserData folder beside it).
 using System.IO;
 
 namespace PaintDotNet
 {
     public static class PdnInfo
     {
-        public static string ApplicationDir { get; set; } = Path.GetDirectoryName(typeof(PdnInfo).Assembly.Location);
+        static PdnInfo()
+        {
+            ApplicationDir = Path.GetDirectoryName(typeof(PdnInfo).Assembly.Location);
+            UserDataPath = Path.Combine(ApplicationDir, "UserData");
+        }
+
+        public static string ApplicationDir { get; set; }
+        public static string UserDataPath { get; set; }
     }
 }

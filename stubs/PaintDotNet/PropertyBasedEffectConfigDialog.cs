@@ -1,5 +1,6 @@
 // Stand-in for the host editor's API: the plain dialog generated for a property-based effect, one
-// labelled control per property (slider and number box, check box, list, text box, colour button).
+// labelled control per property (slider and number box, check box, list, text box, colour button,
+// a pad with X and Y sliders for a 2-D vector).
 using System;
 using System.Drawing;
 using System.Linq;
@@ -91,7 +92,7 @@ namespace PaintDotNet.Effects
             }
             else if (property is DoubleVectorProperty)
             {
-                control = VectorControl(info, name);
+                control = new DoubleVectorControl(info, value => Set(name, value)) { Tag = name };
             }
             else if (info.ControlType == PropertyControlType.ColorWheel)
             {
@@ -131,6 +132,7 @@ namespace PaintDotNet.Effects
                 Minimum = (decimal)Math.Max(min, -1e9),
                 Maximum = (decimal)Math.Min(max, 1e9),
                 Increment = Convert.ToDecimal(info.GetValue(ControlInfoPropertyNames.UpDownIncrement) ?? (isDouble ? 0.01 : 1)),
+                Value = Convert.ToDecimal(property.Value),
                 Location = new Point(264, 4),
                 Width = 72
             };
@@ -138,6 +140,8 @@ namespace PaintDotNet.Effects
             {
                 Minimum = (int)Math.Max(min * scale, -1e9),
                 Maximum = (int)Math.Min(max * scale, 1e9),
+                // Mono's TrackBar reports its value when its window is made: it must be the token's.
+                Value = (int)Math.Round(Convert.ToDouble(property.Value) * scale),
                 TickStyle = TickStyle.None,
                 Location = new Point(0, 0),
                 Width = 260
@@ -156,29 +160,6 @@ namespace PaintDotNet.Effects
             slider.ValueChanged += (s, e) => sync((decimal)(slider.Value / scale));
             row.Controls.Add(slider);
             row.Controls.Add(number);
-            return row;
-        }
-
-        // Two number boxes, x and y, for a DoubleVectorProperty.
-        private Control VectorControl(PropertyControlInfo info, string name)
-        {
-            DoubleVectorProperty vector = (DoubleVectorProperty)info.Property;
-            GroupBox row = new GroupBox { Size = new Size(340, 48), Tag = name, Text = "x, y" };
-            NumericUpDown[] boxes = new NumericUpDown[2];
-            for (int i = 0; i < 2; ++i)
-            {
-                boxes[i] = new NumericUpDown
-                {
-                    DecimalPlaces = 2,
-                    Minimum = (decimal)(i == 0 ? vector.MinValues.First : vector.MinValues.Second),
-                    Maximum = (decimal)(i == 0 ? vector.MaxValues.First : vector.MaxValues.Second),
-                    Increment = Convert.ToDecimal(info.GetValue(i == 0 ? ControlInfoPropertyNames.UpDownIncrementX : ControlInfoPropertyNames.UpDownIncrementY) ?? 0.01),
-                    Location = new Point(6 + i * 90, 18),
-                    Width = 80
-                };
-                boxes[i].ValueChanged += (s, e) => Set(name, Pair.Create((double)boxes[0].Value, (double)boxes[1].Value));
-                row.Controls.Add(boxes[i]);
-            }
             return row;
         }
 
@@ -205,11 +186,9 @@ namespace PaintDotNet.Effects
                 {
                     ((TextBox)control).Text = (string)property.Value;
                 }
-                else if (control is GroupBox)
+                else if (control is DoubleVectorControl)
                 {
-                    Pair<double, double> point = (Pair<double, double>)property.Value;
-                    ((NumericUpDown)control.Controls[0]).Value = (decimal)point.First;
-                    ((NumericUpDown)control.Controls[1]).Value = (decimal)point.Second;
+                    ((DoubleVectorControl)control).SetValue((Pair<double, double>)property.Value);
                 }
                 else if (control is Panel)
                 {

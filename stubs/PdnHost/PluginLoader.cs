@@ -1,43 +1,47 @@
 // Stand-in for the host editor: finds the effects in the plug-in assemblies beside the host, as
-// the editor does (every Effect subclass with a public parameterless constructor).
+// the editor does (every Effect subclass with a public parameterless constructor), and the file
+// types that each file-type factory offers.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using PaintDotNet;
 using PaintDotNet.Effects;
 
 namespace PdnHost
 {
     public static class PluginLoader
     {
-        /// <summary>The folder that holds Effects/ and FileTypes/: the host's own folder unless set.</summary>
-        public static string HostDirectory { get; set; } = Path.GetDirectoryName(typeof(PluginLoader).Assembly.Location);
+        private static string hostDirectory;
+
+        /// <summary>The folder that holds Effects/, FileTypes/ and the user files (UserData/): the host's own folder unless set.</summary>
+        public static string HostDirectory
+        {
+            get { return hostDirectory; }
+            set
+            {
+                hostDirectory = value;
+                PdnInfo.ApplicationDir = value;
+                PdnInfo.UserDataPath = Path.Combine(value, "UserData");
+            }
+        }
 
         static PluginLoader()
         {
-            AppDomain.CurrentDomain.AssemblyResolve += ResolvePluginDependency;
-        }
-
-        // A plug-in's own libraries (and the ones they ask for by another version, such as a
-        // resource reader) are found beside the plug-ins, by simple name.
-        private static Assembly ResolvePluginDependency(object sender, ResolveEventArgs args)
-        {
-            string name = new AssemblyName(args.Name).Name;
-            Assembly loaded = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == name);
-            if (loaded != null)
+            // The editor runs in a UI language of its own (this stand-in's is English), which the
+            // plug-ins read for their texts.
+            CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.GetCultureInfo("en-US");
+            // As in the editor, the libraries a plug-in brings (whatever version it asks for) are
+            // found beside it.
+            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
             {
-                return loaded;
-            }
-            foreach (string folder in new[] { "Effects", "FileTypes" })
-            {
-                string file = Path.Combine(HostDirectory, folder, name + ".dll");
-                if (File.Exists(file))
-                {
-                    return Assembly.LoadFrom(file);
-                }
-            }
-            return null;
+                string file = new AssemblyName(e.Name).Name + ".dll";
+                return new[] { "Effects", "FileTypes" }.Select(folder => Path.Combine(HostDirectory, folder, file))
+                    .Where(File.Exists).Select(Assembly.LoadFrom).FirstOrDefault();
+            };
+            HostDirectory = Path.GetDirectoryName(typeof(PluginLoader).Assembly.Location);
         }
 
         public static IEnumerable<Assembly> LoadAssemblies(string folder)
@@ -77,6 +81,7 @@ namespace PdnHost
                         try
                         {
                             effect = (Effect)Activator.CreateInstance(type);
+                            effect.Services = new HostServices();
                         }
                         catch (TargetInvocationException e)
                         {
@@ -87,6 +92,40 @@ namespace PdnHost
                     }
                 }
             }
+        }
+
+        public static IEnumerable<FileType> LoadFileTypes()
+        {
+            foreach (Assembly assembly in LoadAssemblies("FileTypes"))
+            {
+                foreach (Type type in LoadableTypes(assembly))
+                {
+                    if (typeof(IFileTypeFactory).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null)
+                    {
+                        foreach (FileType fileType in ((IFileTypeFactory)Activator.CreateInstance(type)).GetFileTypeInstances())
+                        {
+                            yield return fileType;
+                        }
+                    }
+                }
+            }
+        }
+
+        public static FileType FindFileType(string name)
+        {
+            FileType fileType = LoadFileTypes().FirstOrDefault(t => t.Name == name);
+            if (fileType == null)
+            {
+                throw new ArgumentException("No file type named \"" + name + "\"");
+            }
+            return fileType;
+        }
+
+        /// <summary>The first file type that loads files with the path's extension.</summary>
+        public static FileType FindFileTypeFor(string path)
+        {
+            string ext = Path.GetExtension(path);
+            return LoadFileTypes().FirstOrDefault(t => t.SupportsLoading && t.SupportsExtension(ext));
         }
 
         public static Effect FindEffect(string name)
