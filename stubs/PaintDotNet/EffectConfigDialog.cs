@@ -25,13 +25,17 @@ namespace PaintDotNet.Effects
         public Surface EffectSourceSurface { get; set; }
         public PdnRegion Selection { get; set; }
         public EffectEnvironmentParameters EnvironmentParameters { get; set; }
+        /// <summary>The host's services, as handed to the effect this dialog configures.</summary>
+        public IServiceProvider Services { get { return Effect == null ? null : Effect.Services; } }
 
         public EffectConfigToken EffectToken
         {
             get { return theEffectToken; }
             set
             {
-                theEffectToken = value;
+                // The dialog works on its own copy: token updates that filling the controls
+                // raises must not overwrite the settings still being read from the given token.
+                theEffectToken = (EffectConfigToken)value.Clone();
                 InitDialogFromToken(value);
             }
         }

@@ -90,6 +90,11 @@ namespace PaintDotNet
             return GetRowAddressUnchecked(y) + x;
         }
 
+        public ColorBgra* GetPointAddressUnchecked(Point pt)
+        {
+            return GetPointAddressUnchecked(pt.X, pt.Y);
+        }
+
         public ColorBgra* GetPointAddress(int x, int y)
         {
             CheckPoint(x, y);
@@ -104,6 +109,11 @@ namespace PaintDotNet
         public ColorBgra GetPointUnchecked(int x, int y)
         {
             return *GetPointAddressUnchecked(x, y);
+        }
+
+        public ColorBgra GetPointUnchecked(Point pt)
+        {
+            return GetPointUnchecked(pt.X, pt.Y);
         }
 
         /// <summary>Bilinear sample; outside the surface the colour is transparent black.</summary>
@@ -292,6 +302,15 @@ namespace PaintDotNet
                         : ColorBgra.FromBgra((byte)(b / a), (byte)(g / a), (byte)(r / a), (byte)(a / n));
                 }
             }
+        }
+
+        /// <summary>
+        /// Mono's libgdiplus draws on its own copy of a 32bppArgb bitmap and writes it back to the
+        /// bitmap's memory only when the bits are locked: this writes GDI+ drawing to the surface.
+        /// </summary>
+        internal static void FlushAliasedBitmap(Bitmap alias)
+        {
+            alias.UnlockBits(alias.LockBits(new Rectangle(0, 0, alias.Width, alias.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb));
         }
 
         public void Dispose()

@@ -72,7 +72,7 @@ namespace DraleLia.Effects.BlurMap
 						
 						// Repeat tiles the map: with map width 100, x = 250 reads column 50. Any
 						// other mode reads the map at the pixel's own coordinates.
-						if (token.fillMode == FillMode.Repeat)
+						if (token.fillMode == FillMode.Tile)
 						{
 							xPr = x % token.surface.Width;
 							yPr = y % token.surface.Height;
@@ -138,9 +138,9 @@ namespace DraleLia.Effects.BlurMap
 				var x1 = Math.Min(x + amount, src.Width);
 				// Every row has the same width, so averaging the row averages equals averaging the
 				// box.
-				colors.Add(ColorBgra.Blend( src.GetPointAddressUnchecked( x0, yy), x1 - x0));
+				colors.Add(Blend( src.GetPointAddressUnchecked( x0, yy), x1 - x0));
 			}
-			return ColorBgra.Blend(colors.ToArray());
+			return Blend(colors.ToArray());
 		}
 		
 		unsafe static public ColorBgra Blend(ColorBgra[] colors)
