@@ -71,15 +71,15 @@ namespace PaintDotNet.Effects
               {
                 if (!token.AlphaMaskingOnly)
                 {
-                  col.G = GetColorStep(x - rect2.Left, width, color1.G, color2.G, token.ReverseColors);
-                  col.R = GetColorStep(x - rect2.Left, width, color1.R, color2.R, token.ReverseColors);
-                  col.B = GetColorStep(x - rect2.Left, width, color1.B, color2.B, token.ReverseColors);
+                  col.G = GetColorStep(x - rect.Left, width, color1.G, color2.G, token.ReverseColors);
+                  col.R = GetColorStep(x - rect.Left, width, color1.R, color2.R, token.ReverseColors);
+                  col.B = GetColorStep(x - rect.Left, width, color1.B, color2.B, token.ReverseColors);
                 }
-                col.A = GetColorStep(x - rect2.Left, width, color1.A, color2.A, token.ReverseColors);
+                col.A = GetColorStep(x - rect.Left, width, color1.A, color2.A, token.ReverseColors);
               }
               else if (token.Direction == GradientEffectConfigToken.GRADIENT_DIR.RADIAL)
               {
-                int xVal = (rect2.Width / 2) - (x - rect2.Left);
+                int xVal = (rect.Width / 2) - (x - rect.Left);
                 int yVal = (rect.Height / 2) - (y - rect.Top);
                 // This is the pixel's distance from the centre, so the blend runs outward in
                 // rings.
@@ -94,7 +94,7 @@ namespace PaintDotNet.Effects
               }
               else if (token.Direction == GradientEffectConfigToken.GRADIENT_DIR.DIAGONAL_UL2LR)
               {
-                int local_x = x - rect2.Left;
+                int local_x = x - rect.Left;
                 int local_y = y - rect.Top;
 
                 double yDist = slope * local_x;
@@ -113,7 +113,7 @@ namespace PaintDotNet.Effects
               {
                 // x is counted from the right edge so that this diagonal mirrors the upper-left to
                 // lower-right one.
-                int local_x = rect2.Right - x;
+                int local_x = rect.Right - x;
                 int local_y = y - rect.Top;
 
                 double yDist = slope * local_x;

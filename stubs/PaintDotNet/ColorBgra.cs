@@ -125,6 +125,7 @@ namespace PaintDotNet
 
         public static ColorBgra Black { get { return FromBgra(0, 0, 0, 255); } }
         public static ColorBgra White { get { return FromBgra(255, 255, 255, 255); } }
+        public static ColorBgra Fuchsia { get { return FromBgra(255, 0, 255, 255); } }
         public static ColorBgra Transparent { get { return FromBgra(255, 255, 255, 0); } }
         public static ColorBgra Zero { get { return FromUInt32(0); } }
         public static ColorBgra TransparentBlack { get { return FromBgra(0, 0, 0, 0); } }

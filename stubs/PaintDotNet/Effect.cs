@@ -67,6 +67,10 @@ namespace PaintDotNet.Effects
 
         public ColorBgra PrimaryColor { get; private set; }
         public ColorBgra SecondaryColor { get; private set; }
+
+        /// <summary>The older names of the primary and secondary colours.</summary>
+        public ColorBgra ForeColor { get { return PrimaryColor; } }
+        public ColorBgra BackColor { get { return SecondaryColor; } }
         public int BrushWidth { get; private set; }
         public Surface SourceSurface { get; private set; }
 

@@ -13,6 +13,10 @@ namespace PaintDotNet.Effects
         /// <summary>Set by a dialog that shows the render's state itself: UpdateDisplay runs after each preview render.</summary>
         protected bool hasCustomUpdateDisplay;
 
+        // From the window's creation until it has been filled from its token: Mono's controls
+        // report their designer values as their windows are made, and those are no edits.
+        private bool showing;
+
         public EffectConfigDialog()
         {
             StartPosition = FormStartPosition.CenterScreen;
@@ -42,12 +46,19 @@ namespace PaintDotNet.Effects
 
         /// <summary>On showing, the dialog's controls are filled from a copy of its token, so that
         /// edits the filling itself sets off do not change the values still to be read.</summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            showing = true;
+            base.OnHandleCreated(e);
+        }
+
         protected override void OnLoad(EventArgs e)
         {
             if (theEffectToken != null)
             {
                 InitDialogFromToken((EffectConfigToken)theEffectToken.Clone());
             }
+            showing = false;
             base.OnLoad(e);
         }
 
@@ -66,6 +77,10 @@ namespace PaintDotNet.Effects
         /// <summary>Reads the controls into the token and tells the host it changed.</summary>
         public void FinishTokenUpdate()
         {
+            if (showing)
+            {
+                return;
+            }
             InitTokenFromDialog();
             OnEffectTokenChanged();
         }

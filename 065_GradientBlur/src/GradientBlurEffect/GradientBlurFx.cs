@@ -224,6 +224,101 @@ namespace GradientBlurEffect
         }
 
         /// <summary>
+        /// Blurs each pixel with a radius that grows from 0 at the unblurred distance to
+        /// BlurAmount at the blurred distance, measured from the centre (the selection's middle
+        /// moved by Offset) as a circle, a square, a horizontal or a vertical band. With DistMode
+        /// the distance follows the selection's proportions (ellipse, rectangle); SwapBlur turns
+        /// the ramp round, and Borders draws the two distances in the primary colour.
+        /// </summary>
+        protected override void OnRender(System.Drawing.Rectangle[] rois, int startIndex, int length)
+        {
+            Surface src = SrcArgs.Surface;
+            Surface dst = DstArgs.Surface;
+            System.Drawing.Rectangle sel = EnvironmentParameters.GetSelection(src.Bounds).GetBoundsInt();
+            double cx = sel.Left + sel.Width / 2.0 * (1 + offset.First);
+            double cy = sel.Top + sel.Height / 2.0 * (1 + offset.Second);
+            double aspect = DistM ? (double)sel.Height / System.Math.Max(1, sel.Width) : 1.0;
+            ColorBgra guide = EnvironmentParameters.PrimaryColor;
+
+            for (int i = startIndex; i < startIndex + length; ++i)
+            {
+                System.Drawing.Rectangle rect = rois[i];
+                for (int y = rect.Top; y < rect.Bottom; ++y)
+                {
+                    for (int x = rect.Left; x < rect.Right; ++x)
+                    {
+                        double dx = System.Math.Abs(x - cx) * aspect;
+                        double dy = System.Math.Abs(y - cy);
+                        double dist;
+                        switch (iBlurMode)
+                        {
+                            case 0: dist = System.Math.Sqrt(dx * dx + dy * dy); break;
+                            case 1: dist = System.Math.Max(dx, dy); break;
+                            case 2: dist = dy; break;
+                            default: dist = dx; break;
+                        }
+
+                        if (Bord && (System.Math.Abs(dist - iUnbRadius) < 0.5 || System.Math.Abs(dist - iBluRadius) < 0.5))
+                        {
+                            dst[x, y] = guide;
+                            continue;
+                        }
+
+                        double ramp = dist <= iUnbRadius ? 0 : dist >= iBluRadius ? 1 : (dist - iUnbRadius) / (iBluRadius - iUnbRadius);
+                        if (SwapB)
+                        {
+                            ramp = 1 - ramp;
+                        }
+                        dst[x, y] = BlurPixel(src, x, y, (int)System.Math.Round(ramp * iBlurAmount));
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The pixel blurred with the weights of CreateGaussianBlurRow in both directions, each
+        /// neighbour weighted by its alpha; neighbours outside the image are left out.
+        /// </summary>
+        private static ColorBgra BlurPixel(Surface src, int x, int y, int radius)
+        {
+            if (radius <= 0)
+            {
+                return src[x, y];
+            }
+            int[] w = CreateGaussianBlurRow(radius);
+            long b = 0, g = 0, r = 0, a = 0, wsum = 0;
+            for (int j = -radius; j <= radius; ++j)
+            {
+                int sy = y + j;
+                if (sy < 0 || sy >= src.Height)
+                {
+                    continue;
+                }
+                for (int k = -radius; k <= radius; ++k)
+                {
+                    int sx = x + k;
+                    if (sx < 0 || sx >= src.Width)
+                    {
+                        continue;
+                    }
+                    ColorBgra c = src.GetPointUnchecked(sx, sy);
+                    long wt = (long)w[j + radius] * w[k + radius];
+                    long wa = wt * c.A;
+                    b += wa * c.B;
+                    g += wa * c.G;
+                    r += wa * c.R;
+                    a += wa;
+                    wsum += wt;
+                }
+            }
+            if (a == 0)
+            {
+                return ColorBgra.TransparentBlack;
+            }
+            return ColorBgra.FromBgra((byte)((b + a / 2) / a), (byte)((g + a / 2) / a), (byte)((r + a / 2) / a), (byte)((a + wsum / 2) / wsum));
+        }
+
+        /// <summary>
         /// Builds a triangular weight row of length 2*amount+1 that peaks at the centre. For amount
         /// 2 it gives [16, 32, 48, 32, 16], and for amount 0 it gives [16]. The weights rise by 16
         /// for each step towards the centre, so the centre weight is 16*(amount+1).

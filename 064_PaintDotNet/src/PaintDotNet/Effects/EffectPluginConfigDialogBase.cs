@@ -109,16 +109,16 @@ namespace PaintDotNet.Effects
 
 			// Each assignment raises ValueChanged when it differs, which rewrites the matching
 			// field and calls doUpdate. Token values must lie in each box's range or the setter
-			// throws.
+			// throws. The colour boxes show the negated shift, as their change handlers expect.
 			this.numericUpDown1.Value = this.factor;  // Factor
 			this.numericUpDown2.Value = this.antialiasLevel;  // Antialias
 			this.numericUpDown3.Value = (decimal)this.zoom;  // Zoom
 			this.numericUpDown4.Value = (decimal)this.xOffset;  // X Offset
 			this.numericUpDown5.Value = (decimal)this.yOffset;  // Y Offset
-			this.nupRed.Value = this.red;
-			this.nupGreen.Value = this.green;
-			this.nupBlue.Value = this.blue;
-			this.nupAlpha.Value = this.alpha;
+			this.nupRed.Value = -this.red;
+			this.nupGreen.Value = -this.green;
+			this.nupBlue.Value = -this.blue;
+			this.nupAlpha.Value = -this.alpha;
 		}
 
 		protected override void InitTokenFromDialog()
@@ -708,7 +708,7 @@ namespace PaintDotNet.Effects
 
 		protected virtual void OnbtnResetOffsetXClicked(object sender, System.EventArgs e)
 		{
-			this.numericUpDown4.Value = (decimal)-0.07;  // X Offset
+			this.numericUpDown4.Value = (decimal)-0.7;  // X Offset
 			this.doUpdate();
 		}
 

@@ -31,9 +31,9 @@ namespace PaintDotNet.Effects
   	        zoom = 200;
   	        xOffset = -0.7;
   	        yOffset = -0.29;
-  	        red = -768;
-  	        green = -512;
-  	        blue = -256;
+  	        red = 768;
+  	        green = 512;
+  	        blue = 256;
   	        alpha = 0;
         }
 
