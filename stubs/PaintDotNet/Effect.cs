@@ -129,6 +129,12 @@ namespace PaintDotNet.Effects
         public EffectFlags EffectFlags { get { return effectFlags; } }
         public bool CheckForEnableUI { get { return (effectFlags & EffectFlags.Configurable) != 0; } }
 
+        /// <summary>Whether the effect carries all of the given flags.</summary>
+        public bool CheckForEffectFlags(EffectFlags flags)
+        {
+            return (effectFlags & flags) == flags;
+        }
+
         public EffectCategory Category
         {
             get

@@ -1,5 +1,5 @@
 // Stand-in for the host editor's API: the namespaces PaintDotNet.Rendering and PaintDotNet.Data
-// exist in the host, and some plug-ins import them without using anything from them (030). These
+// (and PaintDotNet.SystemLayer) exist in the host, and some plug-ins import them without using anything from them (030). These
 // empty markers make the namespaces exist until a host type that is called lands in each.
 namespace PaintDotNet.Rendering
 {
@@ -9,6 +9,13 @@ namespace PaintDotNet.Rendering
 }
 
 namespace PaintDotNet.Data
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
+
+namespace PaintDotNet.SystemLayer
 {
     internal static class NamespaceMarker
     {

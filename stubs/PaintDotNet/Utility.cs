@@ -54,6 +54,28 @@ namespace PaintDotNet
             return decimal.TryParse(upDown.Text, out value) && value >= upDown.Minimum && value <= upDown.Maximum;
         }
 
+        /// <summary>The colour that stands for "see-through" in the host's icon images.</summary>
+        public static Color TransparentKey
+        {
+            get { return Color.FromArgb(192, 192, 192); }
+        }
+
+        /// <summary>An icon of the image; pixels of the see-through colour become transparent.</summary>
+        public static Icon ImageToIcon(Image image, Color seeThru)
+        {
+            Bitmap icon = new Bitmap(32, 32, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+            using (Graphics g = Graphics.FromImage(icon))
+            {
+                g.Clear(seeThru);
+                if (image != null)
+                {
+                    g.DrawImage(image, new Rectangle((32 - image.Width) / 2, (32 - image.Height) / 2, image.Width, image.Height));
+                }
+            }
+            icon.MakeTransparent(seeThru);
+            return Icon.FromHandle(icon.GetHicon());
+        }
+
         public static float Distance(PointF a, PointF b)
         {
             float dx = a.X - b.X, dy = a.Y - b.Y;

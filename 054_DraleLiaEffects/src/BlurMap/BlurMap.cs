@@ -106,7 +106,7 @@ namespace DraleLia.Effects.BlurMap
 		/// Brings the chosen channel to 0..1. Hue 0–360 and saturation or value 0–100 are scaled
 		/// through 0–255, so hue 180 gives 0.5. An unlisted option gives 0, which means no blur.
 		/// </summary>
-		private double GetBlurAmount(MapOption option, ColorBgra col)
+		internal static double GetBlurAmount(MapOption option, ColorBgra col)
 		{
 			double result = 0;
 			switch (option)
