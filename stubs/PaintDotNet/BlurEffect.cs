@@ -12,6 +12,12 @@ namespace PaintDotNet.Effects
         {
         }
 
+        /// <summary>The radius slider (0..200, default 2), as the built-in blur's dialog has.</summary>
+        public override EffectConfigDialog CreateConfigDialog()
+        {
+            return new AmountEffectConfigDialog { SliderLabel = "Radius", SliderMinimum = 0, SliderMaximum = 200, SliderInitialValue = 2 };
+        }
+
         public override void Render(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs, Rectangle[] rois, int startIndex, int length)
         {
             int r = Math.Max(0, ((AmountEffectConfigToken)parameters).Amount);

@@ -12,6 +12,12 @@ namespace PaintDotNet.Effects
         {
         }
 
+        /// <summary>Brightness and contrast sliders, -100..100, both starting at 0.</summary>
+        public override EffectConfigDialog CreateConfigDialog()
+        {
+            return new TwoAmountsConfigDialog { Amount1Label = "Brightness", Amount1Minimum = -100, Amount1Maximum = 100, Amount2Label = "Contrast", Amount2Minimum = -100, Amount2Maximum = 100 };
+        }
+
         public override void Render(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs, Rectangle[] rois, int startIndex, int length)
         {
             TwoAmountsConfigToken token = (TwoAmountsConfigToken)parameters;

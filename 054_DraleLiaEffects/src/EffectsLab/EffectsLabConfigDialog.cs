@@ -891,6 +891,9 @@ namespace DraleLia.Effects.EffectsLab
                     // The child dialog is shown modeless. The select button stays disabled until
                     // DialogClosed, so only one child dialog is open at a time.
                     dialog = (EffectConfigDialog)effect.CreateConfigDialog();
+                    // The chosen effect starts with its own dialog's first token, not the token of
+                    // an effect chosen before.
+                    token = dialog.EffectToken;
 
                     dialog.TopMost = true;
 
@@ -919,8 +922,9 @@ namespace DraleLia.Effects.EffectsLab
                 }
                 else
                 {
-                    // A non-configurable effect has no dialog of its own, so the token is updated
-                    // now.
+                    // A non-configurable effect has no dialog of its own and takes no token, so
+                    // the token is updated now.
+                    this.token = null;
                     this.FinishTokenUpdate();
                     this.dialog = null;
                 }

@@ -88,7 +88,7 @@ namespace DraleLia.Effects.EffectsLab
 			// not 180.
 			if(min > max)
 			{
-				if(point < max || point > min)
+				if(point <= max || point >= min)
 					return true;
 				else
 					return false;
