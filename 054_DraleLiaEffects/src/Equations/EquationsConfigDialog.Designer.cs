@@ -177,7 +177,7 @@ public class EquationsConfigDialog : PaintDotNet.Effects.EffectConfigDialog {
 					param.CompilerOptions = param.CompilerOptions + " /unsafe /optimize";
 
 
-					string appFolder = System.IO.Path.GetDirectoryName(Assembly.GetEntryAssembly().CodeBase.Substring(8)); //This is needed because the code provider will not work if Paint .NET is not the current working directory.
+					string appFolder = System.IO.Path.GetDirectoryName(Assembly.GetEntryAssembly().Location); //This is needed because the code provider will not work if Paint .NET is not the current working directory.
 					param.ReferencedAssemblies.Add ("System.dll");
 					param.ReferencedAssemblies.Add ("System.Drawing.dll");
 					param.ReferencedAssemblies.Add ("System.Windows.Forms.dll");

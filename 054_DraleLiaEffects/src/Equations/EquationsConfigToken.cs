@@ -18,12 +18,13 @@ namespace DraleLia.Effects.Equations
 			this.LastExceptions = new List<System.Exception>();
         }
         /// <summary>
-        /// Every setting except LastExceptions is copied here, so a token built by this constructor
-        /// starts with LastExceptions null and code reading it must allow for that.
+        /// Every setting is copied here; LastExceptions is the same list, so exceptions a clone's
+        /// render logs reach the token they were cloned from.
         /// </summary>
         protected EquationsConfigToken(EquationsConfigToken copyMe)
             : base(copyMe)
         {
+            this.LastExceptions = copyMe.LastExceptions;
 			// This copies the reference, so a clone and its source share the same Effect instance.
 			this.UserScriptObject = copyMe.UserScriptObject;
             this.UserCodeYofX = copyMe.UserCodeYofX;
