@@ -52,7 +52,7 @@ namespace Checkboard
       protected override ControlInfo OnCreateConfigUI(PropertyCollection props)
         {
             ControlInfo configUI = PropertyBasedEffect.CreateDefaultConfigUI(props);
-            configUI.SetPropertyControlValue(PropertyNames.Size, "Size","Size");
+            configUI.SetPropertyControlValue(PropertyNames.Size, ControlInfoPropertyNames.DisplayName,"Size");
             return configUI;
         }
      

@@ -234,15 +234,15 @@ namespace DiffuseEffect
 
                     if (ix < 0) ix += w1;
                     if (ix1 < 0) ix1 += w1;
-                    // Right and lower neighbours past the selection's width or height wrap back to
-                    // column or row 0. Only that side is checked for them.
-                    if (ix2 >= w1) ix2 -= w1;
-                    if (ix3 >= w1) ix3 -= w1;
+                    // Right and lower neighbours past the selection's right or bottom edge wrap
+                    // back to its first column or row. Only that side is checked for them.
+                    if (ix2 >= selection.Right) ix2 -= w1;
+                    if (ix3 >= selection.Right) ix3 -= w1;
 
                     if (iy < 0) iy += h1;
                     if (iy2 < 0) iy2 += h1;
-                    if (iy1 >= h1) iy1 -= h1;
-                    if (iy3 >= h1) iy3 -= h1;
+                    if (iy1 >= selection.Bottom) iy1 -= h1;
+                    if (iy3 >= selection.Bottom) iy3 -= h1;
 
                     // The four channel slots form one height as base-256 digits. The 1st slot is
                     // the most significant (x256^3) and the 4th the least. A slot set to 0 adds

@@ -52,9 +52,10 @@ namespace ErodeDilate
 
             int radius = token.Intensity;
             bool isErode = token.IsErode;
-            // The mask is indexed [column, row] and needs at least 2*radius entries in each
-            // dimension. For radius 1 that is 2x2.
+            // The mask is indexed [column, row] and the window is centred on it: a mask of side n
+            // covers offsets -n/2 .. n-1-n/2 (the circle's and weird grid's extra cells included).
             bool[,] structElement = token.StructElement;
+            int half = structElement.GetLength(0) / 2;
 
             for (int rectIndex = startIndex; rectIndex < startIndex + length; ++rectIndex)
             {
@@ -71,9 +72,9 @@ namespace ErodeDilate
 
                         j = 0;
 
-                        // The window spans y-radius up to y+radius-1, which is 2*radius rows.
-                        // Radius 2 at y=10 gives rows 8 through 11.
-                        for (int b = y - radius; b < y + radius; ++b)
+                        // The window spans the mask's rows around y. A 5-row mask (radius 2) at
+                        // y=10 gives rows 8 through 12.
+                        for (int b = y - half; b < y - half + structElement.GetLength(1); ++b)
                         {
                             i = 0;
 
@@ -87,7 +88,7 @@ namespace ErodeDilate
                             else
                                 d = b;
 
-                            for (int a = x - radius; a < x + radius; ++a)
+                            for (int a = x - half; a < x - half + structElement.GetLength(0); ++a)
                             {
                                 // Skipped cells still advance i so that the column index stays
                                 // aligned with a.

@@ -33,6 +33,13 @@ namespace PaintDotNet.Effects
             }
         }
 
+        /// <summary>As the editor does, the dialog shows its token's values when it loads.</summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            InitDialogFromToken(theEffectToken);
+        }
+
         protected virtual void InitialInitToken()
         {
         }

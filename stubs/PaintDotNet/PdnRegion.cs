@@ -54,6 +54,12 @@ namespace PaintDotNet
             return rects;
         }
 
+        /// <summary>Plug-ins that keep the selection as a Rectangle get its bounds.</summary>
+        public static implicit operator Rectangle(PdnRegion region)
+        {
+            return region.GetBoundsInt();
+        }
+
         public Region GetRegionReadOnly()
         {
             return region;

@@ -48,6 +48,7 @@ namespace PaintDotNet
         public void Dispose()
         {
             if (graphics != null) graphics.Dispose();
+            if (bitmap != null) Surface.FlushAliased(bitmap);
             if (bitmap != null) bitmap.Dispose();
             graphics = null;
             bitmap = null;

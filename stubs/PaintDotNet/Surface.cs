@@ -232,6 +232,7 @@ namespace PaintDotNet
             {
                 g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
                 g.DrawImage(bitmap, new Rectangle(0, 0, bitmap.Width, bitmap.Height));
+                FlushAliased(alias);
             }
             return surface;
         }
@@ -243,7 +244,17 @@ namespace PaintDotNet
             {
                 g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
                 g.DrawImage(image, new Rectangle(0, 0, image.Width, image.Height));
+                FlushAliased(alias);
             }
+        }
+
+        /// <summary>
+        /// Mono's GDI+ keeps what is drawn on an aliased ARGB bitmap in a copy of its own and
+        /// writes it into the surface's memory only when the bits are locked: lock them once.
+        /// </summary>
+        internal static void FlushAliased(Bitmap alias)
+        {
+            alias.UnlockBits(alias.LockBits(new Rectangle(0, 0, alias.Width, alias.Height), ImageLockMode.ReadOnly, alias.PixelFormat));
         }
 
         public void Dispose()
