@@ -10,6 +10,9 @@ namespace PaintDotNet.Effects
     {
         protected EffectConfigToken theEffectToken;
 
+        /// <summary>Set by a dialog that shows the render's state itself: UpdateDisplay runs after each preview render.</summary>
+        protected bool hasCustomUpdateDisplay;
+
         public EffectConfigDialog()
         {
             StartPosition = FormStartPosition.CenterScreen;
@@ -22,22 +25,30 @@ namespace PaintDotNet.Effects
         public Surface EffectSourceSurface { get; set; }
         public PdnRegion Selection { get; set; }
         public EffectEnvironmentParameters EnvironmentParameters { get; set; }
+        /// <summary>The host's services, as handed to the effect this dialog configures.</summary>
+        public IServiceProvider Services { get { return Effect == null ? null : Effect.Services; } }
 
         public EffectConfigToken EffectToken
         {
             get { return theEffectToken; }
             set
             {
-                theEffectToken = value;
+                // The dialog works on its own copy: token updates that filling the controls
+                // raises must not overwrite the settings still being read from the given token.
+                theEffectToken = (EffectConfigToken)value.Clone();
                 InitDialogFromToken(value);
             }
         }
 
-        /// <summary>As the editor does, the dialog shows its token's values when it loads.</summary>
+        /// <summary>On showing, the dialog's controls are filled from a copy of its token, so that
+        /// edits the filling itself sets off do not change the values still to be read.</summary>
         protected override void OnLoad(EventArgs e)
         {
+            if (theEffectToken != null)
+            {
+                InitDialogFromToken((EffectConfigToken)theEffectToken.Clone());
+            }
             base.OnLoad(e);
-            InitDialogFromToken(theEffectToken);
         }
 
         protected virtual void InitialInitToken()
@@ -65,6 +76,14 @@ namespace PaintDotNet.Effects
             {
                 EffectTokenChanged(this, EventArgs.Empty);
             }
+            if (hasCustomUpdateDisplay)
+            {
+                UpdateDisplay();
+            }
+        }
+
+        protected virtual void UpdateDisplay()
+        {
         }
     }
 }

@@ -90,15 +90,30 @@ namespace PaintDotNet
             return GetRowAddressUnchecked(y) + x;
         }
 
+        public ColorBgra* GetPointAddressUnchecked(Point pt)
+        {
+            return GetPointAddressUnchecked(pt.X, pt.Y);
+        }
+
         public ColorBgra* GetPointAddress(int x, int y)
         {
             CheckPoint(x, y);
             return GetPointAddressUnchecked(x, y);
         }
 
+        public ColorBgra GetPoint(int x, int y)
+        {
+            return this[x, y];
+        }
+
         public ColorBgra GetPointUnchecked(int x, int y)
         {
             return *GetPointAddressUnchecked(x, y);
+        }
+
+        public ColorBgra GetPointUnchecked(Point pt)
+        {
+            return GetPointUnchecked(pt.X, pt.Y);
         }
 
         /// <summary>Bilinear sample; outside the surface the colour is transparent black.</summary>
@@ -183,6 +198,15 @@ namespace PaintDotNet
             CopySurface(source, roi.Location, roi);
         }
 
+        /// <summary>Copies the rectangles rois[startIndex] to rois[startIndex + length - 1], each to its own place.</summary>
+        public void CopySurface(Surface source, Rectangle[] rois, int startIndex, int length)
+        {
+            for (int i = startIndex; i < startIndex + length; ++i)
+            {
+                CopySurface(source, rois[i]);
+            }
+        }
+
         public void CopySurface(Surface source, Point dstOffset)
         {
             CopySurface(source, dstOffset, source.Bounds);
@@ -227,34 +251,66 @@ namespace PaintDotNet
         public static Surface CopyFromBitmap(Bitmap bitmap)
         {
             Surface surface = new Surface(bitmap.Width, bitmap.Height);
-            using (Bitmap alias = surface.CreateAliasedBitmap())
-            using (Graphics g = Graphics.FromImage(alias))
-            {
-                g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
-                g.DrawImage(bitmap, new Rectangle(0, 0, bitmap.Width, bitmap.Height));
-                FlushAliased(alias);
-            }
+            surface.CopyFromBitmap(bitmap);
             return surface;
         }
 
+        /// <summary>Copies an image's pixels (as 32-bit BGRA) into the top left of this surface.</summary>
         public void CopyFromBitmap(Image image)
         {
-            using (Bitmap alias = CreateAliasedBitmap())
-            using (Graphics g = Graphics.FromImage(alias))
+            Bitmap bitmap = image as Bitmap ?? new Bitmap(image);
+            Rectangle rect = Rectangle.Intersect(new Rectangle(0, 0, bitmap.Width, bitmap.Height), Bounds);
+            BitmapData data = bitmap.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+            try
             {
-                g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
-                g.DrawImage(image, new Rectangle(0, 0, image.Width, image.Height));
-                FlushAliased(alias);
+                for (int y = 0; y < rect.Height; ++y)
+                {
+                    Buffer.MemoryCopy((byte*)data.Scan0 + (long)y * data.Stride, GetRowAddressUnchecked(y), rect.Width * 4L, rect.Width * 4L);
+                }
+            }
+            finally
+            {
+                bitmap.UnlockBits(data);
             }
         }
 
         /// <summary>
-        /// Mono's GDI+ keeps what is drawn on an aliased ARGB bitmap in a copy of its own and
-        /// writes it into the surface's memory only when the bits are locked: lock them once.
+        /// Fills this surface with the source scaled to fit it, each pixel the alpha-weighted mean
+        /// of the source pixels it covers (for shrinking; enlarging takes the nearest pixel).
         /// </summary>
-        internal static void FlushAliased(Bitmap alias)
+        public void SuperSamplingFitSurface(Surface source)
         {
-            alias.UnlockBits(alias.LockBits(new Rectangle(0, 0, alias.Width, alias.Height), ImageLockMode.ReadOnly, alias.PixelFormat));
+            for (int y = 0; y < height; ++y)
+            {
+                int top = y * source.height / height;
+                int bottom = Math.Max(top + 1, (y + 1) * source.height / height);
+                for (int x = 0; x < width; ++x)
+                {
+                    int left = x * source.width / width;
+                    int right = Math.Max(left + 1, (x + 1) * source.width / width);
+                    long b = 0, g = 0, r = 0, a = 0;
+                    for (int sy = top; sy < bottom; ++sy)
+                    {
+                        for (int sx = left; sx < right; ++sx)
+                        {
+                            ColorBgra c = source[sx, sy];
+                            b += c.B * c.A; g += c.G * c.A; r += c.R * c.A; a += c.A;
+                        }
+                    }
+                    long n = (long)(bottom - top) * (right - left);
+                    this[x, y] = a == 0 ? ColorBgra.TransparentBlack
+                        : ColorBgra.FromBgra((byte)(b / a), (byte)(g / a), (byte)(r / a), (byte)(a / n));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Mono's libgdiplus draws on its own copy of a 32bppArgb bitmap and writes it back to the
+        /// bitmap's memory only when the bits are locked: this writes GDI+ drawing to the surface.
+        /// </summary>
+        internal static void FlushAliasedBitmap(Bitmap alias)
+        {
+            alias.UnlockBits(alias.LockBits(new Rectangle(0, 0, alias.Width, alias.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb));
         }
 
         public void Dispose()

@@ -40,6 +40,7 @@ namespace PdnHost
         /// <summary>The default token: the properties' defaults, or the first token the dialog makes.</summary>
         public static EffectConfigToken CreateToken(Effect effect, Surface source)
         {
+            effect.EnvironmentParameters = Environment(source, null);
             PropertyBasedEffect propertyBased = effect as PropertyBasedEffect;
             if (propertyBased != null)
             {
@@ -55,14 +56,16 @@ namespace PdnHost
             }
         }
 
-        /// <summary>Sets one setting: a property of a property-based token, else a field or property of the token.</summary>
-        public static void SetValue(EffectConfigToken token, string name, string text)
+        /// <summary>Sets one setting (of an effect or a save): a property of a property-based token, else a field or property of the token.</summary>
+        public static void SetValue(object token, string name, string text)
         {
-            PropertyBasedEffectConfigToken propertyToken = token as PropertyBasedEffectConfigToken;
-            if (propertyToken != null)
+            PropertyCollection properties = token is PropertyBasedEffectConfigToken ? ((PropertyBasedEffectConfigToken)token).Properties
+                : token is PropertyBasedSaveConfigToken ? ((PropertyBasedSaveConfigToken)token).Properties : null;
+            if (properties != null)
             {
-                Property property = propertyToken.GetProperty(name);
-                property.Value = Parse(text, property.ValueType);
+                Property property = properties[name];
+                // A list choice is named by its text (an enum member's name, a type's full name).
+                property.Value = property is StaticListChoiceProperty ? text : Parse(text, property.ValueType);
                 return;
             }
             if (token == null)
@@ -88,7 +91,7 @@ namespace PdnHost
             throw new ArgumentException(token.GetType().Name + " has no member " + name);
         }
 
-        /// <summary>Reads a Name=Value value as the member's type.</summary>
+        /// <summary>Reads a Name=Value value as the member's type (a colour for an int is its opaque RGB, as colour wheels hold it).</summary>
         public static object Parse(string text, Type type)
         {
             CultureInfo inv = CultureInfo.InvariantCulture;
@@ -105,9 +108,15 @@ namespace PdnHost
                 Color color = Color.FromArgb(unchecked((int)uint.Parse(text.TrimStart('#'), NumberStyles.HexNumber)));
                 if (type == typeof(int))
                 {
-                    return color.ToArgb();
+                    return color.ToArgb() & 0xffffff;
                 }
                 return type == typeof(Color) ? (object)color : ColorBgra.FromColor(color);
+            }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Pair<,>))
+            {
+                string[] parts = text.Split(',');
+                Type[] args = type.GetGenericArguments();
+                return Activator.CreateInstance(type, Parse(parts[0].Trim(), args[0]), Parse(parts[1].Trim(), args[1]));
             }
             if (type == typeof(Surface))
             {
@@ -124,6 +133,8 @@ namespace PdnHost
         public static Surface Render(Effect effect, EffectConfigToken token, Surface source, PdnRegion selection = null)
         {
             Surface dst = source.Clone();
+            // As in the editor, the render gets a copy of the token, so later edits don't reach it.
+            token = token == null ? null : (EffectConfigToken)token.Clone();
             effect.EnvironmentParameters = Environment(source, selection);
             using (RenderArgs dstArgs = new RenderArgs(dst))
             using (RenderArgs srcArgs = new RenderArgs(source))
