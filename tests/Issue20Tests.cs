@@ -147,14 +147,14 @@ namespace Tests
                     "<components><image><value>" + Convert.ToBase64String(png.ToArray()) +
                     "</value><left>25</left><top>25</top><width>50</width><height>50</height><percent/></image></components>");
             }
+            // The effect is found first: the host's first use sets the user-data folder to its own.
+            Effect effect = Effect("PDNWatermark");
             string userData = PdnInfo.UserDataPath;
             PdnInfo.UserDataPath = dir;
-            Effect effect = Effect("PDNWatermark");
             Surface src = Fill(8, 8, Bgra(200, 100, 0));
             using (EffectConfigDialog dialog = EffectHost.CreateDialog(effect, src))
             {
                 dialog.Show();
-                Application.DoEvents();
                 Find<ComboBox>(dialog, "comboBoxWatermark").SelectedIndex = 1;
                 Surface dst = Render(effect, dialog.EffectToken, src);
                 Assert.Equal(Bgra(0, 0, 255), dst[3, 3]);

@@ -142,11 +142,12 @@ namespace Tests
                         b.SetPixel(x, y, x < 2 ? Color.FromArgb(0, 255, 0) : Color.FromArgb(255, 128, 0));
                 b.Save(Path.Combine(userData, "Stock", "halves.png"), ImageFormat.Png);
             }
+            // The source is made first: the host's first use sets the user-data folder to its own.
+            Surface src = Fill(4, 2, Bgra(200, 100, 50));
             string old = PdnInfo.UserDataPath;
             PdnInfo.UserDataPath = userData;
             try
             {
-                Surface src = Fill(4, 2, Bgra(200, 100, 50));
                 Surface multiply = Run("Stock Organiser", src, "StockImage=halves.png", "BlendMode=1");
                 Assert.Equal(Bgra(0, 100, 0), multiply[0, 0]);
                 Assert.Equal(Bgra(0, 50, 50), multiply[3, 1]);
