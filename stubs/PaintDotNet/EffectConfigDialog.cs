@@ -16,6 +16,7 @@ namespace PaintDotNet.Effects
         // From the window's creation until it has been filled from its token: Mono's controls
         // report their designer values as their windows are made, and those are no edits.
         private bool showing;
+        private bool loaded;
 
         public EffectConfigDialog()
         {
@@ -48,7 +49,8 @@ namespace PaintDotNet.Effects
         /// edits the filling itself sets off do not change the values still to be read.</summary>
         protected override void OnHandleCreated(EventArgs e)
         {
-            showing = true;
+            // Only the first window: one made again later (a changed border style) has no load.
+            showing = !loaded;
             base.OnHandleCreated(e);
         }
 
@@ -59,6 +61,7 @@ namespace PaintDotNet.Effects
                 InitDialogFromToken((EffectConfigToken)theEffectToken.Clone());
             }
             showing = false;
+            loaded = true;
             base.OnLoad(e);
         }
 
