@@ -34,7 +34,7 @@ namespace Tests
             return shown.Count;
         }
 
-        private static Document Doc(params Surface[] layers)
+        internal static Document Doc(params Surface[] layers)
         {
             Document doc = new Document(layers[0].Size);
             foreach (Surface s in layers)
@@ -42,7 +42,7 @@ namespace Tests
             return doc;
         }
 
-        private static byte[] Save(string fileType, Document doc, string ext, params string[] settings)
+        internal static byte[] Save(string fileType, Document doc, string ext, params string[] settings)
         {
             string path = TempFile(ext);
             FileType type = PluginLoader.FindFileType(fileType);
@@ -50,7 +50,7 @@ namespace Tests
             return File.ReadAllBytes(path);
         }
 
-        private static string Write(byte[] bytes, string ext)
+        internal static string Write(byte[] bytes, string ext)
         {
             string path = TempFile(ext);
             File.WriteAllBytes(path, bytes);

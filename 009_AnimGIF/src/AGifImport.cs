@@ -135,6 +135,8 @@ namespace AnimGIF
                 // image, after the encoder's own 8-byte control block where it writes one.
                 int headLength = 13 + (3 << ((temparray[10] & 7) + 1));
                 int imageStart = temparray[headLength] == 0x21 ? headLength + 8 : headLength;
+                // Transparent index 255 is flagged only where this encoding's colour table holds it.
+                ctrlExt[3] = (byte)((temparray[10] & 7) == 7 ? 0x09 : 0x08);
 
 
 

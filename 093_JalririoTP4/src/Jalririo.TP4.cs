@@ -108,9 +108,9 @@ namespace Jalririo.TP4 {
                 for (int k = 0; k < rowLength; k++)
                 {
                     // Ignore lead-in characters
-                    if (k + 1 < rowLength && raw[k] == 127 && raw[k + 1] == 0) { k++;continue;}
-                    // Ignore end-of-line characters.
-                    if (k + 1 < rowLength && raw[k] == 255 && raw[k + 1] == 127) { k++;continue;}
+                    if (k == 0 && raw[k] == 127 && raw[k + 1] == 0) { k++;continue;}
+                    // Ignore the mid-row marker after the first 127 pixels.
+                    if (k == 129 && raw[k] == 255 && raw[k + 1] == 127) { k++;continue;}
                     // Stop once the row is full
                     if (count >= img.Width) break;
                     // Add water to the waterlayer
