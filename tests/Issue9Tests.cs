@@ -14,7 +14,7 @@ using static Tests.Host;
 
 namespace Tests
 {
-    /// <summary>Issue 9: 042 CustomBrushesMini: the painted layer's blend, the brush folders and GBR brushes, the update check.</summary>
+    /// <summary>Issue 9: 042 CustomBrushesMini: the painted layer's blend, the brush folders, GBR and image brushes (issue 27), the update check.</summary>
     public class Issue9Tests
     {
         private static readonly string Web = Path.Combine(Path.GetTempPath(), "pdntest-web-" + Guid.NewGuid().ToString("N"));
@@ -90,6 +90,8 @@ namespace Tests
             Gbr(Path.Combine(brushes, "_Cat", name + "rgba.gbr"), 4, new byte[] { 200, 100, 50, 255 });
             File.Copy(Path.Combine(brushes, name + "grey.gbr"), Path.Combine(brushes, "Other", "skipped.gbr"));
             File.WriteAllText(Path.Combine(brushes, "_Cat", "notes.txt"), "not a brush");
+            // An image brush loads through the editor's built-in PNG file type.
+            Image(4, 4, (x, y) => Bgra(255, 0, 0)).CreateAliasedBitmap().Save(Path.Combine(brushes, name + "image.png"), ImageFormat.Png);
             FileType agif = PluginLoader.FindFileType("Animated GIF");
             Document frames = new Document(new Size(16, 10));
             frames.Layers.Add(new BitmapLayer(Image(16, 10, (x, y) => Bgra(x * 16, y * 16, 40))));
@@ -103,14 +105,16 @@ namespace Tests
                     Environment.CurrentDirectory = PluginLoader.HostDirectory;
                     string cache = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "CustomBrushesMini", "ThumbCache");
                     Func<string, string> thumb = n => Path.Combine(cache, name + n + ".png");
-                    Show(d => new[] { "grey.gbr", "rgba.gbr", "frames.agif" }.All(n => File.Exists(thumb(n))), dialog =>
+                    Show(d => new[] { "grey.gbr", "rgba.gbr", "frames.agif", "image.png" }.All(n => File.Exists(thumb(n))), dialog =>
                     {
-                        Assert.Equal(3, Find<ListBox>(dialog).Items.Count);
+                        Assert.Equal(4, Find<ListBox>(dialog).Items.Count);
                         Assert.Equal(new[] { "All Categories", "_Cat" }, Find<ComboBox>(dialog).Items.Cast<string>().ToArray());
                     });
                     using (Bitmap grey = new Bitmap(thumb("grey.gbr")))
                     using (Bitmap rgba = new Bitmap(thumb("rgba.gbr")))
+                    using (Bitmap image = new Bitmap(thumb("image.png")))
                     {
+                        Assert.Equal(Color.Blue.ToArgb(), image.GetPixel(20, 20).ToArgb());
                         Assert.Equal(Color.FromArgb(255, 0, 0, 0).ToArgb(), grey.GetPixel(20, 20).ToArgb());
                         Assert.Equal(Color.FromArgb(255, 200, 100, 50).ToArgb(), rgba.GetPixel(20, 20).ToArgb());
                     }

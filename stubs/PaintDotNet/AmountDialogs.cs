@@ -145,6 +145,9 @@ namespace PaintDotNet.Effects
             }
             Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
             Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
+            // A dialog shown modeless (054 Effects Lab) closes only when told to.
+            ok.Click += (s, e) => Close();
+            cancel.Click += (s, e) => Close();
             ok.SetBounds(176, 12 + count * 74, 75, 25);
             cancel.SetBounds(260, 12 + count * 74, 75, 25);
             Controls.Add(ok);

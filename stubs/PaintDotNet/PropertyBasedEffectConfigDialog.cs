@@ -13,6 +13,7 @@ namespace PaintDotNet.Effects
     public sealed class PropertyBasedEffectConfigDialog : EffectConfigDialog
     {
         private readonly FlowLayoutPanel panel = new FlowLayoutPanel();
+        private readonly FlowLayoutPanel buttons;
 
         public PropertyBasedEffectConfigDialog(PropertyCollection props, ControlInfo configUI, string title)
         {
@@ -21,23 +22,27 @@ namespace PaintDotNet.Effects
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
             panel.FlowDirection = FlowDirection.TopDown;
             panel.AutoSize = true;
             panel.Padding = new Padding(8);
             panel.WrapContents = false;
-            Controls.Add(panel);
+            // OK and Cancel stay in view below the column, which scrolls.
+            Panel scroller = new Panel { AutoScroll = true, Dock = DockStyle.Fill };
+            scroller.Controls.Add(panel);
+            Controls.Add(scroller);
             foreach (PropertyControlInfo info in configUI.Controls)
             {
                 AddControl(info);
             }
-            FlowLayoutPanel buttons = new FlowLayoutPanel { AutoSize = true, FlowDirection = FlowDirection.LeftToRight };
+            buttons = new FlowLayoutPanel { AutoSize = true, FlowDirection = FlowDirection.LeftToRight, Dock = DockStyle.Bottom, Padding = new Padding(8, 0, 8, 8) };
             Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
             Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
+            // A dialog shown modeless (054 Effects Lab) closes only when told to.
+            ok.Click += (s, e) => Close();
+            cancel.Click += (s, e) => Close();
             buttons.Controls.Add(ok);
             buttons.Controls.Add(cancel);
-            panel.Controls.Add(buttons);
+            Controls.Add(buttons);
             AcceptButton = ok;
             CancelButton = cancel;
         }
@@ -201,6 +206,8 @@ namespace PaintDotNet.Effects
         {
             base.OnLoad(e);
             InitDialogFromToken(theEffectToken);
+            // Sized once laid out: the column scrolls within the screen's height.
+            ClientSize = new Size(panel.Width + SystemInformation.VerticalScrollBarWidth, Math.Min(panel.Height, Screen.PrimaryScreen.WorkingArea.Height - 120) + buttons.Height);
         }
     }
 }

@@ -1522,6 +1522,7 @@ namespace DraleLia.Effects.Equations
             | System.Windows.Forms.AnchorStyles.Right)));
 					this.listErrors.FormattingEnabled = true;
 					this.listErrors.HorizontalScrollbar = true;
+					this.listErrors.IntegralHeight = false;
 					this.listErrors.Location = new System.Drawing.Point(6, 142);
 					this.listErrors.Name = "listErrors";
 					this.listErrors.Size = new System.Drawing.Size(403, 17);

@@ -350,7 +350,8 @@ namespace PaintDotNet.Effects
             {
                 PsychedelicConfigToken eToken = (PsychedelicConfigToken)base.EffectToken;
                 eToken.render = false;
-                preview1.filterPreview.Image = base.EffectSourceSurface.CreateAliasedBitmap();
+                // A copy: under Mono, drawing from and then cloning an aliased bitmap writes its pixels back rounded.
+                preview1.filterPreview.Image = new System.Drawing.Bitmap(base.EffectSourceSurface.CreateAliasedBitmap());
                 preview1.filterPreview.Filter = this.filter;
                 preview1.EnableNavigate();
                 this.RefreshFilter(true);
