@@ -136,23 +136,26 @@ namespace Tests
             Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), png.GetPixel(width - 2, height / 2).ToArgb());
         }
 
-        [Fact]
-        public void Ftp_UploadsTheResizedPng_AndFinishedCopiesEachLinkFormat()
+        // Issue 28: a root server path ("/" or empty) stores the file in the server's own folder.
+        [Theory]
+        [InlineData("/up", "up")]
+        [InlineData("/", "")]
+        public void Ftp_UploadsTheResizedPng_AndFinishedCopiesEachLinkFormat(string serverPath, string folder)
         {
             int port = FreePort();
             string root = TempFile("");
-            Directory.CreateDirectory(Path.Combine(root, "up"));
+            Directory.CreateDirectory(Path.Combine(root, folder));
             Process server = Python("-m pyftpdlib -i 127.0.0.1 -p " + port + " -w -d " + root + " -u pat -P secret", port);
             try
             {
                 WebRequest.DefaultWebProxy = null;
                 Profile("My FTP", "FTP", 0, "Server", "127.0.0.1:" + port, "Username", "pat", "Password", "secret",
-                    "Server path", "/up", "Upload dir uri", "pics.example/up");
+                    "Server path", serverPath, "Upload dir uri", "pics.example/up");
                 string[] links;
                 using (Form dialog = Upload(Picture(), "My FTP", "160x130", out links))
                 {
                     Assert.Equal(new[] { "Hyperlink", "Direct Link", "BBCode", "HTML" }, links);
-                    string file = Directory.GetFiles(Path.Combine(root, "up")).Single();
+                    string file = Directory.GetFiles(Path.Combine(root, folder)).Single();
                     using (Bitmap png = new Bitmap(file))
                         AssertPicture(png, 160, 130);
                     string url = "http://pics.example/up/" + Path.GetFileName(file);

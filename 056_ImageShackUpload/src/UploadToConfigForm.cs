@@ -36,6 +36,14 @@ namespace ImageShackUpload
             {
                 components.Dispose();
             }
+            // On the UI thread, never from a finalizer: X11 drawables can't be destroyed there.
+            // The timer is made only when the form loads.
+            if (disposing)
+            {
+                if (timer != null)
+                    timer.Dispose();
+                uploadUI.Dispose();
+            }
             base.Dispose(disposing);
         }
         private void InitializeComponent()
@@ -97,15 +105,6 @@ namespace ImageShackUpload
         {
             InitializeComponent();
             FinishTokenUpdate();
-        }
-        /// <summary>
-        /// The timer and upload control are only created in the load handler and constructor, so
-        /// this finalizer assumes the form was loaded.
-        /// </summary>
-        ~UploadToConfigForm()
-        {
-            timer.Dispose();
-            uploadUI.Dispose();
         }
 
       

@@ -494,12 +494,12 @@ namespace kill_colorEffect
 						double b = cur_lab[2] - key_lab[2];
 						// Clamped to 0..1 so tonefactor receives a bounded distance.
 						double factor = Math.Max(0.0,Math.Min(1.0,iweightnorm*Math.Sqrt(l*l * (1.0 - weight_sel) + (a * a + b*b) * weight_sel)));
-						// A factor of 0 skips the whole neighbourhood search below, leaving the
-						// pixel as it is.
-						if (factor>Cutoff) factor=0.0;
+						// Beyond the tolerance the whole neighbourhood search below is skipped,
+						// leaving the pixel as it is; the exact key (factor 0) is within it.
+						bool within = factor <= Cutoff;
 						double sumw=0.0;
 						double sum0=0.0,sum1=0.0,sum2=0.0;
-						if (factor != 0.0)
+						if (within)
 						for (int r=1;r<(rng+1);r++)
 						{
 							double sumwl=0.0,suml0=0.0,suml1=0.0,suml2=0.0;

@@ -31,13 +31,14 @@ namespace ImageShackUpload.UploadSites {
                 ftpTransformUrl = "http://" + ftpTransformUrl;
 
             // Remove / end the path starting with /'s
-            if (ftpPath[0] == '/')
+            if (ftpPath.StartsWith("/", StringComparison.Ordinal))
                 ftpPath = ftpPath.Substring(1);
 
             // End everything with /'s
             if (ftpServer[ftpServer.Length - 1] != '/')
                 ftpServer += "/";
-            if (ftpPath[ftpPath.Length - 1] != '/')
+            // A root path stays empty: the file goes straight into the server's folder.
+            if (ftpPath.Length > 0 && ftpPath[ftpPath.Length - 1] != '/')
                 ftpPath += "/";
             if (ftpTransformUrl[ftpTransformUrl.Length - 1] != '/')
                 ftpTransformUrl += "/";

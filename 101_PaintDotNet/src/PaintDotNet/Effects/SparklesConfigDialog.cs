@@ -51,8 +51,8 @@ namespace PaintDotNet.Effects
               
             Sparkle effecttoken = mySparkle;
 
-            // Items are added on every call, so the lists can collect duplicates if this runs more
-            // than once.
+            // The lists are filled anew on every call (the constructor's and the load's).
+            this.shape.Items.Clear();
             this.shape.Items.AddRange(effecttoken.shape_Array);
             // The bullet marks the token's current shape, and token.shape must be a valid index
             // into the list.
@@ -60,6 +60,7 @@ namespace PaintDotNet.Effects
             	 "• "+this.shape.Items[token.shape];
             this.shape.SelectedIndex = token.shape;
 
+            this.blendMode.Items.Clear();
             foreach (string o in effecttoken.mode_Array)
             {
             	this.blendMode.Items.AddRange(new string[] {o});
