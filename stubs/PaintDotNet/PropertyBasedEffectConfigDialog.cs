@@ -205,7 +205,6 @@ namespace PaintDotNet.Effects
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            InitDialogFromToken(theEffectToken);
             // Sized once laid out: the column scrolls within the screen's height.
             ClientSize = new Size(panel.Width + SystemInformation.VerticalScrollBarWidth, Math.Min(panel.Height, Screen.PrimaryScreen.WorkingArea.Height - 120) + buttons.Height);
         }
