@@ -50,12 +50,12 @@ namespace ErodeDilate
             ColorBgra newVal = new ColorBgra();
             ErodeDilateEffectPluginConfigToken token = parameters as ErodeDilateEffectPluginConfigToken;
 
-            int radius = token.Intensity;
             bool isErode = token.IsErode;
             // The mask is indexed [column, row] and the window is centred on it: a mask of side n
             // covers offsets -n/2 .. n-1-n/2 (the circle's and weird grid's extra cells included).
             bool[,] structElement = token.StructElement;
-            int half = structElement.GetLength(0) / 2;
+            int columns = structElement.GetLength(0), rows = structElement.GetLength(1);
+            int half = columns / 2;
 
             for (int rectIndex = startIndex; rectIndex < startIndex + length; ++rectIndex)
             {
@@ -74,7 +74,7 @@ namespace ErodeDilate
 
                         // The window spans the mask's rows around y. A 5-row mask (radius 2) at
                         // y=10 gives rows 8 through 12.
-                        for (int b = y - half; b < y - half + structElement.GetLength(1); ++b)
+                        for (int b = y - half; b < y - half + rows; ++b)
                         {
                             i = 0;
 
@@ -88,7 +88,7 @@ namespace ErodeDilate
                             else
                                 d = b;
 
-                            for (int a = x - half; a < x - half + structElement.GetLength(0); ++a)
+                            for (int a = x - half; a < x - half + columns; ++a)
                             {
                                 // Skipped cells still advance i so that the column index stays
                                 // aligned with a.
