@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using PaintDotNet;
 using PaintDotNet.Effects;
 using PdnHost;
+using Control = System.Windows.Forms.Control;
 
 // Making the token of most effects makes their dialog, and Mono's font lookup is not safe when
 // forms are made on several threads at once (fontconfig assertions kill the test host).
@@ -53,17 +55,19 @@ namespace Tests
         public static EffectConfigToken Token(Effect effect, Surface source, params string[] settings)
         {
             EffectConfigToken token = EffectHost.CreateToken(effect, source);
-            foreach (string s in settings)
-            {
-                int eq = s.IndexOf('=');
-                EffectHost.SetValue(token, s.Substring(0, eq), s.Substring(eq + 1));
-            }
+            EffectHost.SetValues(token, settings);
             return token;
         }
 
         public static Surface Render(Effect effect, EffectConfigToken token, Surface source, PdnRegion selection = null)
         {
             return EffectHost.Render(effect, token, source, selection);
+        }
+
+        /// <summary>Every control inside the parent, depth first.</summary>
+        public static IEnumerable<Control> Controls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
         }
 
         public static string TempFile(string extension)

@@ -60,18 +60,13 @@ namespace Tests
             Surface src = Fill(8, 6, Bgra(1, 2, 3));
             using (EffectConfigDialog dialog = EffectHost.CreateDialog(effect, src))
             {
-                Control pad = All(dialog).First(c => (string)c.Tag == "FocalPoint");
-                NumericUpDown[] numbers = All(pad).OfType<NumericUpDown>().ToArray();
+                Control pad = Controls(dialog).First(c => (string)c.Tag == "FocalPoint");
+                NumericUpDown[] numbers = Controls(pad).OfType<NumericUpDown>().ToArray();
                 numbers[0].Value = 0.5m;
                 numbers[1].Value = -0.25m;
                 PropertyBasedEffectConfigToken token = (PropertyBasedEffectConfigToken)dialog.EffectToken;
                 Assert.Equal(Pair.Create(0.5, -0.25), token.GetProperty("FocalPoint").Value);
             }
-        }
-
-        private static Control[] All(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c))).ToArray();
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System.Linq;
 using PaintDotNet;
 using PaintDotNet.Effects;
 using PaintDotNet.PropertySystem;
+using PdnHost;
 using Xunit;
 using static Tests.Host;
 using static Tests.Issue3Tests;
@@ -25,7 +26,7 @@ namespace Tests
             Assert.Equal(new byte[] { 0, 100, 150, 40 }, new[] { dst[0, 0].G, dst[1, 0].G, dst[2, 0].G, dst[3, 0].G });
 
             // Stretched, the 2-pixel map covers x 0..1 red and 2..3 black.
-            Set(token, "fillMode", Enum("fillMode", token, "Stretch"));
+            EffectHost.SetValues(token, "fillMode=Stretch");
             dst = Render(effect, token, src);
             Assert.Equal(new byte[] { 0, 50, 200, 40 }, new[] { dst[0, 0].G, dst[1, 0].G, dst[2, 0].G, dst[3, 0].G });
         }

@@ -50,7 +50,7 @@ namespace Tests
 
             // Stretched, a white/black map moves only the left half; angle 180 moves to the left.
             Set(token, "angle", 180.0);
-            Set(token, "fillMode", Enum("fillMode", token, "Stretch"));
+            EffectHost.SetValues(token, "fillMode=Stretch");
             Set(token, "surface", Image(2, 1, (x, y) => x == 0 ? Bgra(255, 255, 255) : Bgra(0, 0, 0)));
             Assert.Equal(new byte[] { 20, 30, 40, 30, 40, 50 }, Blues(Render(effect, token, src)));
 
@@ -108,8 +108,7 @@ namespace Tests
             EffectConfigToken token = (EffectConfigToken)System.Activator.CreateInstance(effect.GetType().Assembly.GetType(effect.GetType().Namespace + ".EffectsLabConfigToken"));
             Assert.Equal(red, Render(effect, token, src)[0, 0]);
 
-            foreach (string s in new[] { "useHue=true", "minHue=200", "maxHue=260" })
-                EffectHost.SetValue(token, s.Split('=')[0], s.Split('=')[1]);
+            EffectHost.SetValues(token, "useHue=true", "minHue=200", "maxHue=260");
             Set(token, "effect", new SepiaEffect());
             Surface dst = Render(effect, token, src);
             Assert.Equal(red, dst[0, 0]);

@@ -61,9 +61,9 @@ namespace Tests
             using (EffectConfigDialog dialog = PdnHost.EffectHost.CreateDialog(effect, src))
             {
                 dialog.Show();
-                NumericUpDown number = Issue6Tests.Controls(dialog).OfType<NumericUpDown>().Single();
+                NumericUpDown number = Controls(dialog).OfType<NumericUpDown>().Single();
                 Assert.Equal(255, number.Value);
-                ComboBox mode = Issue6Tests.Controls(dialog).OfType<ComboBox>().Single();
+                ComboBox mode = Controls(dialog).OfType<ComboBox>().Single();
                 Assert.Equal("Multiplication", mode.Text);
                 number.Value = 51;
                 Assert.Equal(Bgra(24, 48, 97, 51), Render(effect, dialog.EffectToken, src)[0, 0]);

@@ -56,24 +56,14 @@ namespace Tests
             }
         }
 
-        private static IEnumerable<Control> All(Control parent)
-        {
-            foreach (Control c in parent.Controls)
-            {
-                yield return c;
-                foreach (Control d in All(c))
-                    yield return d;
-            }
-        }
-
         private static string[] Links(Form dialog)
         {
-            return All(dialog).OfType<Button>().Where(b => b.GetType().Name == "CommandLink").Select(b => b.Text).ToArray();
+            return Controls(dialog).OfType<Button>().Where(b => b.GetType().Name == "CommandLink").Select(b => b.Text).ToArray();
         }
 
         private static void Click(Form dialog, string link)
         {
-            All(dialog).OfType<Button>().Single(b => b.GetType().Name == "CommandLink" && b.Text == link).PerformClick();
+            Controls(dialog).OfType<Button>().Single(b => b.GetType().Name == "CommandLink" && b.Text == link).PerformClick();
         }
 
         private static bool Wait(Func<bool> done, int seconds = 30)
@@ -86,7 +76,7 @@ namespace Tests
 
         private static string Error(Form dialog)
         {
-            return All(dialog).OfType<Label>().Single(l => l.ForeColor == Color.Red).Text;
+            return Controls(dialog).OfType<Label>().Single(l => l.ForeColor == Color.Red).Text;
         }
 
         /// <summary>The dialog on the image: profile, then size; waits for "Finished" or the error back on site selection.</summary>
@@ -97,7 +87,7 @@ namespace Tests
             Wait(() => Links(dialog).Contains(profile));
             Click(dialog, profile);
             Click(dialog, size);
-            Assert.True(Wait(() => All(dialog).OfType<Label>().Any(l => l.Text == "Finished") || Error(dialog) != ""));
+            Assert.True(Wait(() => Controls(dialog).OfType<Label>().Any(l => l.Text == "Finished") || Error(dialog) != ""));
             links = Links(dialog);
             return dialog;
         }
@@ -188,18 +178,18 @@ namespace Tests
                     if (sites == null || !sites.Visible)
                         return;
                     timer.Stop();
-                    All(sites).OfType<Button>().Single(b => b.Name == "btnProfileAdd").PerformClick();
-                    All(sites).OfType<ListBox>().Single().SelectedIndex = 1;
-                    Func<string, TextBox> box = label => All(sites).OfType<Label>().Single(l => l.Text == label).Parent.Controls.OfType<TextBox>().Single();
+                    Controls(sites).OfType<Button>().Single(b => b.Name == "btnProfileAdd").PerformClick();
+                    Controls(sites).OfType<ListBox>().Single().SelectedIndex = 1;
+                    Func<string, TextBox> box = label => Controls(sites).OfType<Label>().Single(l => l.Text == label).Parent.Controls.OfType<TextBox>().Single();
                     box("Name").Text = "Mine";
-                    All(sites).OfType<ComboBox>().Single().SelectedItem = "TinyPic";
+                    Controls(sites).OfType<ComboBox>().Single().SelectedItem = "TinyPic";
                     box("Username").Text = "pat";
                     Assert.True(box("Password").UseSystemPasswordChar);
                     box("Password").Text = "pw";
-                    All(sites).OfType<Button>().Single(b => b.Name == "btnOk").PerformClick();
+                    Controls(sites).OfType<Button>().Single(b => b.Name == "btnOk").PerformClick();
                 };
                 timer.Start();
-                All(dialog).OfType<Button>().Single(b => b.Text == "Edit Profiles...").PerformClick();
+                Controls(dialog).OfType<Button>().Single(b => b.Text == "Edit Profiles...").PerformClick();
             }
             Assert.Equal(new[] { "Old", "Mine" }, Links(dialog));
             dialog.Close();

@@ -58,10 +58,7 @@ namespace Tests
             {
                 dialog.FinishTokenUpdate();
                 EffectConfigToken token = dialog.EffectToken;
-                foreach (string s in OneGlow)
-                {
-                    EffectHost.SetValue(token, s.Split('=')[0], s.Split('=')[1]);
-                }
+                EffectHost.SetValues(token, OneGlow);
                 Surface dst = Render(effect, token, src);
                 // Diamond added to black; without a shape every pixel of the box would be white.
                 Assert.Equal(85, dst[6, 4].R);

@@ -11,11 +11,6 @@ namespace Tests
     /// <summary>Issue 27: dialogs (042's image brushes are in Issue9Tests).</summary>
     public class Issue27Tests
     {
-        private static Control[] All(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c))).ToArray();
-        }
-
         [Fact]
         public void Psychedelic_DialogPreviewLeavesTheSourceAsItIs()
         {
@@ -26,7 +21,7 @@ namespace Tests
                 dialog.Show();
                 Application.DoEvents();
                 // A new amount refreshes the preview, which draws the source again.
-                foreach (NumericUpDown number in All(dialog).OfType<NumericUpDown>())
+                foreach (NumericUpDown number in Controls(dialog).OfType<NumericUpDown>().ToArray())
                 {
                     number.Value = number.Minimum;
                     Application.DoEvents();

@@ -46,7 +46,7 @@ namespace Tests
 
             // Bayer: 160 - 80 + 160 * t; t = 1/65 at (0,0) gives 82 -> black, t = 33/65 at (1,0)
             // gives 161 -> white.
-            Set(token, "DitherMethod", Enum("DitherMethod", token, "Bayer"));
+            EffectHost.SetValues(token, "DitherMethod=Bayer");
             Surface bayer = Render(effect, token, src);
             Assert.Equal(ColorBgra.Black, bayer[0, 0]);
             Assert.Equal(ColorBgra.White, bayer[1, 0]);
@@ -91,11 +91,6 @@ namespace Tests
             Surface dst = Render(effect, dialog.EffectToken, src);
             Assert.Equal(new byte[] { 0, 100, 150, 40 }, new[] { dst[0, 0].B, dst[1, 0].B, dst[2, 0].B, dst[3, 0].B });
             dialog.Dispose();
-        }
-
-        internal static object Enum(string field, EffectConfigToken token, string name)
-        {
-            return System.Enum.Parse(token.GetType().GetField(field).FieldType, name);
         }
     }
 }

@@ -151,10 +151,5 @@ namespace Tests
                 Assert.Equal(Bgra(0, 0, 0), Render(dialog.Effect, token, Fill(1, 1, Bgra(0, 0, 255)))[0, 0]);
             }
         }
-
-        internal static System.Collections.Generic.IEnumerable<Control> Controls(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
-        }
     }
 }

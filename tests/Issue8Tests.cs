@@ -14,15 +14,6 @@ namespace Tests
 {
     public class Issue8Tests
     {
-        private static IEnumerable<T> All<T>(Control parent) where T : Control
-        {
-            foreach (Control c in parent.Controls)
-            {
-                if (c is T) yield return (T)c;
-                foreach (T inner in All<T>(c)) yield return inner;
-            }
-        }
-
         [Fact]
         public void Channels_BlendsWithTheInverseAndRemapsChannels()
         {
@@ -42,7 +33,7 @@ namespace Tests
             Surface src = Fill(1, 1, Bgra(0, 55, 255));
             using (EffectConfigDialog dialog = EffectHost.CreateDialog(effect, src))
             {
-                All<NumericUpDown>(dialog).First().Value = 100;
+                Controls(dialog).OfType<NumericUpDown>().First().Value = 100;
                 Assert.Equal(Bgra(255, 200, 0), Render(effect, dialog.EffectToken, src)[0, 0]);
             }
         }
@@ -165,9 +156,9 @@ namespace Tests
             Surface src = Image(7, 7, (x, y) => x == 3 && y == 3 ? ColorBgra.Black : ColorBgra.White);
             using (EffectConfigDialog dialog = EffectHost.CreateDialog(effect, src))
             {
-                All<RadioButton>(dialog).First(r => r.Text.Contains("Erode")).Checked = true;
-                All<TrackBar>(dialog).First().Value = 2;
-                All<ComboBox>(dialog).First().SelectedIndex = 1;
+                Controls(dialog).OfType<RadioButton>().First(r => r.Text.Contains("Erode")).Checked = true;
+                Controls(dialog).OfType<TrackBar>().First().Value = 2;
+                Controls(dialog).OfType<ComboBox>().First().SelectedIndex = 1;
                 Surface dst = Render(effect, dialog.EffectToken, src);
                 Assert.Equal(ColorBgra.Black, dst[1, 1]);
                 Assert.Equal(ColorBgra.Black, dst[5, 5]);

@@ -60,11 +60,6 @@ namespace Tests
             dialog.Close();
         }
 
-        private static T Find<T>(Control parent) where T : Control
-        {
-            return parent.Controls.OfType<T>().Concat(parent.Controls.Cast<Control>().Select(Find<T>)).FirstOrDefault(c => c != null);
-        }
-
         private static void Gbr(string path, int bpp, byte[] pixel)
         {
             using (BinaryWriter o = new BinaryWriter(File.Create(path)))
@@ -107,8 +102,8 @@ namespace Tests
                     Func<string, string> thumb = n => Path.Combine(cache, name + n + ".png");
                     Show(d => new[] { "grey.gbr", "rgba.gbr", "frames.agif", "image.png" }.All(n => File.Exists(thumb(n))), dialog =>
                     {
-                        Assert.Equal(4, Find<ListBox>(dialog).Items.Count);
-                        Assert.Equal(new[] { "All Categories", "_Cat" }, Find<ComboBox>(dialog).Items.Cast<string>().ToArray());
+                        Assert.Equal(4, Controls(dialog).OfType<ListBox>().First().Items.Count);
+                        Assert.Equal(new[] { "All Categories", "_Cat" }, Controls(dialog).OfType<ComboBox>().First().Items.Cast<string>().ToArray());
                     });
                     using (Bitmap grey = new Bitmap(thumb("grey.gbr")))
                     using (Bitmap rgba = new Bitmap(thumb("rgba.gbr")))

@@ -56,6 +56,20 @@ namespace PdnHost
             }
         }
 
+        /// <summary>Sets each "Name=Value" setting (of an effect or a save) as SetValue does.</summary>
+        public static void SetValues(object token, params string[] settings)
+        {
+            foreach (string setting in settings)
+            {
+                int eq = setting.IndexOf('=');
+                if (eq < 0)
+                {
+                    throw new ArgumentException("Expected Name=Value: " + setting);
+                }
+                SetValue(token, setting.Substring(0, eq), setting.Substring(eq + 1));
+            }
+        }
+
         /// <summary>Sets one setting (of an effect or a save): a property of a property-based token, else a field or property of the token.</summary>
         public static void SetValue(object token, string name, string text)
         {

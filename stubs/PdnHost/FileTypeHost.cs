@@ -36,15 +36,7 @@ namespace PdnHost
         public static SaveConfigToken CreateToken(FileType fileType, params string[] settings)
         {
             SaveConfigToken token = fileType.CreateDefaultSaveConfigToken();
-            foreach (string setting in settings)
-            {
-                int eq = setting.IndexOf('=');
-                if (eq < 0)
-                {
-                    throw new ArgumentException("Expected Name=Value: " + setting);
-                }
-                EffectHost.SetValue(token, setting.Substring(0, eq), setting.Substring(eq + 1));
-            }
+            EffectHost.SetValues(token, settings);
             return token;
         }
 

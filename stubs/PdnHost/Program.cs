@@ -70,15 +70,7 @@ namespace PdnHost
             Effect effect = PluginLoader.FindEffect(name);
             Surface source = EffectHost.LoadImage(input);
             EffectConfigToken token = EffectHost.CreateToken(effect, source);
-            foreach (string setting in settings)
-            {
-                int eq = setting.IndexOf('=');
-                if (eq < 0)
-                {
-                    throw new ArgumentException("Expected Name=Value: " + setting);
-                }
-                EffectHost.SetValue(token, setting.Substring(0, eq), setting.Substring(eq + 1));
-            }
+            EffectHost.SetValues(token, settings);
             EffectHost.SaveImage(EffectHost.Render(effect, token, source), output);
         }
 
