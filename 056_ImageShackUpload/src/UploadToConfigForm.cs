@@ -37,12 +37,10 @@ namespace ImageShackUpload
                 components.Dispose();
             }
             // On the UI thread, never from a finalizer: X11 drawables can't be destroyed there.
-            // The timer is made only when the form loads.
-            if (disposing)
+            // The timer is made only when the form loads; uploadUI goes with the form's controls.
+            if (disposing && (timer != null))
             {
-                if (timer != null)
-                    timer.Dispose();
-                uploadUI.Dispose();
+                timer.Dispose();
             }
             base.Dispose(disposing);
         }
