@@ -80,15 +80,17 @@ namespace TilesR
             AmountEffectConfigToken blurToken = new AmountEffectConfigToken(radius);
             TwoAmountsConfigToken bcToken = new TwoAmountsConfigToken(-40, 60);
 
-            for (int i = startIndex; i < startIndex + length; ++i)
+            // One pair of work surfaces for all rectangles: each reads only what its own rectangle
+            // (and the blur's margin around it) has just written.
+            using (Surface tiles = new Surface(src.Width, src.Height))
+            using (Surface glow = new Surface(src.Width, src.Height))
+            using (RenderArgs tilesArgs = new RenderArgs(tiles))
+            using (RenderArgs glowArgs = new RenderArgs(glow))
             {
-                Rectangle rect = Rectangle.Intersect(rois[i], src.Bounds);
-                Rectangle around = Rectangle.Intersect(Rectangle.Inflate(rect, radius, radius), src.Bounds);
-                using (Surface tiles = new Surface(src.Width, src.Height))
-                using (Surface glow = new Surface(src.Width, src.Height))
-                using (RenderArgs tilesArgs = new RenderArgs(tiles))
-                using (RenderArgs glowArgs = new RenderArgs(glow))
+                for (int i = startIndex; i < startIndex + length; ++i)
                 {
+                    Rectangle rect = Rectangle.Intersect(rois[i], src.Bounds);
+                    Rectangle around = Rectangle.Intersect(Rectangle.Inflate(rect, radius, radius), src.Bounds);
                     for (int y = around.Top; y < around.Bottom; ++y)
                     {
                         for (int x = around.Left; x < around.Right; ++x)
