@@ -32,13 +32,7 @@ namespace PaintDotNet.Effects
 			for (int i = startIndex; i < startIndex + length; ++i)
 			{
 				Rectangle rect = rois[i];
-				for (int y = rect.Top; y < rect.Bottom; ++y)
-				{
-					for (int x = rect.Left; x < rect.Right; ++x)
-					{
-						dstArgs.Surface[x, y] = srcArgs.Surface[x, y];
-					}
-				}
+				dstArgs.Surface.CopySurface(srcArgs.Surface, rect);
 
 				// The same seed gives the same shapes on every rectangle, so the pieces join up.
 				g.Clip = new Region(rect);

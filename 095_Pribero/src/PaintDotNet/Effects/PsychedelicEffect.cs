@@ -32,18 +32,14 @@ namespace PaintDotNet.Effects
                 Rectangle rect = Rectangle.Intersect(rois[i], src.Bounds);
                 if (!token.render)
                 {
-                    for (int y = rect.Top; y < rect.Bottom; ++y)
-                        for (int x = rect.Left; x < rect.Right; ++x)
-                            dst[x, y] = src[x, y];
+                    dst.CopySurface(src, rect);
                     continue;
                 }
                 using (Bitmap part = src.CreateAliasedBitmap(rect))
                 using (Bitmap done = filter.Apply(part))
                 using (Surface result = Surface.CopyFromBitmap(done))
                 {
-                    for (int y = 0; y < rect.Height; ++y)
-                        for (int x = 0; x < rect.Width; ++x)
-                            dst[rect.Left + x, rect.Top + y] = result[x, y];
+                    dst.CopySurface(result, rect.Location);
                 }
             }
         }
