@@ -96,10 +96,11 @@ namespace AddRemoveWatermarkEffect
         /// </summary>
         void Render(Surface dst, Surface src, Rectangle rect)
         {
+            Bitmap watermark = null;
             try
             {
                 // Load the watermark
-                Bitmap watermark = new Bitmap(Amount1);
+                watermark = new Bitmap(Amount1);
                 Rectangle selectionBounds = EnvironmentParameters.GetSelection(src.Bounds).GetBoundsInt();
                 int width = watermark.Width, height = watermark.Height;
                 // This centres the watermark on the selection bounds. For example, a selection
@@ -168,6 +169,13 @@ namespace AddRemoveWatermarkEffect
             }
             catch
             {
+            }
+            finally
+            {
+                if (watermark != null)
+                {
+                    watermark.Dispose();
+                }
             }
         }
     }
