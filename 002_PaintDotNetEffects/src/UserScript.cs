@@ -65,24 +65,22 @@ namespace PaintDotNet.Effects
                         byte b = c.B;
                         byte a = c.A;
 						
-						float rAmount = this.Amount1 / 100f;
-						float gAmount = this.Amount2 / 100f;
-						float bAmount = this.Amount3 / 100f;
+						float rAmount = this.Amount1;
+						float gAmount = this.Amount2;
+						float bAmount = this.Amount3;
 						
 						rAmount *= r;
 						gAmount *= g;
 						bAmount *= b;
 
-						// Summing the weights and dividing by 300 turns the plain average of three
-						// channels into a mean weighted by the chosen amounts.
+						// Dividing the weighted sum by the sum of the weights gives the mean
+						// weighted by the chosen amounts. All of it is whole numbers until the one
+						// division, so a whole result is exact before the byte cast.
 						float totalAmount = this.Amount1 + this.Amount2 + this.Amount3;
-						totalAmount /= 300f;
 						
 						// Worked example: weights 100, 100, 0 and pixel R 200, G 100, B 0 give
-						// (200 + 100 + 0) / 3 = 100, then 100 / (200 / 300) = 150, the weighted
-						// mean of red and green.
-						float fVal = (byte)((rAmount + gAmount + bAmount) / 3f);
-						fVal /= totalAmount;
+						// (20000 + 10000 + 0) / 200 = 150, the weighted mean of red and green.
+						float fVal = (rAmount + gAmount + bAmount) / totalAmount;
 						
 						byte val = (byte)fVal;
 						
