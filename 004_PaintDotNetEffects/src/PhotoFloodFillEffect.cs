@@ -43,12 +43,24 @@ namespace PaintDotNet.Effects
             BitmapData bitmapData = null;
             byte* ptr = null;
             ColorPalette palette = null;
-            if (kludges.Image != null)
+            // Read once: the token loads its picture on first use, and every thread must lock and
+            // unlock the same bitmap.
+            System.Drawing.Bitmap image = kludges.Image;
+            if (image != null)
             {
                 // The palette is read only for indexed formats, before the bits are locked.
-                palette = kludges.Image.Palette;
-                bitmapData = kludges.Image.LockBits(new Rectangle(0, 0, kludges.Image.Width, kludges.Image.Height),
-                    System.Drawing.Imaging.ImageLockMode.ReadOnly, kludges.Image.PixelFormat);
+                System.Threading.Monitor.Enter(image);
+                try
+                {
+                    palette = image.Palette;
+                    bitmapData = image.LockBits(new Rectangle(0, 0, image.Width, image.Height),
+                        System.Drawing.Imaging.ImageLockMode.ReadOnly, image.PixelFormat);
+                }
+                catch
+                {
+                    System.Threading.Monitor.Exit(image);
+                    throw;
+                }
                 ptr = (byte*)bitmapData.Scan0.ToPointer();
             }
             
@@ -249,9 +261,16 @@ namespace PaintDotNet.Effects
             }
             finally
             {
-                if (kludges.Image != null)
+                if (image != null)
                 {
-                    kludges.Image.UnlockBits(bitmapData);
+                    try
+                    {
+                        image.UnlockBits(bitmapData);
+                    }
+                    finally
+                    {
+                        System.Threading.Monitor.Exit(image);
+                    }
                 }
             }
         }
