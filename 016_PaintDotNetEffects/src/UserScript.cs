@@ -122,6 +122,7 @@ namespace PaintDotNet.Effects
                     // The two weights sum to at most Amount1.
                     dblRED = Amount1 * ds / (di + ds + 1);
                     dblBLUE = Amount1 * di / (di + ds + 1);
+                    if (Amount1 == 0) { dst[X, Y] = cNew; continue; }
                     if (affectRedBool) { cNew.R = Utility.ClampToByte((dblRED * pr + dblBLUE * sr) / Amount1); }
                     if (affectGreenBool) { cNew.G = Utility.ClampToByte((dblRED * pg + dblBLUE * sg) / Amount1); }
                     if (affectBlueBool) { cNew.B = Utility.ClampToByte((dblRED * pb + dblBLUE * sb) / Amount1); }
