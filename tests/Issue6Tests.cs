@@ -128,9 +128,9 @@ namespace Tests
         public void ImageCoder_ScramblesByPositionAndSettings()
         {
             Surface src = Fill(2, 2, Bgra(10, 20, 30, 40));
-            // 33 sets no bit: only the final pass runs, at (1,1): R (30 + 1) ^ 1 + 15, G (20 - 1) ^ 1 + 12,
-            // B (10 + 1) ^ 1 + 14, A (40 - 1) ^ 1 - 10.
-            Assert.Equal(Bgra(24, 30, 45, 28), Run("Image coder", src)[1, 1]);
+            // 33 sets flags 1 to 4 and 6 to 9 (mod(33, 2^(i+1)) is 1 up to i = 4, then 33 > 32 at
+            // i = 5), for all three values; at (1,1) those steps and the final pass give these.
+            Assert.Equal(Bgra(151, 38, 89, 17), Run("Image coder", src)[1, 1]);
             // 14 and 8 set the alpha/green and alpha/blue swaps; at (0,0) nothing else moves.
             Assert.Equal(Bgra(20, 40, 30, 10), Run("Image coder", src, "Amount1=14", "Amount3=8")[0, 0]);
         }

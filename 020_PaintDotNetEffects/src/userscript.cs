@@ -100,11 +100,10 @@ namespace PaintDotNet.Effects
             test = Amount1;
             for (int i = 1; i < 10; i++)
             {
-                // In C#, ^ is exclusive-or, not a power. For i = 1..9 the modifier is therefore 3,
-                // 0, 1, 6, 7, 4, 5, 10, 11 rather than 2, 4, 8 and so on.
-                modifier = 2 ^ i;
-                // A flag is set when mod(...) is at most the modifier. For example, mod(33, 6) =
-                // 16.5 is greater than 3, so Bits1[1] is false for the default of 33.
+                // The modifier is two to the power i, so for i = 1..9 it is 2, 4, 8 and so on.
+                modifier = 1 << i;
+                // A flag is set when mod(...) is at most the modifier. For example, mod(33, 4) =
+                // 1 is at most 2, so Bits1[1] is true for the default of 33.
                 test = mod(Amount1, modifier * 2);
                 if (test <= modifier)
                 {
@@ -118,7 +117,7 @@ namespace PaintDotNet.Effects
             test = Amount2;
             for (int i = 1; i < 10; i++)
             {
-                modifier = 2 ^ i;
+                modifier = 1 << i;
                 test = mod(Amount2, modifier * 2);
                 if (test <= modifier)
                 {
@@ -132,7 +131,7 @@ namespace PaintDotNet.Effects
             test = Amount3;
             for (int i = 1; i < 10; i++)
             {
-                modifier = 2 ^ i;
+                modifier = 1 << i;
                 test = mod(Amount3, modifier * 2);
                 if (test <= modifier)
                 {
@@ -308,8 +307,8 @@ namespace PaintDotNet.Effects
         }
         /// <summary>
         /// The whole part of number1 / number2 is dropped, and the remaining fraction is scaled by
-        /// number1, not by number2. For example, mod(33, 6) gives 33 / 6 = 5.5, whole part 5, and
-        /// 0.5 * 33 = 16.5.
+        /// number2. For example, mod(33, 6) gives 33 / 6 = 5.5, whole part 5, and
+        /// 0.5 * 6 = 3.
         /// </summary>
         double mod(double number1, double number2)
         {
@@ -320,7 +319,7 @@ namespace PaintDotNet.Effects
             // positive inputs.
             int1 = (int)(number1 / number2);
             double1 = number1 / number2;
-            double2 = (double1 - int1) * number1;
+            double2 = (double1 - int1) * number2;
             return double2;
         }
     }
