@@ -136,8 +136,8 @@ namespace PaintDotNet.Effects
                     {
                         // Log(l * l) equals 2 ln l. With l = 3 and push 20 it gives ln 9 ≈ 2.197,
                         // times 20, which truncates to 43.
-                        x = x + (int)(Math.Log(l * l) * Amount3);
-                        y = y - (int)(Math.Log(k * l) * Amount3);
+                        x = x + (int)(Math.Log(Math.Max(l * l, 1)) * Amount3);
+                        y = y - (int)(Math.Log(Math.Max(k * l, 1)) * Amount3);
 
 
                         // zero and loadPoint both hold the zoom value, so the sample point moves
@@ -163,8 +163,8 @@ namespace PaintDotNet.Effects
                     }
                     if (Amount1 == 3)
                     {
-                        x = x - (int)(Math.Log(l * l) * Amount3);
-                        y = y + (int)(Math.Log(k * l) * Amount3);
+                        x = x - (int)(Math.Log(Math.Max(l * l, 1)) * Amount3);
+                        y = y + (int)(Math.Log(Math.Max(k * l, 1)) * Amount3);
 
 
                         x = ((x + zero) * 1000) / limit;
@@ -182,8 +182,8 @@ namespace PaintDotNet.Effects
                     }
                     if (Amount1 == 4)
                     {
-                        x = x + (int)(Math.Log(l * l) * Amount3);
-                        y = y + (int)(Math.Log(k * l) * Amount3);
+                        x = x + (int)(Math.Log(Math.Max(l * l, 1)) * Amount3);
+                        y = y + (int)(Math.Log(Math.Max(k * l, 1)) * Amount3);
 
                         x = ((x - zero) * 1000) / limit;
                         y = ((y - loadPoint) * 1000) / limit;
@@ -200,8 +200,8 @@ namespace PaintDotNet.Effects
                     }
                     if (Amount1 == 1)
                     {
-                        x = x - (int)(Math.Log(l * l) * Amount3);
-                        y = y - (int)(Math.Log(k * l) * Amount3);
+                        x = x - (int)(Math.Log(Math.Max(l * l, 1)) * Amount3);
+                        y = y - (int)(Math.Log(Math.Max(k * l, 1)) * Amount3);
 
 
                         x = ((x + zero) * 1000) / limit;
