@@ -84,6 +84,8 @@ namespace PaintDotNet.Effects {
                     d2 = NoLess(r - rn2) + NoLess(g - gn2) + NoLess(b - bn2) + NoLess(a - an2);
                     // Integer arithmetic before the double assignment, so the quotient truncates.
                     // E.g. d1=30, d2=10, Amount1=100 gives m1=75; Amount2=10 gives m2=2 (not 2.5).
+                    if (d1 + d2 == 0)
+                        d1 = d2 = 1;
                     m1 = Amount1 * d1 / (d1 + d2);
                     m2 = Amount2 * d2 / (d1 + d2);
 
