@@ -80,34 +80,34 @@ namespace PaintDotNet.Effects
                     {
                         bSwap=(byte)(255-src[x,y].B);
                     }
-                    // Reads the mirrored column. With selection.Right 100 and x 10, it reads
+                    // Reads the mirrored column. With selection.Left 0, selection.Right 100 and x 10, it reads
                     // column 89. Every channel is read from src, never from dst, so mirroring
                     // never sees pixels this pass has already written.
                     if(Amount1==2)
                     {
-                        rSwap=src[selection.Right-x-1,y].R;
+                        rSwap=src[selection.Left+selection.Right-x-1,y].R;
                     }
                     if(Amount2==2)
                     {
-                        gSwap=src[selection.Right-x-1,y].G;
+                        gSwap=src[selection.Left+selection.Right-x-1,y].G;
                     }
                     if(Amount3==2)
                     {
-                        bSwap=src[selection.Right-x-1,y].B;
+                        bSwap=src[selection.Left+selection.Right-x-1,y].B;
                     }
                     if(Amount1==3)
                     {
-                        // Same mirroring vertically. With selection.Bottom 50 and y 0, it reads
+                        // Same mirroring vertically. With selection.Top 0, selection.Bottom 50 and y 0, it reads
                         // row 49.
-                        rSwap=src[x,selection.Bottom-y-1].R;
+                        rSwap=src[x,selection.Top+selection.Bottom-y-1].R;
                     }
                     if(Amount2==3)
                     {
-                        gSwap=src[x,selection.Bottom-y-1].G;
+                        gSwap=src[x,selection.Top+selection.Bottom-y-1].G;
                     }
                     if(Amount3==3)
                     {
-                        bSwap=src[x,selection.Bottom-y-1].B;
+                        bSwap=src[x,selection.Top+selection.Bottom-y-1].B;
                     }
                     // Later blocks can overwrite a channel an earlier block already set. For
                     // example, Amount2==4 replaces rSwap even when Amount1 chose invert, so the
