@@ -102,6 +102,11 @@ namespace PaintDotNet.Effects
                         Xd = Math.Sqrt(centerx - x);
                         Yd = Math.Sqrt(y - centery);
                     }
+                    else
+                    {
+                        Xd = Math.Sqrt(Math.Abs(x - centerx));
+                        Yd = Math.Sqrt(Math.Abs(y - centery));
+                    }
 
                     //Make more strange
                     Xd = Xd * Amount2/10;
