@@ -121,7 +121,7 @@ namespace PaintDotNet.Effects
             ratio *= strengthHandicap;
                                
             //make sure it's between 0 to 1
-            if (ratio > 1)
+            if (ratio > 1 || float.IsNaN(ratio))
                 ratio = 1;
             else if (ratio < 0)
                 ratio = 0;
