@@ -94,44 +94,50 @@ namespace PaintDotNet.Effects
                         case 1:
                             // Top
                             for (int x = t0; x <= t1; x++)
-                                dst[x, firstY] = internalColor;
+                                SetIfInside(dst, rect, x, firstY, internalColor);
                             // Side
                             for (int y = s0; y <= s1; y++)
                             {
                                 // The right edge at lastX is also the next cell's left edge, so
                                 // neighbouring cells share one outline column.
-                                dst[firstX, y] = internalColor;
-                                dst[lastX, y] = internalColor;
+                                SetIfInside(dst, rect, firstX, y, internalColor);
+                                SetIfInside(dst, rect, lastX, y, internalColor);
                             }
                             // Bottom
                             for (int x = t0; x <= t1; x++)
-                                dst[x, lastY] = internalColor;
+                                SetIfInside(dst, rect, x, lastY, internalColor);
                             break;
                         // Round corners
                         case 2:
                             // Top
                             for (int x = t0; x <= t1; x++)
-                                dst[x, firstY] = internalColor;
+                                SetIfInside(dst, rect, x, firstY, internalColor);
                             // Side
                             for (int y = s0; y <= s1; y++)
                             {
-                                dst[firstX, y] = internalColor;
-                                dst[lastX, y] = internalColor;
+                                SetIfInside(dst, rect, firstX, y, internalColor);
+                                SetIfInside(dst, rect, lastX, y, internalColor);
                             }
                             // Bottom
                             for (int x = t0; x <= t1; x++)
-                                dst[x, lastY] = internalColor;
+                                SetIfInside(dst, rect, x, lastY, internalColor);
                             // Rounded corners
                             firstX++; lastX--;
                             firstY++; lastY--;
-                            dst[firstX, firstY] = internalColor;
-                            dst[lastX, firstY] = internalColor;
-                            dst[firstX, lastY] = internalColor;
-                            dst[lastX, lastY] = internalColor;
+                            SetIfInside(dst, rect, firstX, firstY, internalColor);
+                            SetIfInside(dst, rect, lastX, firstY, internalColor);
+                            SetIfInside(dst, rect, firstX, lastY, internalColor);
+                            SetIfInside(dst, rect, lastX, lastY, internalColor);
                             break;
                     }
                 }
             }
+        }
+
+        private static void SetIfInside(Surface dst, Rectangle rect, int x, int y, ColorBgra color)
+        {
+            if (rect.Contains(x, y))
+                dst[x, y] = color;
         }
     }
 }
