@@ -76,14 +76,6 @@ namespace InvertColoursPlus
                         int g;
                         int b;
                         int inv;
-                        float rChannel;
-                        float iChannel;
-                        float gChannel;
-                        float jChannel;
-                        float bChannel;
-                        float kChannel;
-                        float aChannel;
-                        float lChannel;
                         int mix;
                         float rMix;
                         float gMix;
@@ -189,30 +181,18 @@ namespace InvertColoursPlus
                         invClr.B = (byte)g;
                         invClr.A = (byte)b;
 
-                        // Dividing by 100 here and weighting by (100 - mix) and mix below gives a
-                        // percentage blend. With R = 200, inverse 55 and mix 40: 2.0*60 + 0.55*40
-                        // = 142.
-                        rChannel = ((float)clr.R / (float)100);
-                        iChannel = ((float)invClr.R / (float)100);
-
-                        gChannel = ((float)clr.G / (float)100);
-                        jChannel = ((float)invClr.G / (float)100);
-
-                        bChannel = ((float)clr.B / (float)100);
-                        kChannel = ((float)invClr.B / (float)100);
-
-                        aChannel = ((float)clr.A / (float)100);
-                        lChannel = ((float)invClr.A / (float)100);
-
+                        // The blend below weights by (100 - mix) and mix in integers and divides
+                        // by 100 once, giving a percentage blend. With R = 200, inverse 55 and
+                        // mix 40: (200*60 + 55*40) / 100 = 142.
                         // With mix from 0 to 100 the weights sum to 100, so each blend stays
                         // within 0..255. 0 keeps the remapped value and 100 gives the full
                         // inverse.
                         mix = icpParameters.Amount;
 
-                        rMix = (((float)rChannel * (100 - (float)mix)) + ((float)iChannel * (float)mix));
-                        gMix = (((float)gChannel * (100 - (float)mix)) + ((float)jChannel * (float)mix));
-                        bMix = (((float)bChannel * (100 - (float)mix)) + ((float)kChannel * (float)mix));
-                        aMix = (((float)aChannel * (100 - (float)mix)) + ((float)lChannel * (float)mix));
+                        rMix = ((clr.R * (100 - mix)) + (invClr.R * mix)) / (float)100;
+                        gMix = ((clr.G * (100 - mix)) + (invClr.G * mix)) / (float)100;
+                        bMix = ((clr.B * (100 - mix)) + (invClr.B * mix)) / (float)100;
+                        aMix = ((clr.A * (100 - mix)) + (invClr.A * mix)) / (float)100;
 
                         // Channel mode 0 is the blend, 1 keeps the remapped value and 2 is a fixed
                         // value. For red, green and blue any other mode leaves the channel at 0,
