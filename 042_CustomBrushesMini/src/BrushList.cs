@@ -204,7 +204,13 @@ namespace CustomBrushesMini
 
                     BrushList.BrushThumbnails.Add(middle);
                     // Raised after each thumbnail, so rows switch from the loading bar one by one.
-                    BrushList.OnNeedsRepaint();
+                    try
+                    {
+                        BrushList.OnNeedsRepaint();
+                    }
+                    catch
+                    {
+                    }
                 }
                 catch
                 {
@@ -344,7 +350,7 @@ namespace CustomBrushesMini
                 throw new Exception("Unknown format.");
             }
 
-            FileStream fstream = new FileStream(path, System.IO.FileMode.Open);
+            FileStream fstream = new FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.Read);
             Document doc = BrushList.FileTypes[ext].Load(fstream);
             fstream.Close();
 
