@@ -57,7 +57,11 @@ namespace CustomBrushesMini
         /// </summary>
         public override void DrawBrush(Surface scratch, Image brush, Size size, Point brushLoc)
         {
-            scratch.CopySurface(Surface.CopyFromBitmap(new Bitmap(brush, size)));
+            using (Bitmap scaled = new Bitmap(brush, size))
+            using (Surface scaledSurface = Surface.CopyFromBitmap(scaled))
+            {
+                scratch.CopySurface(scaledSurface);
+            }
         }
     }
 #endregion
