@@ -113,7 +113,11 @@ namespace CustomBrushesMini.Controls
             }
 
             // The image is stretched to the control's size, which is what makes the zoom visible.
-            e.Graphics.DrawImage(new Bitmap(this.CanvasImage.CreateAliasedBitmap()), 0, 0, imageCanvas.Width, imageCanvas.Height);
+            using (Bitmap aliased = this.CanvasImage.CreateAliasedBitmap())
+            using (Bitmap copy = new Bitmap(aliased))
+            {
+                e.Graphics.DrawImage(copy, 0, 0, imageCanvas.Width, imageCanvas.Height);
+            }
         }
 
         /// <summary>
@@ -296,12 +300,11 @@ namespace CustomBrushesMini.Controls
         {
             try
             {
-                // Saving while not at the newest entry empties the list, so the new snapshot
-                // becomes the only entry.
+                // Saving while not at the newest entry drops the entries after the current one,
+                // so the new snapshot follows the current one.
                 if (HistoryPos != History.Count - 1)
                 {
-                    History.Clear();
-                    HistoryPos = -1;
+                    History.RemoveRange(HistoryPos + 1, History.Count - HistoryPos - 1);
                 }
 
                 // The file holds PNG data whatever its extension.
