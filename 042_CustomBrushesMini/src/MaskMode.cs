@@ -45,7 +45,11 @@ namespace CustomBrushesMini
         public override void DrawBrush(PaintDotNet.Surface scratch, Image brush, System.Drawing.Size size, System.Drawing.Point brushLoc)
         {
             // Scales the brush to the requested size and copies it onto the scratch surface.
-            scratch.CopySurface(PaintDotNet.Surface.CopyFromBitmap(new Bitmap(brush, size)));
+            using (Bitmap scaled = new Bitmap(brush, size))
+            using (PaintDotNet.Surface stamp = PaintDotNet.Surface.CopyFromBitmap(scaled))
+            {
+                scratch.CopySurface(stamp);
+            }
         }
     }
 }
