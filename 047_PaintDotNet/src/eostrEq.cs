@@ -339,7 +339,7 @@ internal class EOStrEq
 		double result = 1;
 		// Only whole factors up to d are multiplied, so fact(3.5) gives 6, and fact(0) and fact(1)
 		// give 1. From fact(171) on, the double overflows to infinity.
-		for (double f = 2; f <= d; ++f)
+		for (double f = 2; f <= d && !double.IsInfinity(result); ++f)
 		{
 			result = result * f;
 		}
