@@ -68,6 +68,14 @@ namespace PaintDotNet.Effects
                 if (vert) extraH = 1;
             }
 
+            for (int y = rect.Top; y < rect.Bottom; ++y)
+            {
+                for (int x = rect.Left; x < rect.Right; ++x)
+                {
+                    dst[x, y] = src[x, y];
+                }
+            }
+
             // Each pass draws only the part of the line that falls inside this thread's rectangle.
             for (int x = rect.Top; x < rect.Bottom; ++x)
             {
