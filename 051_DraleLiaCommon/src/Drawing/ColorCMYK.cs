@@ -102,8 +102,8 @@ namespace DraleLia.Common.Drawing {
         }
 
         /// <summary>
-        /// Each ink is 255 minus its channel, and k is the smallest ink. For example, RGB (200,
-        /// 100, 50) gives C 155? No: C 55, M 155, Y 205 and K 55.
+        /// Each ink is 255 minus its channel, less k, which is the smallest such value. For example,
+        /// RGB (200, 100, 50) gives C 0, M 100, Y 150 and K 55.
         /// </summary>
         public static ColorCMYK FromColor(Color c) {
 
@@ -115,7 +115,7 @@ namespace DraleLia.Common.Drawing {
             int keyy = 0;
             if(k > 0) keyy = k;
 
-            return new ColorCMYK(cyan, magenta, yellow, keyy);
+            return new ColorCMYK(cyan - keyy, magenta - keyy, yellow - keyy, keyy);
         }
 
         public static ColorCMYK FromKnownColor(KnownColor c) {
