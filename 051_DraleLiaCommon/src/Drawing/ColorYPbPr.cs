@@ -130,13 +130,17 @@ namespace DraleLia.Common.Drawing
 
         public ColorRGB ToColorRGB()
         {
-            // The results are truncated toward zero and not limited to 0..255. ToColor then hands
-            // them to Color.FromArgb, which throws for any component outside that range.
-            double R = ((298.082 * Y + 408.583 * Pr) / 256 - 222.921);
-            double G = ((298.082 * Y - 100.291 * Pb - 208.12 * Pr) / 256 + 135.576);
-            double B = ((298.082 * Y + 516.412 * Pb) / 256 - 276.836);
+            // The results are truncated toward zero and held to 0..255: stored whole numbers near
+            // the ends of their ranges can lie just outside the RGB cube, and ToColor hands the
+            // components to Color.FromArgb, which throws for any component outside that range.
+            double lum = this.Y / 100.0;
+            double pbN = this.Pb / 100.0;
+            double prN = this.Pr / 100.0;
+            double R = (lum + 2 * (1 - Kr) * prN) * 255;
+            double G = (lum - (2 * Kr * (1 - Kr) * prN + 2 * Kb * (1 - Kb) * pbN) / (1 - Kb - Kr)) * 255;
+            double B = (lum + 2 * (1 - Kb) * pbN) * 255;
 
-            return new ColorRGB((int)R, (int)G, (int)B);
+            return new ColorRGB(ClampValue((int)R, 0, 255), ClampValue((int)G, 0, 255), ClampValue((int)B, 0, 255));
         }
 
         public ColorHSL ToColorHSV()
@@ -156,9 +160,9 @@ namespace DraleLia.Common.Drawing
 
         public static ColorYPbPr FromColor(Color c)
         {
-            double Y = Kr * c.R + (1 - Kb - Kr) * c.G + Kb * c.B;
-            double pb = 0.5 * (c.B - Y) / (1 - Kb);
-            double pr = 0.5 * (c.R - Y) / (1 - Kr);
+            double Y = (Kr * c.R + (1 - Kb - Kr) * c.G + Kb * c.B) / 255.0;
+            double pb = 0.5 * (c.B / 255.0 - Y) / (1 - Kb);
+            double pr = 0.5 * (c.R / 255.0 - Y) / (1 - Kr);
 
             // The scaled values go through the constructor, so anything outside the ranges is
             // clamped.
