@@ -36,6 +36,12 @@ namespace DraleLia.Common
             int startIndex,
             int length)
         {
+            if (length == 0)
+            {
+                Validate.Begin().IsNotNull(rects, "rects").Check();
+                return Int32RectUtil.Zero;
+            }
+
             Validate.Begin().
                 IsNotNull(rects, "rects").
                 IsIndexInBounds(rects, startIndex, "startIndex").
@@ -62,6 +68,12 @@ namespace DraleLia.Common
 
         public static Int32Rect Bounds(this Int32Rect[] rects, int startIndex, int length)
         {
+            if (length == 0)
+            {
+                Validate.Begin().IsNotNull(rects, "rects").Check();
+                return Int32RectUtil.Zero;
+            }
+
             Validate.Begin().
                 IsNotNull(rects, "rects").
                 IsIndexInBounds(rects, startIndex, "startIndex").

@@ -26,6 +26,12 @@ namespace DraleLia.Common
 
         public static Rect Bounds(this Rect[] rects, int startIndex, int length)
         {
+            if (length == 0)
+            {
+                Validate.Begin().IsNotNull(rects, "rects").Check();
+                return RectUtil.Zero;
+            }
+
             // Both startIndex and startIndex + length - 1 must be valid indexes into rects.
             Validate.Begin().IsNotNull(rects, "rects").IsIndexInBounds(rects, startIndex, "startIndex").IsIndexInBounds(rects, startIndex + length - 1, "startIndex + length").Check();
 
