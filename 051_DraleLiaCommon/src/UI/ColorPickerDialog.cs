@@ -58,6 +58,12 @@ namespace DraleLia.Common.UI
             Icon = PluginResources.GetIcon("ColorWheelIcon");
         }
 
+        protected override void OnLoad(EventArgs e)
+        {
+            UpdateColors();
+            base.OnLoad(e);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)
