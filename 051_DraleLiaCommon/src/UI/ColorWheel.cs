@@ -762,7 +762,7 @@ namespace DraleLia.Common.UI
         {
             base.OnMouseUp(e);
 
-            if (e.Button == MouseButtons.Left) // Left mouse button (normally the primary)
+            if (e.Button == MouseButtons.Left && mouseDown) // Left mouse button (normally the primary)
             {
                 lastMousePosition = new PointF(e.X, e.Y);
                 ColorHsv = Clamp(PointToHSV(lastMousePosition));
