@@ -244,11 +244,14 @@ namespace DraleLia.Common.UI {
         g.DrawLine(linePen, new PointF((float)(this.Width / 2 - 1), (float)(this.Height / 2 - 1)), new PointF(this.point.X - 1, this.point.Y - 1));
         g.DrawLine(crossPen, new PointF(this.point.X - lineLength - 1, this.point.Y - 1), new PointF(point.X + lineLength - 1, this.point.Y - 1));
         g.DrawLine(crossPen, new PointF(this.point.X - 1, this.point.Y - lineLength - 1), new PointF(point.X - 1, this.point.Y + lineLength - 1));
-        g.FillPolygon(new SolidBrush(crossColor), MakeArrowPoints(Direction.Up, this.point.X - 1, this.point.Y - 1 - lineLength));
-        g.FillPolygon(new SolidBrush(crossColor), MakeArrowPoints(Direction.Down, this.point.X - 1, this.point.Y - 1 + lineLength));
-        g.FillPolygon(new SolidBrush(crossColor), MakeArrowPoints(Direction.Left, this.point.X - 1 - lineLength, this.point.Y - 1));
-        g.FillPolygon(new SolidBrush(crossColor), MakeArrowPoints(Direction.Right, this.point.X - 1 + lineLength, this.point.Y - 1));
+        using (Brush arrowBrush = new SolidBrush(crossColor)) {
+          g.FillPolygon(arrowBrush, MakeArrowPoints(Direction.Up, this.point.X - 1, this.point.Y - 1 - lineLength));
+          g.FillPolygon(arrowBrush, MakeArrowPoints(Direction.Down, this.point.X - 1, this.point.Y - 1 + lineLength));
+          g.FillPolygon(arrowBrush, MakeArrowPoints(Direction.Left, this.point.X - 1 - lineLength, this.point.Y - 1));
+          g.FillPolygon(arrowBrush, MakeArrowPoints(Direction.Right, this.point.X - 1 + lineLength, this.point.Y - 1));
+        }
       }
+      g.Dispose();
       this.OnPointChanged();
     }
 
