@@ -44,10 +44,10 @@ namespace DraleLia.Common.UI {
         public Bitmap Image {
             set {
                 if(value.Width > value.Height) {
-                    positionBox.Height = (int)System.Math.Round((double)positionBox.Width * (double)value.Height / (double)value.Width);
+                    positionBox.Size = new Size(100, (int)System.Math.Round(100.0 * (double)value.Height / (double)value.Width));
                 }
                 else {
-                    positionBox.Width = (int)System.Math.Round((double)positionBox.Height * (double)value.Width / (double)value.Height);
+                    positionBox.Size = new Size((int)System.Math.Round(100.0 * (double)value.Width / (double)value.Height), 100);
                 }
                 positionBox.Location = new Point(50 - positionBox.Width / 2, 50 - positionBox.Height / 2);
                 positionBox.Image = value;
