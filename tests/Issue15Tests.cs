@@ -37,10 +37,12 @@ namespace Tests
         public void QuadroInverto_PicksTheXorVariantByTheThirdValue()
         {
             Surface src = Fill(8, 8, Sky);
-            // (3^8) + (5^8) = 24: its "mod" is 2, within 128, so x is negated: (-3^8) + (5^8) = 2.
+            // (3^8) + (5^8) = 24: mod 256 is 24, within 128, so x is negated: (-3^8) + (5^8) = 2.
             Assert.Equal(Bgra(2, 2, 2), Run("Render-Quadro inverto", src)[3, 5]);
-            // (3^100) + (5^3) = 109 gives 54 > 1, so y is negated: 103 + (-5^3) = 95.
-            Assert.Equal(Bgra(95, 95, 95), Run("Render-Quadro inverto", src, "Amount1=100", "Amount2=3", "Amount3=1")[3, 5]);
+            // (3^100) + (5^3) = 109: mod 2 is 1, within 1, so x is negated: (-3^100) + (5^3) = -97.
+            Assert.Equal(Bgra(159, 159, 159), Run("Render-Quadro inverto", src, "Amount1=100", "Amount2=3", "Amount3=1")[3, 5]);
+            // With 100: mod 200 is 109 > 100, so y is negated: 103 + (-5^3) = 95.
+            Assert.Equal(Bgra(95, 95, 95), Run("Render-Quadro inverto", src, "Amount1=100", "Amount2=3", "Amount3=100")[3, 5]);
         }
 
         [Fact]

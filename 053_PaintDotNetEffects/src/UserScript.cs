@@ -75,7 +75,7 @@ namespace PaintDotNet.Effects
             int d1 = (int)(number1 / number2);
             double d = number1 / number2;
 
-            return (int)((d - d1) * number1);
+            return (int)System.Math.Round((d - d1) * number2);
         }
 
         private bool perTwo(int value, int dividier)
