@@ -446,7 +446,7 @@ namespace DraleLia.Effects.Displacement
             comboBoxLayout.SelectedIndex = (int)token.fillMode;
 
             // if a document was used, reload the document
-            if (token.lastFileName != null)
+            if (!string.IsNullOrEmpty(token.lastFileName))
             {   
                 LoadDocument(token.lastFileName);
             }
