@@ -214,8 +214,10 @@ public class EquationsConfigDialog : PaintDotNet.Effects.EffectConfigDialog {
 						System.IO.FileInfo saveFileInfo = new System.IO.FileInfo (saveFile);
 						if (saveFileInfo.Exists) {
 							favEquations = LoadEquationList (saveFile);
-							if (favEquations == null)
-								LoadDefaultEquations ();
+							if (favEquations == null) {
+								favEquations = new EquationList ();
+								buttonSave.Enabled = false;
+							}
 						}
 						else {
 							LoadDefaultEquations ();
@@ -766,7 +768,6 @@ namespace DraleLia.Effects.Equations
 
         private void SetValues()
         {
-            valuesSet = true;
             int NORMALEQUATION = " + 0 + @";
             int TWOFUNCTIONEQUATION = " + 1 + @";
             int POLAREQUATION = " + 2 + @";
@@ -801,6 +802,7 @@ namespace DraleLia.Effects.Equations
                     points.Add(p);
                 }
             }
+            valuesSet = true;
         }
 
         public override void Render(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs, Rectangle[] rois, int startIndex, int length)
@@ -845,7 +847,7 @@ namespace DraleLia.Effects.Equations
             {
                 shadeBrush = new SolidBrush(shadeColor1);
             }
-            if(!valuesSet){SetValues();}
+            lock(points){if(!valuesSet){SetValues();}}
             for(int y = rect.Top; y < rect.Bottom; y++)
             {
                 for (int x = rect.Left; x < rect.Right; x++)
