@@ -401,11 +401,10 @@ namespace DraleLia.Effects.SelectivePalette {
 					writer.WriteLine(line);
 				}
 				writer.Close();
-			} catch (IOException) {
-				// Only I/O failures are reported to the user. Other exceptions end the save
-				// without a message.
+			} catch (Exception) {
+				// Any failure to write, not only an I/O error, is reported to the user.
 				MessageBox.Show(saveErrorDescription, saveErrorTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
-			} catch (Exception) { }
+			}
 		}
 
 		private void buttonOK_Click(object sender, EventArgs e) {
@@ -581,9 +580,9 @@ namespace DraleLia.Effects.SelectivePalette {
 					writer.WriteLine(line);
 				}
 				writer.Close();
-			} catch (IOException) {
+			} catch (Exception) {
 				MessageBox.Show(saveErrorDescription, saveErrorTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
-			} catch (Exception) { }
+			}
 		}
 
 		private void InitializeComponent() {
