@@ -53,10 +53,10 @@ namespace MilaTix
 									// Brightness is scaled to channel units before adding. At
 									// intensity 0.5, 127.5 is added, so B=100 becomes 227.
 									intensity *= 255;
-									tempPix.B = token.allowBlueChannel ? (byte)(tempPix.B + intensity) : tempPix.B;
-									tempPix.G = token.allowGreenChannel ? (byte)(tempPix.G + intensity) : tempPix.G;
-									tempPix.R = token.allowRedChannel ? (byte)(tempPix.R + intensity) : tempPix.R;
-									tempPix.A = token.allowAlphaChannel ? (byte)(tempPix.A + intensity) : tempPix.A;
+									tempPix.B = token.allowBlueChannel ? ClampToByte(tempPix.B + intensity) : tempPix.B;
+									tempPix.G = token.allowGreenChannel ? ClampToByte(tempPix.G + intensity) : tempPix.G;
+									tempPix.R = token.allowRedChannel ? ClampToByte(tempPix.R + intensity) : tempPix.R;
+									tempPix.A = token.allowAlphaChannel ? ClampToByte(tempPix.A + intensity) : tempPix.A;
 									break;
 								}
 							case IntensityEffectMode.Subtraction:
@@ -64,10 +64,10 @@ namespace MilaTix
 									// Same scaling as addition. At intensity 0.5, B=200 becomes
 									// 72.
 									intensity *= 255;
-									tempPix.B = token.allowBlueChannel ? (byte)(tempPix.B - intensity) : tempPix.B;
-									tempPix.G = token.allowGreenChannel ? (byte)(tempPix.G - intensity) : tempPix.G;
-									tempPix.R = token.allowRedChannel ? (byte)(tempPix.R - intensity) : tempPix.R;
-									tempPix.A = token.allowAlphaChannel ? (byte)(tempPix.A - intensity) : tempPix.A;
+									tempPix.B = token.allowBlueChannel ? ClampToByte(tempPix.B - intensity) : tempPix.B;
+									tempPix.G = token.allowGreenChannel ? ClampToByte(tempPix.G - intensity) : tempPix.G;
+									tempPix.R = token.allowRedChannel ? ClampToByte(tempPix.R - intensity) : tempPix.R;
+									tempPix.A = token.allowAlphaChannel ? ClampToByte(tempPix.A - intensity) : tempPix.A;
 									break;
 								}
 							// Brightness is used unscaled, so multiplying only darkens. At
@@ -81,10 +81,10 @@ namespace MilaTix
 							// Dividing by brightness brightens. At intensity 0.5, B=60 becomes
 							// 120.
 							case IntensityEffectMode.Division:
-								tempPix.B = token.allowBlueChannel ? (byte)(tempPix.B / intensity) : tempPix.B;
-								tempPix.G = token.allowGreenChannel ? (byte)(tempPix.G / intensity) : tempPix.G;
-								tempPix.R = token.allowRedChannel ? (byte)(tempPix.R / intensity) : tempPix.R;
-								tempPix.A = token.allowAlphaChannel ? (byte)(tempPix.A / intensity) : tempPix.A;
+								tempPix.B = token.allowBlueChannel ? ClampToByte(tempPix.B / intensity) : tempPix.B;
+								tempPix.G = token.allowGreenChannel ? ClampToByte(tempPix.G / intensity) : tempPix.G;
+								tempPix.R = token.allowRedChannel ? ClampToByte(tempPix.R / intensity) : tempPix.R;
+								tempPix.A = token.allowAlphaChannel ? ClampToByte(tempPix.A / intensity) : tempPix.A;
 								break;
 						}
 						// The move runs on the already recoloured values. A pair whose original
@@ -173,6 +173,14 @@ namespace MilaTix
 		private byte Lerp(byte a, byte b, double weight)
 		{
 			return ((byte)(a + ((b - a) * weight)));
+		}
+		private static byte ClampToByte(double value)
+		{
+			if (double.IsNaN(value))
+			{
+				return 0;
+			}
+			return (byte)Math.Max(0.0, Math.Min(255.0, value));
 		}
 	}
 }
