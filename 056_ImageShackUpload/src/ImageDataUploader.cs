@@ -121,12 +121,15 @@ namespace ImageShackUpload
                 string key = keyValPairs[j].Substring (0, divider);
                 string value = keyValPairs[j].Substring (divider + 1);
 
-                string keyValueString = "Content-Disposition: form-data; name=\"" + key + "\" " + value;
+                string keyValueString = "Content-Disposition: form-data; name=\"" + key + "\"\r\n\r\n" + value;
 
                 byte [] keyValueStringBytes = System.Text.Encoding.UTF8.GetBytes (keyValueString);
                 this.PreUploadStream.Write (keyValueStringBytes, 0, keyValueStringBytes.Length);
                 // write query string
-                this.PreUploadStream.Write(trailingBoundary, 0, trailingBoundary.Length);
+                byte[] partEnd = (j == keyValPairs.Length - 1)
+                    ? System.Text.Encoding.UTF8.GetBytes("\r\n--" + this.boundary + "--\r\n")
+                    : trailingBoundary;
+                this.PreUploadStream.Write(partEnd, 0, partEnd.Length);
             }
         }
 
