@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Text;
 using System.Drawing;
 using ImageShackUpload.UploadSites;
 using System.Windows.Forms;
@@ -58,13 +60,13 @@ namespace ImageShackUpload.UploadSites
                 return new AccountSettingList();
             }
             UserToken userToken = photobucket.RequestUserToken();
-            // Splitting on "-" must give back exactly these five fields, so a value that itself
-            // contains "-" would shift the later fields.
-            output.RegCode = userToken.Token + "-"
-                + userToken.TokenSecret + "-"
-                + userToken.Username + "-"
-                + userToken.Subdomain + "-"
-                + userToken.UserHomeUrl;
+            // A "-" inside a field is written as "\-", so splitting on the other "-" gives back
+            // exactly these five fields; a code with no "-" inside a field reads as before.
+            output.RegCode = EscapeRegCodePart(userToken.Token) + "-"
+                + EscapeRegCodePart(userToken.TokenSecret) + "-"
+                + EscapeRegCodePart(userToken.Username) + "-"
+                + EscapeRegCodePart(userToken.Subdomain) + "-"
+                + EscapeRegCodePart(userToken.UserHomeUrl);
 
             
             return output;
@@ -78,7 +80,7 @@ namespace ImageShackUpload.UploadSites
 
             var photobucket = new PhotobucketNet.Photobucket(ApiKey, ApiSecret);
             string regCode = token.AccountSettings["Reg code"].Value;
-            string[] regCodeBits = regCode.Split('-');
+            string[] regCodeBits = SplitRegCode(regCode);
             var userToken = new UserToken(regCodeBits[0], regCodeBits[1], regCodeBits[2], regCodeBits[3], regCodeBits[4]);
             photobucket.UserToken = userToken;
 
@@ -114,6 +116,36 @@ namespace ImageShackUpload.UploadSites
 
 
 
+        }
+
+        private static string EscapeRegCodePart(string part)
+        {
+            return (part ?? "").Replace("-", "\\-");
+        }
+
+        private static string[] SplitRegCode(string regCode)
+        {
+            var parts = new List<string>();
+            var current = new StringBuilder();
+            for (int i = 0; i < regCode.Length; i++)
+            {
+                char c = regCode[i];
+                if (c == '\\' && i + 1 < regCode.Length && regCode[i + 1] == '-')
+                {
+                    current.Append(regCode[++i]);
+                }
+                else if (c == '-')
+                {
+                    parts.Add(current.ToString());
+                    current.Length = 0;
+                }
+                else
+                {
+                    current.Append(c);
+                }
+            }
+            parts.Add(current.ToString());
+            return parts.ToArray();
         }
 
         public const string ApiKey = "YOUR_API_KEY";
