@@ -76,8 +76,8 @@ namespace PaintDotNet.Effects
             ry=y;
             
             if(Amount1==2) {
-                rx += (int)(Math.Log((double)(y*y))*Amount3);
-                ry -= (int)(Math.Log((double)(x*y))*Amount3);
+                rx += (int)(Math.Log(Math.Max(1.0, (double)(y*y)))*Amount3);
+                ry -= (int)(Math.Log(Math.Max(1.0, (double)(x*y)))*Amount3);
                 
                 rx = ((rx - cx)*1000)/sc;
                 ry = ((ry - cy)*1000)/sc;
@@ -95,8 +95,8 @@ namespace PaintDotNet.Effects
                 dst[x,y] = src.GetBilinearSample((float)rx,(float)ry);
             }
             if(Amount1==3) {
-                rx -= (int)(Math.Log((double)(y*y))*Amount3);
-                ry += (int)(Math.Log((double)(x*y))*Amount3);
+                rx -= (int)(Math.Log(Math.Max(1.0, (double)(y*y)))*Amount3);
+                ry += (int)(Math.Log(Math.Max(1.0, (double)(x*y)))*Amount3);
                 
                 rx = ((rx + cx)*1000)/sc;
                 ry = ((ry - cy)*1000)/sc;
@@ -112,8 +112,8 @@ namespace PaintDotNet.Effects
                 dst[x,y] = src.GetBilinearSample((float)rx,(float)ry);
             }
             if(Amount1==4) {
-                rx += (int)(Math.Log((double)(y*y))*Amount3);
-                ry += (int)(Math.Log((double)(x*y))*Amount3);
+                rx += (int)(Math.Log(Math.Max(1.0, (double)(y*y)))*Amount3);
+                ry += (int)(Math.Log(Math.Max(1.0, (double)(x*y)))*Amount3);
                 
                 rx = ((rx - cx)*1000)/sc;
                 ry = ((ry - cy)*1000)/sc;
@@ -135,8 +135,8 @@ namespace PaintDotNet.Effects
                 // The horizontal push grows with the row and the vertical push with x*y. For
                 // example, with Amount3 = 10 at (10,10), Log(100) * 10 = 46.05, which truncates to
                 // 46, so rx = 10 - 46 = -36. A negative Amount3 pushes the other way.
-                rx -= (int)(Math.Log((double)(y*y))*Amount3);
-                ry -= (int)(Math.Log((double)(x*y))*Amount3);
+                rx -= (int)(Math.Log(Math.Max(1.0, (double)(y*y)))*Amount3);
+                ry -= (int)(Math.Log(Math.Max(1.0, (double)(x*y)))*Amount3);
                 
                 // Because sc is 1000, the multiply and divide cancel, so the result is just rx +
                 // cx. Multiplying first keeps integer division from dropping the scale.
