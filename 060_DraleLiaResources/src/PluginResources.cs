@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Resources;
+using System.Runtime.InteropServices;
 
 
 namespace DraleLia.Resources
@@ -104,7 +105,7 @@ public static Icon GetIcon(string name)
     {
         // Unlike the file lookup, this fallback is not guarded: a missing or non-bitmap entry
         // throws here.
-        ico = Icon.FromHandle(((Bitmap) Properties.Resources.ResourceManager.GetObject(name)).GetHicon());
+        ico = IconFromBitmap((Bitmap) Properties.Resources.ResourceManager.GetObject(name));
     }
     return ico;
 }
@@ -114,15 +115,40 @@ public static Icon GetIcon(string name, CultureInfo info)
     Icon ico = null;
     try
     {
-        // GetHicon creates a native icon handle that Icon.FromHandle does not take ownership of,
-        // so disposing the Icon leaves that handle allocated.
-        ico = Icon.FromHandle(((Bitmap) resourceManager.GetObject(name, info)).GetHicon());
+        // The returned Icon owns its own handle copy, so disposing it frees the native handle.
+        ico = IconFromBitmap((Bitmap) resourceManager.GetObject(name, info));
     }
     catch
     {
     }
     return ico;
 }
+
+private static Icon IconFromBitmap(Bitmap bmp)
+{
+    IntPtr hIcon = bmp.GetHicon();
+    try
+    {
+        using (Icon tmp = Icon.FromHandle(hIcon))
+        {
+            return (Icon) tmp.Clone();
+        }
+    }
+    finally
+    {
+        try
+        {
+            DestroyIcon(hIcon);
+        }
+        catch (TypeLoadException)
+        {
+            // Mono on Linux has no user32, and no native icon handle to destroy.
+        }
+    }
+}
+
+[DllImport("user32.dll")]
+private static extern bool DestroyIcon(IntPtr handle);
 
 public static object GetObject(string name)
 {
