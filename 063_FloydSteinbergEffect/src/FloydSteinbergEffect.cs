@@ -25,6 +25,8 @@ namespace FloydSteinbergEffect {
         private unsafe void Render(Surface dst, Surface src, System.Drawing.Rectangle rect) {
             // create the color error cache for the current render area to hold the used cells for subsequent renderings
             var cache = new ColorErrorCache(rect.Width);
+            // zero error used for neighbours that lie outside the current row
+            var noError = new ColorError();
 
             // for each pixel in the area to be changed
             for (int y = rect.Top; y < rect.Bottom; y++) {
@@ -38,7 +40,7 @@ namespace FloydSteinbergEffect {
                     var originalColor = *srcPtr;
 
                     // calculate the transformed color by summing it with the color errors in the wikipedia matrix
-                    var transformedColor = AddColorErrors(originalColor, cache[rect.Width - 2], cache[rect.Width - 1], cache[rect.Width], cache[0]);                    
+                    var transformedColor = AddColorErrors(originalColor, x == rect.Right - 1 ? noError : cache[rect.Width - 2], cache[rect.Width - 1], x == rect.Left ? noError : cache[rect.Width], x == rect.Left ? noError : cache[0]);
 
                     // apply threshold
                     var newColor = ApplyThreshold(transformedColor);
