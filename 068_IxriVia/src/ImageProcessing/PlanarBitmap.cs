@@ -177,9 +177,9 @@ namespace IxriVia.ImageProcessing
         public Bitmap GetBitmap(Rectangle srcRect)
         {
             Bitmap result = new Bitmap(srcRect.Width, srcRect.Height, PixelFormat.Format24bppRgb);
-            // A negative offset moves the requested area to the bitmap origin. For srcRect at
+            // The offset moves the requested area to the bitmap origin. For srcRect at
             // (10,20), drawing starts at planar pixel (10,20).
-            PaintToBitmap(result, new Point(-srcRect.Left, -srcRect.Top), 1);
+            PaintToBitmap(result, new Point(srcRect.Left, srcRect.Top), 1);
             return result;
         }
 
@@ -368,10 +368,12 @@ namespace IxriVia.ImageProcessing
 
         public void LoadFromFile(String fileName)
         {
-            // The Bitmap loaded from the file is never disposed here, so the file can stay locked
-            // until the garbage collector finalizes it.
-            Bitmap result = new Bitmap(fileName);
-            Assign(result);
+            // The Bitmap loaded from the file is disposed once its pixels are copied, which
+            // releases the file.
+            using (Bitmap result = new Bitmap(fileName))
+            {
+                Assign(result);
+            }
         }
 
         public void SaveToFile(String fileName)
