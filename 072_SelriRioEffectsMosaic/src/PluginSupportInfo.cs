@@ -8,6 +8,7 @@ using PaintDotNet.Effects;
 using PaintDotNet.IndirectUI;
 using PaintDotNet.PropertySystem;
 using System.Windows.Forms;
+using System.Threading;
 using SelriRio.Effects.Mosaic.Properties;
 
 namespace SelriRio.Effects.Mosaic {
@@ -80,6 +81,7 @@ namespace SelriRio.Effects.Mosaic {
         private static RenderArgs buffer_render_args;
         private static Surface buffer_surface;
         private static Surface src_surface;
+        private static int live_instances;
 
         public static string StaticName {
             get { return "Mosaic"; }
@@ -106,6 +108,7 @@ namespace SelriRio.Effects.Mosaic {
 
         public Mosaic()
             : base(StaticName, StaticIcon, StaticSubMenuName, EffectFlags.Configurable) {
+            Interlocked.Increment(ref live_instances);
         }
 
         /// <summary>
@@ -114,7 +117,9 @@ namespace SelriRio.Effects.Mosaic {
         /// </summary>
         ~Mosaic() {
             DisposeLinesGraphicsPath();
-            DisposeBufferRenderArgs();
+            if (Interlocked.Decrement(ref live_instances) == 0) {
+                DisposeBufferRenderArgs();
+            }
         }
 
         private void DisposeLinesGraphicsPath() {
