@@ -56,9 +56,9 @@ namespace PaintDotNet.Effects
                     if (dx.IsVisible((float)x, (float)y))
                     {
                         ColorBgra pixel = src[x, y];
-                        pixel.R = (byte)(pixel.R * (byte)Amount1);
-                        pixel.G = (byte)(pixel.G * (byte)Amount2);
-                        pixel.B = (byte)(pixel.B * (byte)Amount3);
+                        pixel.R = (byte)System.Math.Min(255, pixel.R * (byte)Amount1);
+                        pixel.G = (byte)System.Math.Min(255, pixel.G * (byte)Amount2);
+                        pixel.B = (byte)System.Math.Min(255, pixel.B * (byte)Amount3);
                         dst[x, y] = pixel;
                     }
                 }
