@@ -30,7 +30,7 @@ namespace OldPhoto
     public static string StaticSubMenuName => SubmenuNames.Photo;
 
     public EffectPlugin()
-      : base(StaticName, StaticIcon, StaticSubMenuName, EffectFlags.Configurable)
+      : base(StaticName, StaticIcon, StaticSubMenuName, EffectFlags.Configurable | EffectFlags.SingleThreaded)
     {
     }
 
