@@ -146,6 +146,7 @@ namespace Veldazo.ChannelMixEffect
                 {
                     processOrder[pos] = processOrder[i];
                     processOrder[i] = temp;
+                    break;
                 }
             }
         }
