@@ -226,9 +226,8 @@ namespace eldeRo {
           	} else {
 			// Rescales the distance by the tone amount. With tone amount 20 (sfactor 0.2) and
 			// similarity 0.9, factor is 1 - 0.1/0.2 = 0.5; a tone amount of 0 makes sfactor zero,
-			// so any pixel past the tolerance divides to negative infinity and ends up clamped to
-			// 0.
-			factor = 1.0 - (1.0 - factor)/sfactor;
+			// so any pixel past the tolerance ends up at 0.
+			factor = (sfactor > 0) ? 1.0 - (1.0 - factor)/sfactor : 0;
             // cap the highlights
             factor = Math.Min(Amount7 * 0.01, factor);
 			}
