@@ -169,8 +169,8 @@ namespace Pribero
 			// Puts the current region's frame centre under the pointer.
 			this.Location = new Point(Cursor.Position.X - x * this.Width / w - maxForm * cw / 2 / maxImage, 
 										Cursor.Position.Y - y * this.Height / h - maxForm * ch / 2 / maxImage);
-			prevX = this.Width >> 1;
-			prevY = this.Height >> 1;
+			prevX = x * this.Width / w + maxForm * cw / 2 / maxImage;
+			prevY = y * this.Height / h + maxForm * ch / 2 / maxImage;
 		}
 		
 		private void NavigateForm_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
