@@ -35,7 +35,7 @@ namespace PaintDotNet.Effects
             {
                 bRnd.Visible = value;
                 bRnd.Enabled = value;
-                if (bRnd.Visible)
+                if (value)
                 {
                     // Leaves room for the button to the right of the number box.
                     this.udValue.Width = this.Width - this.bRnd.Width;
