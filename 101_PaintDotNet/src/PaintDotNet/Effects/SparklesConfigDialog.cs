@@ -124,10 +124,12 @@ namespace PaintDotNet.Effects
 			// digits here.
 			token.seed = Convert.ToInt32(seed.Text);
 			token.sizePercent = (double)this.sizePercent.Value;
-			token.blendMode = blendMode.SelectedIndex;
-			// SelectedIndex is -1 when nothing is selected, which reaches Render as a shape or
-			// mode with no matching case.
-			token.shape = shape.SelectedIndex;
+			// SelectedIndex is -1 when nothing is selected (text typed into the box); the mode
+			// and the shape then keep their previous values.
+			if (blendMode.SelectedIndex >= 0)
+				token.blendMode = blendMode.SelectedIndex;
+			if (shape.SelectedIndex >= 0)
+				token.shape = shape.SelectedIndex;
 
 		}// protected override void UpdateToken()
 
