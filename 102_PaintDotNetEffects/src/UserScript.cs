@@ -77,6 +77,7 @@ namespace PaintDotNet.Effects
                   pixelColour = src[k,y];
                   // falloff is out of 10000, so the default 1000 picks about 10% of pixels. The
                   // maximum 10000 picks every pixel.
+                  lock (rNum)
                   if(rNum.Next(0,10000) < falloff)
                   {
                     // x ranges from 1 to intensity-1. At intensity 1, Next(1,1) returns 1, so
