@@ -142,14 +142,14 @@ namespace PaintDotNet.Effects
 
 
                     float t;
+                    xLast = -999;   // special value, so each rectangle starts its curve afresh
                     for (t = (float)(-rangeValue * Math.PI); t <= rangeValue * Math.PI; t += theta)
                     {
                         bool mark = false;
                         if (starValue > 1)
                             mark = true;
-                        // xLast carries over between rectangles, so after the first rectangle the
-                        // first segment of each later pass starts at the last point of the
-                        // previous pass.
+                        // xLast is reset for each rectangle, so the first segment of every pass
+                        // computes its own start.
                         if (xLast == -999)
                             mark = true;
 
