@@ -53,7 +53,13 @@ namespace StockLibrary
 				// with canvas coordinates directly.
 				Image ti = Bitmap.FromFile(System.IO.Path.Combine(currentExe, token.StockImage));
 				Bitmap bb = new Bitmap(ti, dstArgs.Width, dstArgs.Height);
+				ti.Dispose();
+				if (ts != null)
+				{
+					ts.Dispose();
+				}
 				ts = Surface.CopyFromBitmap(bb);
+				bb.Dispose();
 			}
 			else
 			{
