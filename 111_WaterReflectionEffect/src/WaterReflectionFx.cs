@@ -255,8 +255,7 @@ namespace WaterReflectionEffect
                         shore = 0;
                         // Scan upward from y for the first opaque source pixel, or for the
                         // selection top, and take it as the shore. If the loop ends at r = 0 with
-                        // nothing found, shore stays 0, and the later divisions by shore yield
-                        // infinity or NaN.
+                        // nothing found, shore stays 0 here and is raised to row 1 below.
                         for (int r = y; r > 0; --r)
                         {
                             if ((r <= selection.Top) || (src[x, r].A != 0))
@@ -269,6 +268,12 @@ namespace WaterReflectionEffect
                     else
                     {
                         shore = ypoint;
+                    }
+
+                    // Shore is a divisor below, so it is held at row 1 or lower down.
+                    if (shore < 1)
+                    {
+                        shore = 1;
                     }
 
                     // Only pixels below the shore are rebuilt unless FullH is set. Every other
@@ -383,7 +388,7 @@ namespace WaterReflectionEffect
                                                    Utility.ClampToByte((b / n) + 0.5),
                                                    Utility.ClampToByte((g / n) + 0.5),
                                                    Utility.ClampToByte((r / n) + 0.5),
-                                                   Utility.ClampToByte(a * my)
+                                                   Utility.ClampToByte(a * my / n)
                                                    );
                     }
                     else
