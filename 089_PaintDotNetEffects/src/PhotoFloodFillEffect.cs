@@ -43,12 +43,25 @@ namespace PaintDotNet.Effects
 
             ColorPalette imagePallete = null;
 
-            if (cToken.Image != null)
+            // Read once: the token loads its picture on first use, and every thread must lock and
+            // unlock the same bitmap.
+            Bitmap image = cToken.Image;
+            if (image != null)
             {
-                imagePallete = cToken.Image.Palette;
+                imagePallete = image.Palette;
                 // The image is locked in its own pixel format, so the switch below reads each
-                // format's raw byte layout.
-                srcImageData = cToken.Image.LockBits(new Rectangle(0, 0, cToken.Image.Width, cToken.Image.Height), ImageLockMode.ReadOnly, cToken.Image.PixelFormat);
+                // format's raw byte layout. Render threads share the token's bitmap, so each holds
+                // it in turn.
+                System.Threading.Monitor.Enter(image);
+                try
+                {
+                    srcImageData = image.LockBits(new Rectangle(0, 0, image.Width, image.Height), ImageLockMode.ReadOnly, image.PixelFormat);
+                }
+                catch
+                {
+                    System.Threading.Monitor.Exit(image);
+                    throw;
+                }
                 srcImagePtr = (byte*)srcImageData.Scan0.ToPointer();
             }
 
@@ -173,10 +186,17 @@ namespace PaintDotNet.Effects
             #endregion
             finally
             {
-                if (cToken.Image != null)
+                if (image != null)
                 {
                     // This releases the lock taken before rendering, even if a row throws.
-                    cToken.Image.UnlockBits(srcImageData);
+                    try
+                    {
+                        image.UnlockBits(srcImageData);
+                    }
+                    finally
+                    {
+                        System.Threading.Monitor.Exit(image);
+                    }
                 }
             }
         }
