@@ -409,7 +409,7 @@ namespace DraleLia.Effects.BlurMap
             // The layout index must be set before the map loads, because loading a document
             // selects layer 0 and fires a token update that reads the layout selection.
             comboBoxLayout.SelectedIndex = (int)token.fillMode;
-            if (token.lastFileName != null)
+            if (!string.IsNullOrEmpty(token.lastFileName))
                 LoadDocument(token.lastFileName);
             // A saved layer index can exceed the layer count of the reloaded file, or no file may
             // have loaded; the exception is swallowed so layer 0 from the load stays selected.

@@ -1110,9 +1110,9 @@ namespace DraleLia.Effects.ChannelMask
            
             comboBoxLayout.SelectedIndex = (int)token.fillMode;
 
-            // A null file name means no mask was chosen, so nothing is loaded and the layer list
-            // stays as it is.
-            if (token.fileName != null)
+            // A null or empty file name means no mask was chosen, so nothing is loaded and the
+            // layer list stays as it is.
+            if (!string.IsNullOrEmpty(token.fileName))
             {
                 LoadDocument(token.fileName);
             }
