@@ -82,9 +82,9 @@ public partial class UserScript : PaintDotNet.Effects.Effect {
 	{
 		int w = (int)((number1 / number2));
 		Double x = (number1 / number2);
-		// Returns the fractional part of the quotient scaled by number1, not by number2: mod(10,
-		// 4) gives x = 2.5, w = 2, result (0.5 * 10) = 5.
-		return (int)(((x - w) * number1));
+		// Returns the fractional part of the quotient scaled by number2, the remainder: mod(10,
+		// 4) gives x = 2.5, w = 2, result (0.5 * 4) = 2.
+		return (int)Math.Round((x - w) * number2);
 	}
 
 	private Boolean perTwo(int value, int dividier)
