@@ -53,9 +53,12 @@ namespace Tests
             Assert.Equal(new[] { 100, 100, 100 }, new[] { token.Amount1, token.Amount2, token.Amount3 });
             Assert.Equal(Bgra(60, 60, 60, 77), Render(effect, token, src)[0, 0]);
 
-            // Red and green only: (200 + 100) / 3 / (200 / 300) = 150.
+            // Red and green only: (100 * 200 + 100 * 100) / 200 = 150.
             Surface rg = Run("Advanced Greyscale", Fill(2, 2, Bgra(0, 100, 200)), "Amount3=0");
             Assert.Equal(Bgra(150, 150, 150), rg[1, 1]);
+            // Red alone at weight 1: 1 * 255 / 1 = 255.
+            Surface red = Run("Advanced Greyscale", Fill(1, 1, Bgra(0, 0, 255)), "Amount1=1", "Amount2=0", "Amount3=0");
+            Assert.Equal(Bgra(255, 255, 255), red[0, 0]);
         }
 
         [Fact]

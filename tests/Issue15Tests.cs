@@ -53,6 +53,8 @@ namespace Tests
             Assert.Equal(Bgra(24, 48, 97), Run("IntenColor", src)[0, 0]);
             // Red moves into alpha and is emptied; opacity halves alpha.
             Assert.Equal(Bgra(50, 100, 0, 100), Run("IntenColor", src, "mode=Normal", "swizzleColors=true", "opacity=0.5")[0, 0]);
+            // Addition adds 0.487 * 255 = 124.2; red's 324 is held at 255.
+            Assert.Equal(Bgra(174, 224, 255), Run("IntenColor", src, "mode=Addition")[0, 0]);
         }
 
         [Fact]

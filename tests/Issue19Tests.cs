@@ -90,6 +90,8 @@ namespace Tests
             Surface src = Fill(1, 1, Bgra(30, 50, 100, 99));
             Assert.Equal(Bgra(0, 0, 200, 99), Run("FlySwatter", src)[0, 0]);
             Assert.Equal(Bgra(30, 150, 100, 99), Run("FlySwatter", src, "Amount1=1", "Amount2=3", "Amount3=1")[0, 0]);
+            // Red 200 * 2 is held at 255.
+            Assert.Equal(Bgra(0, 0, 255, 99), Run("FlySwatter", Fill(1, 1, Bgra(30, 50, 200, 99)))[0, 0]);
         }
 
         [Fact]

@@ -36,6 +36,8 @@ namespace Tests
             Assert.Equal(Bgra(138, 138, 138), dst[1, 0]);
             Assert.Equal(Bgra(200, 200, 200), dst[2, 0]);
             Assert.Equal(0, Run("Selective Toning", src, "Amount5=true")[0, 0].A);
+            // Tone amount 0 leaves even an exact match of the colour to eliminate (grey 26) as it is.
+            Assert.Equal(Bgra(26, 26, 26), Run("Selective Toning", src, "Amount1=1710618", "Amount8=0")[1, 0]);
         }
 
         [Fact]

@@ -58,6 +58,8 @@ namespace Tests
             Surface dst = Run("Water Reflection", src);
             Assert.Equal(src[3, 10], dst[3, 10]);
             Assert.Equal(Bgra(0, 0, 255, 191), dst[3, 25]);
+            // Blur 1 averages nine samples, alpha too.
+            Assert.Equal(Bgra(0, 0, 255, 191), Run("Water Reflection", src, "Blur=1")[3, 25]);
         }
 
         [Fact]

@@ -85,6 +85,8 @@ namespace Tests
             Assert.Equal(Bgra(115, 115, 115), Run("From P to S simple", src)[0, 0]);
             // Four steps, red only: weights 2 and 1, red 255 / 4.
             Assert.Equal(Bgra(50, 100, 63), Run("From P to S simple", src, "Amount1=4", "Amount3=1")[0, 0]);
+            // No steps leave the pixel as it is.
+            Assert.Equal(Orange, Run("From P to S simple", src, "Amount1=0")[0, 0]);
         }
 
         [Fact]

@@ -108,6 +108,11 @@ namespace Tests
             Assert.Equal(Bgra(10, 20, 99, 40), Run("RGB tricks", src, "Amount1=2")[0, 0]);
             // Blue trick 4 swaps blue and red, as red and green trick 5 do.
             Assert.Equal(Bgra(30, 20, 10, 40), Run("RGB tricks", src, "Amount3=4")[0, 0]);
+            // The mirror stays within a selection that starts at column 1.
+            Effect effect = Effect("RGB tricks");
+            Surface wide = Image(3, 1, (x, y) => x == 0 ? Bgra(0, 0, 5) : src[x - 1, 0]);
+            Surface dst = Render(effect, Token(effect, wide, "Amount1=2"), wide, new PdnRegion(new System.Drawing.Rectangle(1, 0, 2, 1)));
+            Assert.Equal(Bgra(10, 20, 99, 40), dst[1, 0]);
         }
 
         [Fact]
@@ -135,6 +140,8 @@ namespace Tests
             // Bottom, 2 from the edge: ratio 0.251 of the pixel, the rest white.
             Assert.Equal(Bgra(216, 216, 216), dst[10, 18]);
             Assert.Equal(Bgra(100, 100, 100), dst[10, 10]);
+            // Depth 0: the edge row's ratio 0 / 0 counts as 1, which keeps the pixel.
+            Assert.Equal(Bgra(100, 100, 100), Run("Bevel", Fill(20, 20, Bgra(100, 100, 100)), "Amount1=0")[10, 0]);
         }
 
         [Fact]

@@ -20,6 +20,9 @@ namespace Tests
             Surface src = Fill(1, 1, Bgra(31, 10, 200, 128));
             // 2.00 * 60 + 0.55 * 40 = 142; 0.10 * 60 + 2.45 * 40 = 104; 0.31 * 60 + 2.24 * 40 = 108.2.
             Assert.Equal(Bgra(108, 104, 142, 128), Run("Channels", src, "Amount=40")[0, 0]);
+            // Mix 0 keeps each channel exactly, 53 too (53 / 100 * 100 in float is 52.99...).
+            Surface exact = Fill(1, 1, Bgra(105, 59, 53));
+            Assert.Equal(exact[0, 0], Run("Channels", exact)[0, 0]);
             // Red from the grey average (241 / 3 = 80) kept, green a custom 7, blue from red, alpha custom 9.
             Surface remapped = Run("Channels", src, "RedSource=4", "RedChannel=1", "GreenChannel=2", "GreenCustom=7",
                 "BlueSource=0", "BlueChannel=1", "AlphaChannel=2", "AlphaCustom=9");
