@@ -11,7 +11,7 @@ using static Tests.Host;
 
 namespace Tests
 {
-    public class Issue23Tests
+    public class Folders101To107Tests
     {
         // A 9x9 image of one colour with a white pixel in the middle; glows of size 3 at 100%.
         static Surface Spark(int grey)

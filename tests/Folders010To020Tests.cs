@@ -8,7 +8,7 @@ using static Tests.Host;
 namespace Tests
 {
     /// <summary>Folders 010–020: the script effects configured by the three-amounts dialog.</summary>
-    public class Issue6Tests
+    public class Folders010To020Tests
     {
         private static readonly ColorBgra Orange = Bgra(50, 100, 200);
 

@@ -7,7 +7,7 @@ using static Tests.Host;
 
 namespace Tests
 {
-    public class Issue19Tests
+    public class Folders070To081Tests
     {
         // Each pixel names its own place: blue = x, green = y.
         static Surface Coords(int width, int height)

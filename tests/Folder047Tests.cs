@@ -8,7 +8,7 @@ using static Tests.Host;
 
 namespace Tests
 {
-    public class Issue11Tests
+    public class Folder047Tests
     {
         // Red (hue 0), yellow (60), blue (240) and grey.
         private static readonly Surface Colours = Image(4, 1, (x, y) => new[] { Bgra(0, 0, 255), Bgra(0, 255, 255), Bgra(255, 0, 0), Bgra(90, 90, 90) }[x]);

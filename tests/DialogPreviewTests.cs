@@ -8,8 +8,8 @@ using static Tests.Host;
 
 namespace Tests
 {
-    /// <summary>Issue 27: dialogs (042's image brushes are in Issue9Tests).</summary>
-    public class Issue27Tests
+    /// <summary>Dialogs (042's image brushes are in CustomBrushesTests).</summary>
+    public class DialogPreviewTests
     {
         [Fact]
         public void Psychedelic_DialogPreviewLeavesTheSourceAsItIs()

@@ -21,14 +21,14 @@ namespace Tests
     /// 056 "Upload to...": profiles kept in the registry (Mono's file registry under ~/.mono), the
     /// wizard's stages, and each upload method against a server on this machine.
     /// </summary>
-    public class Issue16Tests : IDisposable
+    public class UploadToTests : IDisposable
     {
         private const string ProfilesKey = @"SOFTWARE\IXROLIATO\Profiles";
         private readonly string cwd = Environment.CurrentDirectory;
         private readonly IWebProxy proxy = WebRequest.DefaultWebProxy;
         private readonly string web = TempFile("");
 
-        public Issue16Tests()
+        public UploadToTests()
         {
             Registry.CurrentUser.DeleteSubKeyTree(ProfilesKey, false);
             // The editor runs in its own folder: Photobucket is offered when Effects/PhotobucketNet.dll is there.
@@ -126,7 +126,7 @@ namespace Tests
             Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), png.GetPixel(width - 2, height / 2).ToArgb());
         }
 
-        // Issue 28: a root server path ("/" or empty) stores the file in the server's own folder.
+        // A root server path ("/" or empty) stores the file in the server's own folder.
         [Theory]
         [InlineData("/up", "up")]
         [InlineData("/", "")]

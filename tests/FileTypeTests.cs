@@ -11,8 +11,8 @@ using static Tests.Host;
 
 namespace Tests
 {
-    /// <summary>Issue 5: the file types 009 Animated GIF / Animated PNG, 093 TP4 and 098 RAW, through PdnHost's open and save.</summary>
-    public class Issue5Tests
+    /// <summary>The file types 009 Animated GIF / Animated PNG, 093 TP4 and 098 RAW, through PdnHost's open and save.</summary>
+    public class FileTypeTests
     {
         // Runs the action, answering each message box it shows; returns how many it showed.
         internal static int Answering(DialogResult answer, Action action)

@@ -14,12 +14,12 @@ using static Tests.Host;
 
 namespace Tests
 {
-    /// <summary>Issue 9: 042 CustomBrushesMini: the painted layer's blend, the brush folders, GBR and image brushes (issue 27), the update check.</summary>
-    public class Issue9Tests
+    /// <summary>042 CustomBrushesMini: the painted layer's blend, the brush folders, GBR and image brushes, the update check.</summary>
+    public class CustomBrushesTests
     {
         private static readonly string Web = Path.Combine(Path.GetTempPath(), "pdntest-web-" + Guid.NewGuid().ToString("N"));
 
-        static Issue9Tests()
+        static CustomBrushesTests()
         {
             // The plug-in keeps its last update check in the user's settings: start from none.
             string data = Path.Combine(Path.GetTempPath(), "pdntest-data-" + Guid.NewGuid().ToString("N"));
@@ -131,16 +131,16 @@ namespace Tests
             {
                 server.Requested += line => requests++;
                 WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:1/");
-                Assert.Equal(0, Issue5Tests.Answering(DialogResult.Cancel, () => Show(d => true)));
+                Assert.Equal(0, FileTypeTests.Answering(DialogResult.Cancel, () => Show(d => true)));
 
                 WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + server.Port + "/");
-                Assert.Equal(0, Issue5Tests.Answering(DialogResult.Cancel, () => Show(d => true)));
+                Assert.Equal(0, FileTypeTests.Answering(DialogResult.Cancel, () => Show(d => true)));
                 Assert.Equal(1, requests);
 
                 // Built-in version 4: 5 is newer. A good answer is remembered, so the next check waits 3 days.
                 File.WriteAllText(version, "5");
-                Assert.Equal(1, Issue5Tests.Answering(DialogResult.Cancel, () => Show(d => true)));
-                Assert.Equal(0, Issue5Tests.Answering(DialogResult.Cancel, () => Show(d => true)));
+                Assert.Equal(1, FileTypeTests.Answering(DialogResult.Cancel, () => Show(d => true)));
+                Assert.Equal(0, FileTypeTests.Answering(DialogResult.Cancel, () => Show(d => true)));
                 Assert.Equal(2, requests);
                 File.Delete(version);
             }

@@ -10,7 +10,7 @@ using static Tests.Host;
 
 namespace Tests
 {
-    public class Issue4Tests
+    public class Folders004To008Tests
     {
         // A one-row PNG with the given pixels.
         private static string Png(params Color[] pixels)

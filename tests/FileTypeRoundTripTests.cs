@@ -3,12 +3,12 @@ using PaintDotNet;
 using PdnHost;
 using Xunit;
 using static Tests.Host;
-using static Tests.Issue5Tests;
+using static Tests.FileTypeTests;
 
 namespace Tests
 {
-    /// <summary>Issue 26: the file types' own output opens again (009 Animated GIF, 093 TP4).</summary>
-    public class Issue26Tests
+    /// <summary>The file types' own output opens again (009 Animated GIF, 093 TP4).</summary>
+    public class FileTypeRoundTripTests
     {
         [Fact]
         public void AnimatedGif_FewColourFrames_OpenAgainAsLayers()

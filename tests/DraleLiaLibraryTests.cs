@@ -12,7 +12,7 @@ namespace Tests
     /// 051 DraleLiaCommon and 060 DraleLiaResources are libraries: their rules are reached through
     /// the 054 effects that rest on them.
     /// </summary>
-    public class Issue3Tests
+    public class DraleLiaLibraryTests
     {
         internal static void Set(EffectConfigToken token, string field, object value)
         {

@@ -6,7 +6,7 @@ using static Tests.Host;
 
 namespace Tests
 {
-    public class Issue22Tests
+    public class Folders094To111Tests
     {
         [Fact]
         public void PrimaryColorDifference_AlphaIsTheMeanDistanceFromThePrimary()

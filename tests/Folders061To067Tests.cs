@@ -13,7 +13,7 @@ using static Tests.Host;
 
 namespace Tests
 {
-    public class Issue17Tests
+    public class Folders061To067Tests
     {
         private static readonly ColorBgra Black = Bgra(0, 0, 0), White = Bgra(255, 255, 255);
 
@@ -50,7 +50,7 @@ namespace Tests
                     Assert.Equal(Bgra(0, 128, 0), Render(effect, Opened(effect, src), src)[3, 2]);
                     WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:1/");
                     EffectConfigToken failed = null;
-                    Assert.Equal(1, Issue5Tests.Answering(DialogResult.OK, () => failed = Opened(effect, src)));
+                    Assert.Equal(1, FileTypeTests.Answering(DialogResult.OK, () => failed = Opened(effect, src)));
                     Assert.Equal(0, Render(effect, failed, src)[2, 2].A);
                 }
                 finally

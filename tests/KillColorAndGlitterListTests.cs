@@ -8,8 +8,8 @@ using static Tests.Host;
 
 namespace Tests
 {
-    /// <summary>Issue 28: 086's exact key colour, 101's lists (056's root FTP path is in Issue16Tests).</summary>
-    public class Issue28Tests
+    /// <summary>086's exact key colour, 101's lists (056's root FTP path is in UploadToTests).</summary>
+    public class KillColorAndGlitterListTests
     {
         [Fact]
         public void KillColor_FillsPixelsExactlyOfTheKey()

@@ -12,7 +12,7 @@ using static Tests.Host;
 
 namespace Tests
 {
-    public class Issue8Tests
+    public class Folders036To049Tests
     {
         [Fact]
         public void Channels_BlendsWithTheInverseAndRemapsChannels()

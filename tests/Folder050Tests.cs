@@ -10,7 +10,7 @@ using static Tests.Host;
 namespace Tests
 {
     /// <summary>Folder 050: Color Replace, Bricks, Focal Point, Soften Edges, Varicose, Stencil.</summary>
-    public class Issue12Tests
+    public class Folder050Tests
     {
         [Fact]
         public void ColorReplace_ErasesFillsOrExcludesAroundTheWindow()

@@ -5,7 +5,7 @@ using static Tests.Host;
 namespace Tests
 {
     /// <summary>IxriVia folders 068 (Increase local contrast) and 108 (Texturize).</summary>
-    public class Issue18Tests
+    public class IxriViaTests
     {
         [Fact]
         public void IncreaseLocalContrast_StretchesBetweenTheLocalMinAndMax()

@@ -13,7 +13,7 @@ using static Tests.Host;
 namespace Tests
 {
     /// <summary>Folders 077 (Dents), 082 (Octagonal), 083 (Olden), 084 (Channel Mix, Alpha Mixer), 085 (PDNWatermark).</summary>
-    public class Issue20Tests
+    public class Folders077To085Tests
     {
         private static T Find<T>(Control dialog, string name) where T : Control
         {

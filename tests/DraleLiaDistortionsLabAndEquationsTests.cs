@@ -6,12 +6,12 @@ using PaintDotNet.Effects;
 using PdnHost;
 using Xunit;
 using static Tests.Host;
-using static Tests.Issue3Tests;
+using static Tests.DraleLiaLibraryTests;
 
 namespace Tests
 {
     /// <summary>054 part 2: Displacement, Tile Image, Jumble, Effects Lab, Equations.</summary>
-    public class Issue14Tests
+    public class DraleLiaDistortionsLabAndEquationsTests
     {
         private static readonly ColorBgra[] Row = { Bgra(0, 0, 0), Bgra(10, 0, 0), Bgra(20, 0, 0), Bgra(30, 0, 0), Bgra(40, 0, 0), Bgra(50, 0, 0) };
 
@@ -20,7 +20,7 @@ namespace Tests
         /// test runner does not have: the host program is made the entry assembly, as it is when
         /// it runs (started with no command, it only prints its usage).
         /// </summary>
-        static Issue14Tests()
+        static DraleLiaDistortionsLabAndEquationsTests()
         {
             if (Assembly.GetEntryAssembly() == null)
             {

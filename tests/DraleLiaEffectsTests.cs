@@ -5,12 +5,12 @@ using PaintDotNet.PropertySystem;
 using PdnHost;
 using Xunit;
 using static Tests.Host;
-using static Tests.Issue3Tests;
+using static Tests.DraleLiaLibraryTests;
 
 namespace Tests
 {
     /// <summary>054 part 1: Blur Map, Channel Mask, Dots, Fern Fractal, Rounded Rectangle, Selective Palette.</summary>
-    public class Issue13Tests
+    public class DraleLiaEffectsTests
     {
         [Fact]
         public void BlurMap_BlursWhereTheMapIsBrightAndCopiesWithoutAMap()

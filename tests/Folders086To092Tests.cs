@@ -6,7 +6,7 @@ using static Tests.Host;
 
 namespace Tests
 {
-    public class Issue21Tests
+    public class Folders086To092Tests
     {
         [Fact]
         public void KillColor_RebuildsKeyColouredPixelsFromTheirSurroundings()

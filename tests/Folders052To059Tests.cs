@@ -8,7 +8,7 @@ using static Tests.Host;
 namespace Tests
 {
     /// <summary>Folders 052, 053, 055, 057, 058, 059.</summary>
-    public class Issue15Tests
+    public class Folders052To059Tests
     {
         private static readonly ColorBgra Sky = Bgra(255, 224, 208);
 

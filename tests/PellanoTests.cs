@@ -9,7 +9,7 @@ using static Tests.Host;
 namespace Tests
 {
     /// <summary>Pellano folders 046, 069, 074, 100; menu names come from each DLL's ini file.</summary>
-    public class Issue10Tests
+    public class PellanoTests
     {
         // Grey 100 at the bottom-right corner of a black 3x3 image.
         private static Surface Dot()

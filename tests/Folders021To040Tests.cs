@@ -5,7 +5,7 @@ using static Tests.Host;
 
 namespace Tests
 {
-    public class Issue7Tests
+    public class Folders021To040Tests
     {
         // Each pixel names its own place: blue = x, green = y.
         static Surface Coords(int size)
