@@ -20,10 +20,10 @@ namespace MilaTix
         private CheckBox greenCheckBox;
         private ComboBox modeBox;
         private Label label1;
-        private TrackBar lordavikBar;
+        private TrackBar opacityBar;
         private Label label2;
         private Label label3;
-        private NumericUpDown lordavikNumeric;
+        private NumericUpDown opacityNumeric;
         private CheckBox removeCheckBox;
         private CheckBox swizzleBox;
         private GroupBox originalChannelGroupBox;
@@ -64,7 +64,7 @@ namespace MilaTix
             token.allowGreenChannel = greenCheckBox.Checked;
             token.allowRedChannel = redCheckBox.Checked;
             // The bar runs 0..255, so the token holds a fraction in 0..1; 128 gives about 0.502.
-            token.opacity = lordavikBar.Value / 255f;
+            token.opacity = opacityBar.Value / 255f;
             token.removeColorChannels = removeCheckBox.Checked;
             token.swizzleColors = swizzleBox.Checked;
             token.SwizzleTunnel.EmptyValue = emptyValueBox.Checked;
@@ -112,10 +112,10 @@ namespace MilaTix
             int op = (int)(token.opacity * 255);
             // Setting the bar or numeric value fires ItemChange, which rewrites the token from the
             // dialog while it is still only partly loaded from the token.
-            lordavikBar.Value = op;
+            opacityBar.Value = op;
             // The label shows percent, truncated: 0.5 shows "50%".
             label3.Text = (int)(token.opacity * 100f) + "%";
-            lordavikNumeric.Value = op;
+            opacityNumeric.Value = op;
             removeCheckBox.Checked = token.removeColorChannels;
             swizzleBox.Checked = token.swizzleColors;
             // The channel pickers and the empty option are usable only while swizzling is on.
@@ -176,7 +176,7 @@ namespace MilaTix
             // Only the numeric box drives the bar; moving the bar does not update the numeric box.
             if (sender is NumericUpDown)
             {
-                lordavikBar.Value = (int)lordavikNumeric.Value;
+                opacityBar.Value = (int)opacityNumeric.Value;
             }
 
             InitTokenFromDialog();
@@ -203,10 +203,10 @@ namespace MilaTix
             this.redCheckBox = new System.Windows.Forms.CheckBox();
             this.modeBox = new System.Windows.Forms.ComboBox();
             this.label1 = new System.Windows.Forms.Label();
-            this.lordavikBar = new System.Windows.Forms.TrackBar();
+            this.opacityBar = new System.Windows.Forms.TrackBar();
             this.label2 = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
-            this.lordavikNumeric = new System.Windows.Forms.NumericUpDown();
+            this.opacityNumeric = new System.Windows.Forms.NumericUpDown();
             this.removeCheckBox = new System.Windows.Forms.CheckBox();
             this.swizzleBox = new System.Windows.Forms.CheckBox();
             this.originalChannelGroupBox = new System.Windows.Forms.GroupBox();
@@ -221,8 +221,8 @@ namespace MilaTix
             this.newAlphaRadio = new System.Windows.Forms.RadioButton();
             this.emptyValueBox = new System.Windows.Forms.CheckBox();
             this.groupBox1.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.lordavikBar)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.lordavikNumeric)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.opacityBar)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.opacityNumeric)).BeginInit();
             this.originalChannelGroupBox.SuspendLayout();
             this.newChannelGroup.SuspendLayout();
             this.SuspendLayout();
@@ -330,15 +330,15 @@ namespace MilaTix
             this.label1.TabIndex = 4;
             this.label1.Text = "Mode";
             // 
-            // lordavikBar
+            // opacityBar
             // 
-            this.lordavikBar.Location = new System.Drawing.Point(93, 211);
-            this.lordavikBar.Maximum = 255;
-            this.lordavikBar.Name = "lordavikBar";
-            this.lordavikBar.Size = new System.Drawing.Size(177, 45);
-            this.lordavikBar.TabIndex = 5;
-            this.lordavikBar.TickStyle = System.Windows.Forms.TickStyle.None;
-            this.lordavikBar.Scroll += new System.EventHandler(this.ItemChange);
+            this.opacityBar.Location = new System.Drawing.Point(93, 211);
+            this.opacityBar.Maximum = 255;
+            this.opacityBar.Name = "opacityBar";
+            this.opacityBar.Size = new System.Drawing.Size(177, 45);
+            this.opacityBar.TabIndex = 5;
+            this.opacityBar.TickStyle = System.Windows.Forms.TickStyle.None;
+            this.opacityBar.Scroll += new System.EventHandler(this.ItemChange);
             // 
             // label2
             // 
@@ -347,7 +347,7 @@ namespace MilaTix
             this.label2.Name = "label2";
             this.label2.Size = new System.Drawing.Size(68, 13);
             this.label2.TabIndex = 6;
-            this.label2.Text = "Final Lordavik";
+            this.label2.Text = "Final Opacity";
             // 
             // label3
             // 
@@ -356,20 +356,20 @@ namespace MilaTix
             this.label3.Name = "label3";
             this.label3.Size = new System.Drawing.Size(83, 13);
             this.label3.TabIndex = 7;
-            this.label3.Text = "Lordavik Percent";
+            this.label3.Text = "Opacity Percent";
             // 
-            // lordavikNumeric
+            // opacityNumeric
             // 
-            this.lordavikNumeric.Location = new System.Drawing.Point(267, 211);
-            this.lordavikNumeric.Maximum = new decimal(new int[] {
+            this.opacityNumeric.Location = new System.Drawing.Point(267, 211);
+            this.opacityNumeric.Maximum = new decimal(new int[] {
             255,
             0,
             0,
             0});
-            this.lordavikNumeric.Name = "lordavikNumeric";
-            this.lordavikNumeric.Size = new System.Drawing.Size(72, 20);
-            this.lordavikNumeric.TabIndex = 11;
-            this.lordavikNumeric.ValueChanged += new System.EventHandler(this.ItemChange);
+            this.opacityNumeric.Name = "opacityNumeric";
+            this.opacityNumeric.Size = new System.Drawing.Size(72, 20);
+            this.opacityNumeric.TabIndex = 11;
+            this.opacityNumeric.ValueChanged += new System.EventHandler(this.ItemChange);
             // 
             // removeCheckBox
             // 
@@ -537,10 +537,10 @@ namespace MilaTix
             this.Controls.Add(this.originalChannelGroupBox);
             this.Controls.Add(this.swizzleBox);
             this.Controls.Add(this.removeCheckBox);
-            this.Controls.Add(this.lordavikNumeric);
+            this.Controls.Add(this.opacityNumeric);
             this.Controls.Add(this.label3);
             this.Controls.Add(this.label2);
-            this.Controls.Add(this.lordavikBar);
+            this.Controls.Add(this.opacityBar);
             this.Controls.Add(this.label1);
             this.Controls.Add(this.modeBox);
             this.Controls.Add(this.groupBox1);
@@ -553,10 +553,10 @@ namespace MilaTix
             this.Controls.SetChildIndex(this.groupBox1, 0);
             this.Controls.SetChildIndex(this.modeBox, 0);
             this.Controls.SetChildIndex(this.label1, 0);
-            this.Controls.SetChildIndex(this.lordavikBar, 0);
+            this.Controls.SetChildIndex(this.opacityBar, 0);
             this.Controls.SetChildIndex(this.label2, 0);
             this.Controls.SetChildIndex(this.label3, 0);
-            this.Controls.SetChildIndex(this.lordavikNumeric, 0);
+            this.Controls.SetChildIndex(this.opacityNumeric, 0);
             this.Controls.SetChildIndex(this.removeCheckBox, 0);
             this.Controls.SetChildIndex(this.swizzleBox, 0);
             this.Controls.SetChildIndex(this.originalChannelGroupBox, 0);
@@ -564,8 +564,8 @@ namespace MilaTix
             this.Controls.SetChildIndex(this.emptyValueBox, 0);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.lordavikBar)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.lordavikNumeric)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.opacityBar)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.opacityNumeric)).EndInit();
             this.originalChannelGroupBox.ResumeLayout(false);
             this.originalChannelGroupBox.PerformLayout();
             this.newChannelGroup.ResumeLayout(false);
