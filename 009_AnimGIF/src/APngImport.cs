@@ -40,7 +40,7 @@ namespace AnimGIF
 
             // Frames are written as this fixed name plus the layer index, e.g. layer 2 becomes the
             // name followed by "2.png".
-            string tempFileName = Path.Combine(Path.GetTempPath(), "agshbjbhdnbs");
+            string tempFileName = Path.Combine(Path.GetTempPath(), "apngframe");
             string imgExt = ".png";
 
             //save each frame

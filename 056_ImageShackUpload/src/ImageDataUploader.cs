@@ -78,7 +78,7 @@ namespace ImageShackUpload
             sb.Append("Content-Disposition: form-data; name=\"");
             sb.Append(this.FormElementName);
             sb.Append("\"; filename=\"");
-            sb.Append("rhfjdjejd.png");
+            sb.Append("image.png");
             sb.Append("\"");
             sb.Append("\r\n");
             sb.Append("Content-Type: ");

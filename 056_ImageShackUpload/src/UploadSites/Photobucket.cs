@@ -86,7 +86,7 @@ namespace ImageShackUpload.UploadSites
 
             // Every upload uses this same temp file, so two uploads at once would write over each
             // other.
-            string fileToUpload = Path.Combine(Path.GetTempPath(), "yhsjjie.png");
+            string fileToUpload = Path.Combine(Path.GetTempPath(), "photobucketupload.png");
             image.Save(fileToUpload);
             var resultFromUpload = photobucket.UploadMediaItemToBaseAlbum(MediaItem.CreateFromFile(userToken.Username, fileToUpload, MediaType.image));
 
