@@ -32,7 +32,7 @@ namespace PaintDotNet.Effects
             int length)
         {
 
-            var kludges = (PhotoFloodFillEffectConfigToken)parameters;
+            var token = (PhotoFloodFillEffectConfigToken)parameters;
 
             Rectangle bounds = EnvironmentParameters.GetSelection(dstArgs.Surface.Bounds).GetBoundsInt();
             int aX = bounds.Left;
@@ -45,7 +45,7 @@ namespace PaintDotNet.Effects
             ColorPalette palette = null;
             // Read once: the token loads its picture on first use, and every thread must lock and
             // unlock the same bitmap.
-            System.Drawing.Bitmap image = kludges.Image;
+            System.Drawing.Bitmap image = token.Image;
             if (image != null)
             {
                 // The palette is read only for indexed formats, before the bits are locked.
@@ -70,9 +70,9 @@ namespace PaintDotNet.Effects
                	int a;
             	
                 // Xa and Ya are percentages, so 100 moves a pixel one step per brightness level.
-                float fXa = kludges.Xa / 100f;
-                float fYa = kludges.Ya / 100f;    
-                int mg = kludges.neu - 255;
+                float fXa = token.Xa / 100f;
+                float fYa = token.Ya / 100f;    
+                int mg = token.neu - 255;
                 
                 for (int i = startIndex; i < startIndex + length; ++i)
                 {
@@ -83,12 +83,12 @@ namespace PaintDotNet.Effects
                         int Y1 = 0;
                         int Y1_line = 0;
 
-                        if (kludges.Image != null)
+                        if (token.Image != null)
                         {
                             // Tiling is anchored at the selection's top-left corner. With a
                             // pattern 100 high, aY 10 and y 235, refY is 2 and Y1 is 25.
-                            refY = (y - aY) / kludges.Image.Height;
-                            Y1 = y - aY - refY * kludges.Image.Height;
+                            refY = (y - aY) / token.Image.Height;
+                            Y1 = y - aY - refY * token.Image.Height;
                             Y1_line = Y1 * bitmapData.Stride;
                         }
                         
@@ -101,10 +101,10 @@ namespace PaintDotNet.Effects
                             ColorBgra src = srcArgs.Surface[x, y];
                             int num = 255;
 
-                            if (kludges.Image != null)
+                            if (token.Image != null)
                             {
-                                int refX = (x - aX) / kludges.Image.Width;
-                                int X1 = x - aX - refX * kludges.Image.Width;
+                                int refX = (x - aX) / token.Image.Width;
+                                int X1 = x - aX - refX * token.Image.Width;
 
                                 try
                                 {
@@ -146,9 +146,9 @@ namespace PaintDotNet.Effects
 
                             }
                             
-                            if (!kludges.Masktype)
+                            if (!token.Masktype)
                             {
-                                if (!kludges.Invert)
+                                if (!token.Invert)
                                 {
                                     ColorBgra white = srcArgs.Surface[x, y];
                                     float alpha = white.A;
@@ -157,7 +157,7 @@ namespace PaintDotNet.Effects
                                     a = (int)(color1.R * 0.3 + color1.G * 0.59 + color1.B * 0.11);
                                     white.A = (byte)a;
                                     
-                                    if (kludges.AlphaMix)
+                                    if (token.AlphaMix)
                                     {
 										// This scales the brightness by the existing alpha. With
 										// alpha 128 and a 200, the result is 100.
@@ -167,7 +167,7 @@ namespace PaintDotNet.Effects
                                     dstArgs.Surface[x, y] = white;
                                 }
                                 
-                                if (kludges.Invert)
+                                if (token.Invert)
                                 {
                                     ColorBgra inv = srcArgs.Surface[x, y];
                                     float nalpha = inv.A;
@@ -175,7 +175,7 @@ namespace PaintDotNet.Effects
                                     // Bright pattern areas become transparent in this mode.
                                     inv.A = (byte)(255 - a);
                                     
-                                    if (kludges.AlphaMix)
+                                    if (token.AlphaMix)
                                     {
 										inv.A = (byte)((nalpha / 255f) * (255f - a));
 									}
@@ -184,7 +184,7 @@ namespace PaintDotNet.Effects
                                 }
                             }
 
-                            if (kludges.Masktype)
+                            if (token.Masktype)
                             {
                                 // This is inverted brightness, so the offset is fXa * (neu -
                                 // brightness). Dark pixels move furthest, and a pixel whose
@@ -196,7 +196,7 @@ namespace PaintDotNet.Effects
                                 float fNewX;
             					float fNewY;
                                 
-                                if (kludges.ign == true)
+                                if (token.ign == true)
                                 {
                                 	// A fully transparent pattern pixel produces no displacement,
                                 	// so the source is sampled at its own position.
@@ -222,22 +222,22 @@ namespace PaintDotNet.Effects
 
                                 // If several edge flags are set, the last one checked wins. If
                                 // none is set, src keeps the unshifted source pixel.
-                                if (kludges.edge1)
+                                if (token.edge1)
                                 {
                                 	src = srcArgs.Surface.GetBilinearSample(fNewX, fNewY);
                                 }
 
-                                if (kludges.edge2)
+                                if (token.edge2)
                                 {
                                 	src = srcArgs.Surface.GetBilinearSampleWrapped(fNewX, fNewY);
                                 }
 
-                                if (kludges.edge3)
+                                if (token.edge3)
                                 {
                                 	src = srcArgs.Surface.GetBilinearSampleClamped(fNewX, fNewY);
                                 }
 
-                                if (kludges.clip == true && src.A > 0)
+                                if (token.clip == true && src.A > 0)
                                 {
                                 	// num is declared per pixel, so it always starts at 255 here.
                                 	// With pattern alpha 200 and src.A 180, clippedA is 180 - 55 =

@@ -54,7 +54,7 @@ namespace PaintDotNet.Effects
 
             Label fileLabel = new Label() { Text = "Pattern image:", Bounds = new Rectangle(8, 8, 300, 18) };
             this.fileTextBox.SetBounds(8, 28, 240, 22);
-            // As 008: Browse... chooses the file, so no half-typed path reaches the token.
+            // Browse... chooses the file, so no half-typed path reaches the token.
             this.fileTextBox.ReadOnly = true;
             this.fileTextBox.TextChanged += this.OnChanged;
             this.browseButton.Text = "Browse...";

@@ -76,10 +76,10 @@ namespace AnimGIF
         {
             // The "repeat" value is split little-endian into two bytes, e.g. 300 gives r0 = 44 and
             // r1 = 1. With the range 0 to 10, r1 is always 0.
-            int im_delay = ((int)token.GetProperty("repeat").Value);
+            int repeatCount = ((int)token.GetProperty("repeat").Value);
 
-            byte r0 = (byte)(im_delay % 256);
-            byte r1 = (byte)(im_delay / 256);
+            byte r0 = (byte)(repeatCount % 256);
+            byte r1 = (byte)(repeatCount / 256);
 
             // This buffer is reused for every layer and emptied at the end of each pass.
             MemoryStream tempstream = new MemoryStream();
