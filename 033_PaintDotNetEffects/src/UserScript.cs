@@ -5,12 +5,10 @@ namespace PaintDotNet.Effects
     using PaintDotNet.Effects;
     using System.Drawing;
 
-    //LESSON 8 STEP 2: 
     //Paint.NET uses this "Effect" to apply our effect to the image
 
     public partial class UserScript : Effect
     {
-        //LESSON 8 STEP 6: 
         //Paint.NET calls this function to render the effect
         //the control values contained in the token are stored into variables so
         //they can be accessed later
@@ -29,7 +27,6 @@ namespace PaintDotNet.Effects
             }
         }
 
-        //LESSON 8 STEP 3: 
         //This tells Paint.NET about our configuration dialog and its behavior
         public override EffectConfigDialog CreateConfigDialog()
         {

@@ -85,7 +85,7 @@ namespace PaintDotNet.Effects
                             // Squaring three times gives (x²+y²)^8, so xpy2 = 9·|z|^16. For z = 1
                             // it is 9, and the step returns 8/9 + 1/9 = 1.
                             xpy2 = xpy2 * xpy2 * 9;
-                            // Together with line 84 this is one Newton step for z^9 = 1, z' =
+                            // Together with the Qx line below this is one Newton step for z^9 = 1, z' =
                             // 8/9·z + 1/(9·z^8). The bracket is the negated imaginary part of
                             // conj(z)^8.
                             double Qy = 0.88888888 * queryY - (( 8 * x7* queryY) - (56 * x5 * y3) + (56 * x3 * y5) -(8*queryX*y7)) / xpy2;
