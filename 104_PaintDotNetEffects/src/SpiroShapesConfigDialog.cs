@@ -94,14 +94,14 @@ namespace PaintDotNet.Effects
             // checked, the token keeps its previous DisplayOption.
             if (rb_Lines.Checked == true)
             {
-                ((SpiroShapesConfigToken)this.EffectToken).DisplayOption = 1;
+                ((SpiroShapesConfigToken)this.EffectToken).DisplayOption = SpiroShapes.drawLINES;
             }else if (rb_Dots.Checked == true)
             {
-                ((SpiroShapesConfigToken)this.EffectToken).DisplayOption = 2;
+                ((SpiroShapesConfigToken)this.EffectToken).DisplayOption = SpiroShapes.plotDOTS;
             }
             else if (rb_Rays.Checked == true)
             {
-                ((SpiroShapesConfigToken)this.EffectToken).DisplayOption = 3;
+                ((SpiroShapesConfigToken)this.EffectToken).DisplayOption = SpiroShapes.drawRAYS;
             }
         }
 
@@ -138,15 +138,15 @@ namespace PaintDotNet.Effects
             this.trackbar_Tiles.Value = (int)spiroShapesToken.Tiles;
             this.trackbar_Vertices.Value = (int)spiroShapesToken.Vertices;
             this.trackbar_Zoom.Value = spiroShapesToken.Zoom;
-            if (spiroShapesToken.DisplayOption == 1)
+            if (spiroShapesToken.DisplayOption == SpiroShapes.drawLINES)
             {
                 this.rb_Lines.Checked = true;
             }
-            else if (spiroShapesToken.DisplayOption == 2)
+            else if (spiroShapesToken.DisplayOption == SpiroShapes.plotDOTS)
             {
                 this.rb_Dots.Checked = true;
             }
-            else if (spiroShapesToken.DisplayOption == 3)
+            else if (spiroShapesToken.DisplayOption == SpiroShapes.drawRAYS)
             {
                 this.rb_Rays.Checked = true;
             }
@@ -1152,7 +1152,7 @@ namespace PaintDotNet.Effects
             ((SpiroShapesConfigToken)this.EffectToken).Vertices = (int)numericUpDownVertices.Value;
             ((SpiroShapesConfigToken)this.EffectToken).Tiles = (int)numericUpDownTiles.Value;
             ((SpiroShapesConfigToken)this.EffectToken).Star = (int)numericUpDownStar.Value;
-            ((SpiroShapesConfigToken)this.EffectToken).DisplayOption = 1;
+            ((SpiroShapesConfigToken)this.EffectToken).DisplayOption = SpiroShapes.drawLINES;
             ((SpiroShapesConfigToken)this.EffectToken).AntiA = cb_AntiA.Checked;
             ((SpiroShapesConfigToken)this.EffectToken).Zoom = (int)numericUpDownZoom.Value;
             FinishTokenUpdate();

@@ -444,19 +444,19 @@ namespace PaintDotNet.Effects
 			 	{
 			 		// Overwrite copies the glow's channel only when the glow is brighter overall,
 			 		// so darker glow parts never dim the image.
-			 		case 0:
+			 		case mode_Overwrite:
 						//OVERWRITE
 						if (p2.GetIntensityByte() > p1.GetIntensityByte())
 							 {newAlpha[xx] = Alpha[xx];}
 			 		break;
 			 		
-			 		case 1:
+			 		case mode_Add:
 						//ADD
 			 			newAlpha[xx] =  
 			 			  (Utility.Clamp((newAlpha[xx]) + Alpha[xx],0,255));
 			 		break;
 			 		
-			 		case 2:
+			 		case mode_Subtract:
 						//SUBTRACT
 			 			newAlpha[xx] =  
 			 			  (Utility.Clamp((newAlpha[xx]) - Alpha[xx],0,255));
@@ -464,21 +464,21 @@ namespace PaintDotNet.Effects
 
 			 		// Channel values are 0..255, not 0..1, so the product almost always clamps to
 			 		// 255. Taking the max keeps the result from dropping below the destination.
-			 		case 3:
+			 		case mode_Multiply:
 						//MULTIPLY
 			 			newAlpha[xx] =  
 						  Math.Max(Utility.Clamp((newAlpha[xx]) * Alpha[xx],0,255),
 						  	 newAlpha[xx]);
 			 		break;
 
-			 		case 4:
+			 		case mode_Average:
 						//AVERAGE
 						newAlpha[xx] = Math.Max(Utility.Clamp(((newAlpha[xx]) + Alpha[xx]) / 2.0,0,255),
 						 				newAlpha[xx]);
 									    
 			 		break;
 
-			 		case 5:
+			 		case mode_Weighted_Average:
 						//Weighted Average - favor source Alpha
 			 			weight = p2.GetIntensity();
                         newAlpha[xx] = (Utility.Clamp(
@@ -486,7 +486,7 @@ namespace PaintDotNet.Effects
 			 			 	(Alpha[xx] * weight)),0,255) );
 			 		break;
 
-			 		case 6:
+			 		case mode_Weighted_Average2:
 						//Weighted Average - favor destination Alpha
 			 			weight = (Alpha[xx]/(double)255);
                         newAlpha[xx] = (Utility.Clamp(
@@ -542,7 +542,7 @@ namespace PaintDotNet.Effects
 			// Combo Flare picks the plain or the rotated flare once per shape, not per pixel. The
 			// draw also uses the shared generator, so it changes which random values later pixels
 			// receive.
-			if (Shape== 6)
+			if (Shape == shape_ComboFlare)
 				{rVal = rNum.Next(0,100);}
 			
 			if (Top < dst.Bounds.Top)  {Top = dst.Bounds.Top;}
@@ -559,15 +559,15 @@ namespace PaintDotNet.Effects
 		       	//Apply the multipliers...
 		       	switch (Shape)
 		       	 {
-		       	 	case 0:
+		       	 	case shape_Circle:
 		       	 		// shape_Circle
 		       	 		tmpFade = 1 -  Math.Sqrt(xTmp*xTmp + yTmp*yTmp)/size;
 		       	 	break;
-		       	 	case 1:
+		       	 	case shape_Diamond:
 		       	 		// shape_Diamond
 		       	 		tmpFade = 1 - ((xTmp + yTmp))/(double)size ;
 		       	 	break;
-		       	 	case 7:
+		       	 	case shape_Square:
 		       	 		// shape_Square
 		       	 		xTmp = Math.Abs((int)(xx-x+(yy-y)*RotateFactor));
 		       	 		yTmp = Math.Abs((int)(yy-y-(xx-x)*RotateFactor));
@@ -575,12 +575,12 @@ namespace PaintDotNet.Effects
 		       	 		tmpFade /=(double) size;
 		       	 	break;
 		       	 		
-		       	 	case 2:
+		       	 	case shape_Flare:
 		       	 		// shape_Flare
 		       	 		tmpFade = 1 -  Math.Sqrt(xTmp*xTmp * (yTmp*yTmp))/size;
 		       	 	break;
 
-		       	 	case 3:
+		       	 	case shape_Flare2:
 		       	 		// shape_Flare2  
 		       	 		tmpFade = size-(xTmp*yTmp);
 		       	 		// On the centre lines xTmp*yTmp is 0, so without this the arms would never
@@ -589,7 +589,7 @@ namespace PaintDotNet.Effects
 		       	 		tmpFade /= (double) size;
 		       	 	break;
 		       	 	
-		       	 	case 4:
+		       	 	case shape_Flare3:
 		       	 		// shape_Flare3
 		       	 		xTmp = Math.Abs((int)(xx-x+(yy-y)*RotateFactor));
 		       	 		yTmp = Math.Abs((int)(yy-y-(xx-x)*RotateFactor));
@@ -598,7 +598,7 @@ namespace PaintDotNet.Effects
 		       	 		tmpFade /= (double) size;
 		       	 	break;
 
-		       	 	case 5:
+		       	 	case shape_8Flare:
 		       	 		// shape_8Flare  Flare2 + Flare3
 		       	 		tmpFade = size-(xTmp*yTmp);
 		       	 		if ((xx == x) || (yy == y)) {tmpFade -= Math.Max(xTmp,yTmp)/1.5;}
@@ -614,7 +614,7 @@ namespace PaintDotNet.Effects
 		       	 		tmpFade = Math.Max(tmpFade,tmpFade2);
 		       	 	break;
 		       	 	
-		       	 	case 6:
+		       	 	case shape_ComboFlare:
 		       	 		// shape_ComboFlare Flare2| Flare3
 		       	 		tmpFade = size-(xTmp*yTmp);
 		       	 		if ((xx == x) || (yy == y)) {tmpFade -= Math.Max(xTmp,yTmp)/1.5;}
