@@ -72,10 +72,10 @@ namespace InvertColoursPlus
                         ColorBgra invClr = new ColorBgra();
                         ColorBgra newClr = new ColorBgra();
                         int tmp, avg;
-                        int r;
-                        int g;
-                        int b;
-                        int inv;
+                        int invR;
+                        int invG;
+                        int invB;
+                        int invA;
                         int mix;
                         float rMix;
                         float gMix;
@@ -169,17 +169,17 @@ namespace InvertColoursPlus
                                 break;
                         }
 
-                        // Inverses are taken from the remapped values, not the source pixel. inv,
-                        // r, g and b hold the inverses of R, G, B and A in that order.
-                        inv = 255 - clr.R;
-                        r = 255 - clr.G;
-                        g = 255 - clr.B;
-                        b = 255 - clr.A;
+                        // Inverses are taken from the remapped values, not the source pixel.
+                        // invR, invG, invB and invA hold the inverses of R, G, B and A.
+                        invR = 255 - clr.R;
+                        invG = 255 - clr.G;
+                        invB = 255 - clr.B;
+                        invA = 255 - clr.A;
 
-                        invClr.R = (byte)inv;
-                        invClr.G = (byte)r;
-                        invClr.B = (byte)g;
-                        invClr.A = (byte)b;
+                        invClr.R = (byte)invR;
+                        invClr.G = (byte)invG;
+                        invClr.B = (byte)invB;
+                        invClr.A = (byte)invA;
 
                         // The blend below weights by (100 - mix) and mix in integers and divides
                         // by 100 once, giving a percentage blend. With R = 200, inverse 55 and
