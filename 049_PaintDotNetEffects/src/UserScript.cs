@@ -51,21 +51,21 @@ namespace PaintDotNet.Effects
             ColorBgra PrimaryColor;
             PrimaryColor = EnvironmentParameters.PrimaryColor;
 
-            bool horz, vert;
-            // True when the width is even, meaning there is no single middle column. Despite the
-            // name, this flag widens the vertical line.
-            horz = (m_left == m_right);
+            bool evenWidth, evenHeight;
+            // True when the width is even, meaning there is no single middle column. This flag
+            // widens the vertical line.
+            evenWidth = (m_left == m_right);
             // True when the height is even, meaning there is no single middle row. This flag
             // widens the horizontal line.
-            vert = (m_top == m_bottom);
+            evenHeight = (m_top == m_bottom);
 
             int extraH = 0; int extraV = 0;
             // Only when Amount1 is 1 does the line gain a second pixel, on the left or top side of
             // the middle.
             if (Amount1 == 1)
             {
-                if (horz) extraV = 1;
-                if (vert) extraH = 1;
+                if (evenWidth) extraV = 1;
+                if (evenHeight) extraH = 1;
             }
 
             for (int y = rect.Top; y < rect.Bottom; ++y)
@@ -77,26 +77,26 @@ namespace PaintDotNet.Effects
             }
 
             // Each pass draws only the part of the line that falls inside this thread's rectangle.
-            for (int x = rect.Top; x < rect.Bottom; ++x)
+            for (int y = rect.Top; y < rect.Bottom; ++y)
             {
-                dst[m_left, x] = PrimaryColor;
+                dst[m_left, y] = PrimaryColor;
             }
 
-            for (int y = rect.Left; y < rect.Right; ++y)
+            for (int x = rect.Left; x < rect.Right; ++x)
             {
-                dst[y, m_top] = PrimaryColor;
+                dst[x, m_top] = PrimaryColor;
             }
 
             // When extraV is 0, this pass repaints the same column with the same colour, so the
             // result is unchanged.
-            for (int x = rect.Top; x < rect.Bottom; ++x)
+            for (int y = rect.Top; y < rect.Bottom; ++y)
             {
-                dst[m_left - extraV, x] = PrimaryColor;
+                dst[m_left - extraV, y] = PrimaryColor;
             }
 
-            for (int y = rect.Left; y < rect.Right; ++y)
+            for (int x = rect.Left; x < rect.Right; ++x)
             {
-                dst[y, m_top - extraH] = PrimaryColor;
+                dst[x, m_top - extraH] = PrimaryColor;
             }
         }
     }
