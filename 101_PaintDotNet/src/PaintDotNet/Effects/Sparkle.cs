@@ -404,23 +404,21 @@ namespace PaintDotNet.Effects
 	     */
 		private ColorBgra BlendPixel(ColorBgra p1, ColorBgra p2, int Mode, bool ProcessAlpha)
 		{
-			// Despite their names, newAlpha holds the destination pixel's channels and Alpha holds
-			// the glow's channels.
-			double[] newAlpha = new double[4];
-			double[] Alpha = new double[4];
+			double[] dstChannels = new double[4];
+			double[] glowChannels = new double[4];
 			double weight = 0.0;
 			ColorBgra p3 = p1;
 
-			// Alpha is source
-			// newAlpha is dest
-			newAlpha[0] = p1.R;
-			Alpha[0] = p2.R;
-			newAlpha[1] = p1.G;
-			Alpha[1] = p2.G;
-			newAlpha[2] = p1.B;
-			Alpha[2] = p2.B;
-			newAlpha[3] = p1.A;
-			Alpha[3] = p2.A;
+			// glowChannels is source
+			// dstChannels is dest
+			dstChannels[0] = p1.R;
+			glowChannels[0] = p2.R;
+			dstChannels[1] = p1.G;
+			glowChannels[1] = p2.G;
+			dstChannels[2] = p1.B;
+			glowChannels[2] = p2.B;
+			dstChannels[3] = p1.A;
+			glowChannels[3] = p2.A;
 
 			Busy = true;
 			
@@ -431,9 +429,9 @@ namespace PaintDotNet.Effects
 					// nears 1, so bright cores stay near their colour.
 					double tmpIntensity = p2.GetIntensity()*Math.PI*2*2;
 					double weight2 =  128*(1- p2.GetIntensity());
-					Alpha[0] = Utility.Clamp(Alpha[0] + Math.Sin(tmpIntensity)*weight2,0,255);
-					Alpha[1] = Utility.Clamp(Alpha[1] + Math.Sin(tmpIntensity+2)*weight2,0,255);
-					Alpha[2] = Utility.Clamp(Alpha[2] + Math.Sin(tmpIntensity+4)*weight2,0,255);
+					glowChannels[0] = Utility.Clamp(glowChannels[0] + Math.Sin(tmpIntensity)*weight2,0,255);
+					glowChannels[1] = Utility.Clamp(glowChannels[1] + Math.Sin(tmpIntensity+2)*weight2,0,255);
+					glowChannels[2] = Utility.Clamp(glowChannels[2] + Math.Sin(tmpIntensity+4)*weight2,0,255);
 				}// rainbowColors
 //MainLoop
 			for (int xx = 0;xx < (ProcessAlpha ? 4 : 3);xx++)
@@ -447,65 +445,65 @@ namespace PaintDotNet.Effects
 			 		case mode_Overwrite:
 						//OVERWRITE
 						if (p2.GetIntensityByte() > p1.GetIntensityByte())
-							 {newAlpha[xx] = Alpha[xx];}
+							 {dstChannels[xx] = glowChannels[xx];}
 			 		break;
 			 		
 			 		case mode_Add:
 						//ADD
-			 			newAlpha[xx] =  
-			 			  (Utility.Clamp((newAlpha[xx]) + Alpha[xx],0,255));
+			 			dstChannels[xx] =  
+			 			  (Utility.Clamp((dstChannels[xx]) + glowChannels[xx],0,255));
 			 		break;
 			 		
 			 		case mode_Subtract:
 						//SUBTRACT
-			 			newAlpha[xx] =  
-			 			  (Utility.Clamp((newAlpha[xx]) - Alpha[xx],0,255));
+			 			dstChannels[xx] =  
+			 			  (Utility.Clamp((dstChannels[xx]) - glowChannels[xx],0,255));
 			 		break;
 
 			 		// Channel values are 0..255, not 0..1, so the product almost always clamps to
 			 		// 255. Taking the max keeps the result from dropping below the destination.
 			 		case mode_Multiply:
 						//MULTIPLY
-			 			newAlpha[xx] =  
-						  Math.Max(Utility.Clamp((newAlpha[xx]) * Alpha[xx],0,255),
-						  	 newAlpha[xx]);
+			 			dstChannels[xx] =  
+						  Math.Max(Utility.Clamp((dstChannels[xx]) * glowChannels[xx],0,255),
+						  	 dstChannels[xx]);
 			 		break;
 
 			 		case mode_Average:
 						//AVERAGE
-						newAlpha[xx] = Math.Max(Utility.Clamp(((newAlpha[xx]) + Alpha[xx]) / 2.0,0,255),
-						 				newAlpha[xx]);
+						dstChannels[xx] = Math.Max(Utility.Clamp(((dstChannels[xx]) + glowChannels[xx]) / 2.0,0,255),
+						 				dstChannels[xx]);
 									    
 			 		break;
 
 			 		case mode_Weighted_Average:
 						//Weighted Average - favor source Alpha
 			 			weight = p2.GetIntensity();
-                        newAlpha[xx] = (Utility.Clamp(
-			 			 (((newAlpha[xx]) * (1.0 - weight)) + 
-			 			 	(Alpha[xx] * weight)),0,255) );
+                        dstChannels[xx] = (Utility.Clamp(
+			 			 (((dstChannels[xx]) * (1.0 - weight)) + 
+			 			 	(glowChannels[xx] * weight)),0,255) );
 			 		break;
 
 			 		case mode_Weighted_Average2:
 						//Weighted Average - favor destination Alpha
-			 			weight = (Alpha[xx]/(double)255);
-                        newAlpha[xx] = (Utility.Clamp(
-			 			 (((newAlpha[xx]) * (1.0 - weight)) + 
-			 			 	(Alpha[xx] * weight)),0,255) );
+			 			weight = (glowChannels[xx]/(double)255);
+                        dstChannels[xx] = (Utility.Clamp(
+			 			 (((dstChannels[xx]) * (1.0 - weight)) + 
+			 			 	(glowChannels[xx] * weight)),0,255) );
 			 		break;
 
 			 		default:
-			 			newAlpha[xx] = Alpha[xx];
+			 			dstChannels[xx] = glowChannels[xx];
 			 		break;
 			 	}//SWITCH
 			}//xx
 			
-			p3.R = (byte)newAlpha[0];
-			p3.G = (byte)newAlpha[1];
-			p3.B = (byte)newAlpha[2];
+			p3.R = (byte)dstChannels[0];
+			p3.G = (byte)dstChannels[1];
+			p3.B = (byte)dstChannels[2];
 			// Without ProcessAlpha, the loop never writes slot 3, so the destination's alpha is
 			// kept.
-			p3.A = (byte)newAlpha[3];
+			p3.A = (byte)dstChannels[3];
 			
 			return p3;
 
