@@ -112,20 +112,20 @@ namespace DraleLia.Effects.ChannelMask
             if (token.colorSpace == ColorSpace.RGB)
             {
                 int red = CalculateRGB(original.R, mask, token.redMaskOption);
-                int blue = CalculateRGB(original.G, mask, token.greenMaskOption);
-                int green = CalculateRGB(original.B, mask, token.blueMaskOption);
+                int green = CalculateRGB(original.G, mask, token.greenMaskOption);
+                int blue = CalculateRGB(original.B, mask, token.blueMaskOption);
                 int alpha = CalculateRGB(original.A, mask, token.alphaMaskOption);
                 if (token.redInvert) red = 255 - red;
-                if (token.greenInvert) blue = 255 - blue;
-                if (token.blueInvert) green = 255 - green;
+                if (token.greenInvert) green = 255 - green;
+                if (token.blueInvert) blue = 255 - blue;
                 if (token.alphaInvert) alpha = 255 - alpha;
                 // Blending takes the integer mean with the original, truncated. For example, (200
                 // + 101) / 2 = 150.
                 if (token.redBlend) red = (red + original.R) / 2;
-                if (token.greenBlend) blue = (blue + original.G) / 2;
-                if (token.blueBlend) green = (green + original.B) / 2;
+                if (token.greenBlend) green = (green + original.G) / 2;
+                if (token.blueBlend) blue = (blue + original.B) / 2;
                 if (token.alphaBlend) alpha = (alpha + original.A) / 2;
-                return ColorBgra.FromBgra((byte)green, (byte)blue, (byte)red, (byte)alpha);
+                return ColorBgra.FromBgra((byte)blue, (byte)green, (byte)red, (byte)alpha);
             }
             else
             {

@@ -64,9 +64,9 @@ namespace DraleLia.Effects.RoundedRectangle
 
             // This starts from the primary colour with alpha forced to 255. The stored integer
             // holds only the colour channels, from 0 to 0xFFFFFF.
-            ColorBgra white = EnvironmentParameters.PrimaryColor;
-            white.A = 255;
-            list.Add(new Int32Property(PropertyNames.Color, ColorBgra.ToOpaqueInt32(white), 0, 0xFFFFFF));
+            ColorBgra primary = EnvironmentParameters.PrimaryColor;
+            primary.A = 255;
+            list.Add(new Int32Property(PropertyNames.Color, ColorBgra.ToOpaqueInt32(primary), 0, 0xFFFFFF));
             list.Add(new Int32Property(PropertyNames.X, 100, 0, 2000));
             list.Add(new Int32Property(PropertyNames.Y, 100, 0, 2000));
             // Width, Height and both curve values have a minimum of 1, so every arc box has a

@@ -17,8 +17,8 @@ namespace DraleLia.Effects.SelectivePalette{
         int spacing = 1;
         bool isSet;
         public int index = -1;
-        private int rowNum;
-        private int colNum;
+        private int column;
+        private int row;
         private SelectivePaletteConfigDialog parent;
         private System.ComponentModel.IContainer components;
 
@@ -91,8 +91,8 @@ namespace DraleLia.Effects.SelectivePalette{
             width = this.Width - 10;
             height = this.Height;
 
-            rowNum = 0;
-            colNum = 0;
+            column = 0;
+            row = 0;
 
             if (isSet)
                 {
@@ -102,18 +102,18 @@ namespace DraleLia.Effects.SelectivePalette{
                     {
                     ColorBgra clr = colours[i];
 
-                    // rowNum is the position within the current row and colNum is the row index;
+                    // column is the position within the current row and row is the row index;
                     // wrap after 10 swatches per row.
-                    if (rowNum > maxHorizontal - 1)
+                    if (column > maxHorizontal - 1)
                         {
-                        rowNum = 0;
-                        colNum++;
+                        column = 0;
+                        row++;
                         }
                     
-                    // Each step is 30 + 1 = 31 pixels, so the 23rd colour (i = 22) sits at rowNum
-                    // 2, colNum 2, x = 62, y = 62.
-                    int x = rowNum * (boxWidth + spacing);
-                    int y = colNum * (boxHeight + spacing); 
+                    // Each step is 30 + 1 = 31 pixels, so the 23rd colour (i = 22) sits at column
+                    // 2, row 2, x = 62, y = 62.
+                    int x = column * (boxWidth + spacing);
+                    int y = row * (boxHeight + spacing); 
                     
                     DraleLia.Common.UI.ColorRectangle box = new DraleLia.Common.UI.ColorRectangle();
                     
@@ -126,7 +126,7 @@ namespace DraleLia.Effects.SelectivePalette{
                     Controls.Add(box);
 
                     SuspendLayout();
-                    rowNum++;
+                    column++;
 
                     }
                  
@@ -137,7 +137,7 @@ namespace DraleLia.Effects.SelectivePalette{
             this.Width = (11 * (this.boxWidth + this.spacing));            
             // With no colours this is still one row (31 pixels), and MinimumSize keeps the control
             // at least 100 pixels.
-            this.Height = ((colNum +1) * (boxHeight + spacing));
+            this.Height = ((row +1) * (boxHeight + spacing));
             this.VScroll = false;
             
             ResumeLayout(false);
