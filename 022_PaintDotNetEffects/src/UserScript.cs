@@ -38,29 +38,29 @@ namespace PaintDotNet.Effects {
         {
             for (int i = rect.Top; (i < rect.Bottom); i = (i + 1)) {
                 for (int j = rect.Left; (j < rect.Right); j = (j + 1)) {
-                    byte num8 = src[j, i].R;
-                    byte num9 = src[j, i].G;
-                    byte num10 = src[j, i].B;
-                    byte num11 = src[j, i].A;
-                    double x = num8;
-                    double y = num9;
-                    double d = num10;
-                    double num15 = num11;
+                    byte r = src[j, i].R;
+                    byte g = src[j, i].G;
+                    byte b = src[j, i].B;
+                    byte a = src[j, i].A;
+                    double red = r;
+                    double green = g;
+                    double blue = b;
+                    double alpha = a;
                     // Each channel is divided by its divisor, then passed through sine and scaled
                     // to 255. Example: channel 64 with divisor 32 gives sin(2) ≈ 0.909, about 232.
-                    x = Math.Sin((double)(num8 / this.Amount1))*255;
-                    y = Math.Sin((double)(num9 / this.Amount2))*255;
-                    d = Math.Sin((double)(num10 / this.Amount3))*255;
+                    red = Math.Sin((double)(r / this.Amount1))*255;
+                    green = Math.Sin((double)(g / this.Amount2))*255;
+                    blue = Math.Sin((double)(b / this.Amount3))*255;
                     // Sine goes negative for some inputs, and clamping turns those into 0.
                     // Example: 128 / 32 = 4, and sin(4) ≈ -0.757 becomes 0.
-                    num8 = PaintDotNet.Utility.ClampToByte(x);
-                    num9 = PaintDotNet.Utility.ClampToByte(y);
-                    num10 = PaintDotNet.Utility.ClampToByte(d);
+                    r = PaintDotNet.Utility.ClampToByte(red);
+                    g = PaintDotNet.Utility.ClampToByte(green);
+                    b = PaintDotNet.Utility.ClampToByte(blue);
                     // Alpha is only clamped, so the source alpha passes through unchanged.
-                    num11 = PaintDotNet.Utility.ClampToByte(num15);
+                    a = PaintDotNet.Utility.ClampToByte(alpha);
                     // FromBgra takes blue, green, red, alpha in that order, so the red result goes
                     // third.
-                    dst[j, i] = ColorBgra.FromBgra(num10, num9, num8, num11);
+                    dst[j, i] = ColorBgra.FromBgra(b, g, r, a);
                 }
             }
         }
