@@ -118,66 +118,66 @@ namespace Anaglyph
                         {
                             // Rows are StrideLeft bytes apart with 3 bytes per pixel, e.g. (x-X0,
                             // y-Y0) = (10, 2) with stride 3000 starts at byte 30 + 6000 = 6030.
-                            byte LeftB = token.ArrayLeft[3 * (x - token.X0) + (y - token.Y0) * token.StrideLeft + 2];
+                            byte LeftR = token.ArrayLeft[3 * (x - token.X0) + (y - token.Y0) * token.StrideLeft + 2];
                             byte LeftG = token.ArrayLeft[3 * (x - token.X0) + (y - token.Y0) * token.StrideLeft + 1];
-                            byte LeftR = token.ArrayLeft[3 * (x - token.X0) + (y - token.Y0) * token.StrideLeft + 0];
-                            byte RightB = token.ArrayRight[3 * x + y * token.StrideRight + 2];
+                            byte LeftB = token.ArrayLeft[3 * (x - token.X0) + (y - token.Y0) * token.StrideLeft + 0];
+                            byte RightR = token.ArrayRight[3 * x + y * token.StrideRight + 2];
                             byte RightG = token.ArrayRight[3 * x + y * token.StrideRight + 1];
-                            byte RightR = token.ArrayRight[3 * x + y * token.StrideRight + 0];
+                            byte RightB = token.ArrayRight[3 * x + y * token.StrideRight + 0];
                             if (!token.IsColor)
                             {
                                 // Grey is the plain integer average, e.g. (10 + 20 + 31) / 3 = 20.
                                 // The order is grey, then brightness, then contrast.
-                                byte Left = (byte)((LeftB + LeftG + LeftR) / 3);
-                                byte Right = (byte)((RightB + RightG + RightR) / 3);
-                                LeftB = Left;
-                                LeftG = Left;
+                                byte Left = (byte)((LeftR + LeftG + LeftB) / 3);
+                                byte Right = (byte)((RightR + RightG + RightB) / 3);
                                 LeftR = Left;
-                                RightB = Right;
-                                RightG = Right;
+                                LeftG = Left;
+                                LeftB = Left;
                                 RightR = Right;
+                                RightG = Right;
+                                RightB = Right;
                             }
 
                             if (token.Brighthness != 0)
                             {
                                 // The sum is kept in an int and clamped before the cast so it
                                 // cannot wrap, e.g. 250 + 20 = 270 gives 255.
-                                int X = LeftB + token.Brighthness;
+                                int X = LeftR + token.Brighthness;
                                 if (X > 255) X = 255;
                                 if (X < 0) X = 0;
-                                LeftB = (byte)X;
+                                LeftR = (byte)X;
                                 X = LeftG + token.Brighthness;
                                 if (X > 255) X = 255;
                                 if (X < 0) X = 0;
                                 LeftG = (byte)X;
-                                X = LeftR + token.Brighthness;
+                                X = LeftB + token.Brighthness;
                                 if (X > 255) X = 255;
                                 if (X < 0) X = 0;
-                                LeftR = (byte)X;
+                                LeftB = (byte)X;
 
-                                X = RightB + token.Brighthness;
-                                if (X > 255) X = 255;
-                                if (X < 0) X = 0;
-                                RightB = (byte)X;
-                                X = RightG + token.Brighthness;
-                                if (X > 255) X = 255;
-                                if (X < 0) X = 0;
-                                RightG = (byte)X;
                                 X = RightR + token.Brighthness;
                                 if (X > 255) X = 255;
                                 if (X < 0) X = 0;
                                 RightR = (byte)X;
+                                X = RightG + token.Brighthness;
+                                if (X > 255) X = 255;
+                                if (X < 0) X = 0;
+                                RightG = (byte)X;
+                                X = RightB + token.Brighthness;
+                                if (X > 255) X = 255;
+                                if (X < 0) X = 0;
+                                RightB = (byte)X;
                             }
 
                             //contrast
                             if (token.Contrast != 0)
                             {
-                                LeftB = fixContrast(Contrast, LeftB);
-                                LeftG = fixContrast(Contrast, LeftG);
                                 LeftR = fixContrast(Contrast, LeftR);
-                                RightB = fixContrast(Contrast, RightB);
-                                RightG = fixContrast(Contrast, RightG);
+                                LeftG = fixContrast(Contrast, LeftG);
+                                LeftB = fixContrast(Contrast, LeftB);
                                 RightR = fixContrast(Contrast, RightR);
+                                RightG = fixContrast(Contrast, RightG);
+                                RightB = fixContrast(Contrast, RightB);
                             }
 
                             // Red-cyan takes red from the left image and green and blue from the
@@ -185,15 +185,15 @@ namespace Anaglyph
                             // right.
                             if (token.IsRedCyan)
                             {
-                                c.B = RightR;
+                                c.B = RightB;
                                 c.G = RightG;
-                                c.R = LeftB;
+                                c.R = LeftR;
                             }
                             else
                             {
-                                c.B = RightR;
+                                c.B = RightB;
                                 c.G = LeftG;
-                                c.R = RightB;
+                                c.R = RightR;
                             }
 
                             // Alpha is kept from the source pixel.
