@@ -36,9 +36,9 @@ namespace PaintDotNet.Effects{    using System;	using System.Collections.Generic
         
         private void Render(Surface dst, Surface src, Rectangle rect)        {
             double AmpSize = Amount3*10;
-            byte b;
-            byte g;
             byte r;
+            byte g;
+            byte b;
             byte a;
             double X;
             double Y;
@@ -62,13 +62,11 @@ namespace PaintDotNet.Effects{    using System;	using System.Collections.Generic
                     if (X > selection.Right) X = X - selection.Right;
                     if (X < selection.Left) X = X + selection.Right;
                     
-                    // The R and B channels are read into the swapped variables. The swapped order
-                    // in FromBgra then puts each channel back in its own place.
-                    b = src.GetBilinearSample((float) X, (float) Y).R;
+                    r = src.GetBilinearSample((float) X, (float) Y).R;
                     g = src.GetBilinearSample((float) X, (float) Y).G;
-                    r = src.GetBilinearSample((float) X, (float) Y).B;
+                    b = src.GetBilinearSample((float) X, (float) Y).B;
                     a = src.GetBilinearSample((float) X, (float) Y).A;
-                    dst[x, y] = ColorBgra.FromBgra(r, g, b, a);
+                    dst[x, y] = ColorBgra.FromBgra(b, g, r, a);
                 }
             }
         }    }}

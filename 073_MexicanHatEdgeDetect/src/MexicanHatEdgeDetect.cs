@@ -203,9 +203,9 @@ namespace MexicanHatEdgeDetect
                 for (j = rect.Top; j < rect.Bottom; ++j)
                     for (i = rect.Left; i < rect.Right; ++i)
                     {
-                        b = 0;
-                        g = 0;
                         r = 0;
+                        g = 0;
+                        b = 0;
                         //compute each neighbors value added with aperture function value
                         for (ci = nn; ci <= n; ++ci)
                         {
@@ -221,16 +221,13 @@ namespace MexicanHatEdgeDetect
                                 if (ck < 0) ck = 0;
                                 else if (ck > edgei) ck = edgei;
 
-                                // The R, G and B sums go into b, g and r, and FromBgr takes blue
-                                // first, so each channel is written back to the channel it came
-                                // from.
-                                b += kernel[k + n, ci + n] * src[ck, cj].R;
+                                r += kernel[k + n, ci + n] * src[ck, cj].R;
                                 g += kernel[k + n, ci + n] * src[ck, cj].G;
-                                r += kernel[k + n, ci + n] * src[ck, cj].B;
+                                b += kernel[k + n, ci + n] * src[ck, cj].B;
                             }
                         }
                         //assign the value
-                        dst[i, j] = ColorBgra.FromBgr(Utility.ClampToByte(r), Utility.ClampToByte(g), Utility.ClampToByte(b));
+                        dst[i, j] = ColorBgra.FromBgr(Utility.ClampToByte(b), Utility.ClampToByte(g), Utility.ClampToByte(r));
                     }
             }
         }
