@@ -35,7 +35,7 @@ namespace PaintDotNet.Effects
 
 
            // Converts degrees to radians, e.g. 90 becomes about 1.5708.
-           double angle = ((double)(Amount1 * Math.PI) / 180);
+           double angle = ((Amount1 * Math.PI) / 180);
            Rectangle selection = this.EnvironmentParameters.GetSelection(src.Bounds).GetBoundsInt();
            yscale = 1000;
            limit = true;
@@ -45,8 +45,8 @@ namespace PaintDotNet.Effects
            int width2, height2;
 
            //Width and Height needed to calculate center position
-           width2 = (int)(selection.Left + selection.Right) / 2;
-           height2 = (int)(selection.Top + selection.Bottom) / 2;
+           width2 = (selection.Left + selection.Right) / 2;
+           height2 = (selection.Top + selection.Bottom) / 2;
 
 
            // Keeps the divisor of the offset scaling above zero.

@@ -114,7 +114,7 @@ namespace PaintDotNet.Effects
             float ratio = (float)(0.05 + ((px_from_edge) / (Amount1)));
             // Higher Strength lowers the handicap and pulls more pixels toward the edge colour. It
             // runs from 1.35 at Strength 0 down to 0.35 at Strength 100.
-            float strengthHandicap = (float)(((100 - Amount2) / 100f) + 0.35f);
+            float strengthHandicap = ((100 - Amount2) / 100f) + 0.35f;
             ratio *= strengthHandicap;
                                
             //make sure it's between 0 to 1
@@ -147,10 +147,10 @@ namespace PaintDotNet.Effects
             // clamped to 255.
             A = (CurrentPixel.A + A) / 2;
             if (CurrentPixel.A < 255)
-                A *= (1 + (float)complimentRatio);
+                A *= (1 + complimentRatio);
             if (A > 255)
                 A = 255;
-            CurrentPixel.A = (byte)(A/1);
+            CurrentPixel.A = (byte)A;
 
             return CurrentPixel;
         }

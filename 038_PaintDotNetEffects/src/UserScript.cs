@@ -64,7 +64,7 @@ namespace PaintDotNet.Effects
                            // so every source pixel fills an Amount1-by-Amount2 block. For example,
                            // with Amount1 = 3, x = 0, 1 and 2 all read source column 0. The origin
                            // stays fixed at the surface's top-left corner, not the selection's.
-                           dst[x, y] = src[(int)(x/Amount1), (int)(y/Amount2)];
+                           dst[x, y] = src[x/Amount1, y/Amount2];
     	                }
                     }
                 }

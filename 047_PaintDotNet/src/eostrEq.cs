@@ -64,7 +64,7 @@ internal class EOStrEq
 			else if (i < (eq.Length - 6) && eq.Substring(i, 6) == "round(")
 			{
 				double param = this.Evaluate(this.GetParameter(eq, i + 5, out i));
-				operands.Add((double)Math.Round(param));
+				operands.Add(Math.Round(param));
 			}
 			else if (i < (eq.Length - 5) && eq.Substring(i, 5) == "ceil(")
 			{

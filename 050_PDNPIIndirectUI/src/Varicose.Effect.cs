@@ -136,7 +136,7 @@ namespace PDNPI_IndirectUI
 					if (mGrid[x, y - 1] == 1)//a vertical line is starting here
 					{
 						// The line wanders by -1, 0 or +1 pixel per row, giving the wavy path.
-						x2 = (int)r.Next(x - 1, x + 2);
+						x2 = r.Next(x - 1, x + 2);
 						if (x2 < 0)
 							x2 = 0;
 						if (x2 > Math.Round(selection.Right - 1f))

@@ -41,7 +41,7 @@ namespace PaintDotNet.Effects
             ((KaleidoGenConfigToken)(EffectToken)).amount4 = (int)nAmount4.Value;
             ((KaleidoGenConfigToken)(EffectToken)).amount5 = (int)nAmount5.Value;
             ((KaleidoGenConfigToken)(EffectToken)).amount6 = (int)nAmount6.Value;
-            ((KaleidoGenConfigToken)(EffectToken)).amount7 = (int)sAmount7.Value;
+            ((KaleidoGenConfigToken)(EffectToken)).amount7 = sAmount7.Value;
             ((KaleidoGenConfigToken)(EffectToken)).antia = checkBox1.Checked;
             ((KaleidoGenConfigToken)(EffectToken)).fgrad = checkBox2.Checked;
             ((KaleidoGenConfigToken)(EffectToken)).bordr = checkBox3.Checked;
@@ -172,7 +172,7 @@ namespace PaintDotNet.Effects
             {
                 sAmount1.Value = sAmount1.Maximum;
             }
-            nAmount1.Value = (int)sAmount1.Value;
+            nAmount1.Value = sAmount1.Value;
             FinishTokenUpdate();
         }
 
@@ -201,7 +201,7 @@ namespace PaintDotNet.Effects
             {
                 sAmount2.Value = sAmount2.Maximum;
             }
-            nAmount2.Value = (int)sAmount2.Value;
+            nAmount2.Value = sAmount2.Value;
             FinishTokenUpdate();
         }
 
@@ -230,7 +230,7 @@ namespace PaintDotNet.Effects
             {
                 sAmount3.Value = sAmount3.Maximum;
             }
-            nAmount3.Value = (int)sAmount3.Value;
+            nAmount3.Value = sAmount3.Value;
             FinishTokenUpdate();
         }
 
@@ -263,7 +263,7 @@ namespace PaintDotNet.Effects
             {
                 sAmount4.Value = sAmount4.Maximum;
             }
-            nAmount4.Value = (int)sAmount4.Value;
+            nAmount4.Value = sAmount4.Value;
             FinishTokenUpdate();
         }
 
@@ -292,7 +292,7 @@ namespace PaintDotNet.Effects
             {
                 sAmount5.Value = sAmount5.Maximum;
             }
-            nAmount5.Value = (int)sAmount5.Value;
+            nAmount5.Value = sAmount5.Value;
             FinishTokenUpdate();
         }
 
@@ -321,7 +321,7 @@ namespace PaintDotNet.Effects
             {
                 sAmount6.Value = sAmount6.Maximum;
             }
-            nAmount6.Value = (int)sAmount6.Value;
+            nAmount6.Value = sAmount6.Value;
             FinishTokenUpdate();
         }
 
@@ -400,7 +400,7 @@ namespace PaintDotNet.Effects
             ((KaleidoGenConfigToken)(EffectToken)).amount4 = (int)nAmount4.Value;
             ((KaleidoGenConfigToken)(EffectToken)).amount5 = (int)nAmount5.Value;
             ((KaleidoGenConfigToken)(EffectToken)).amount6 = (int)nAmount6.Value;
-            ((KaleidoGenConfigToken)(EffectToken)).amount7 = (int)sAmount7.Value;
+            ((KaleidoGenConfigToken)(EffectToken)).amount7 = sAmount7.Value;
             ((KaleidoGenConfigToken)(EffectToken)).antia = checkBox1.Checked;
             ((KaleidoGenConfigToken)(EffectToken)).fgrad = checkBox2.Checked;
             ((KaleidoGenConfigToken)(EffectToken)).bordr = checkBox3.Checked;

@@ -153,7 +153,7 @@ namespace PaintDotNet.Effects
     }
     private byte GetColorStep(double aCurrentStep, double aMaxStep, int aColor1, int aColor2, bool aReverseColors)
     {
-      double percent = Math.Abs((double)aCurrentStep / (double)aMaxStep);
+      double percent = Math.Abs(aCurrentStep / aMaxStep);
       double diff = (double)(aReverseColors ? aColor1 - aColor2 : aColor2 - aColor1);
 
       int val = (aReverseColors ? aColor2 : aColor1) + (int)(percent * diff);

@@ -196,11 +196,11 @@ namespace CustomBrushesMini.Controls
             // Sample step along the stroke. It starts at 3 px, and past 20 px it becomes a tenth
             // of the distance covered, so long fast moves take fewer samples.
             float i = 3;
-            for (float distp = 0; distp < (float)dist; distp += i)
+            for (float distp = 0; distp < dist; distp += i)
             {
                 if (distp > 20)
                 {
-                    i = (float)distp / 10;
+                    i = distp / 10;
                 }
 
                 distdelta += i;
@@ -216,7 +216,7 @@ namespace CustomBrushesMini.Controls
 
                     //Next couple of statements also counted towards the spacing calc, so they
                     //are only done here.
-                    PointF brushUsePoint = Utility.Lerp((PointF)lastmouse, (PointF)mouse.Location, (float)distp / (float)dist);
+                    PointF brushUsePoint = Utility.Lerp((PointF)lastmouse, (PointF)mouse.Location, distp / dist);
                     // Reset only when a stamp is placed, so the next stamp waits another full
                     // spacing.
                     distdelta = 0;

@@ -163,7 +163,7 @@ namespace DraleLia.Common.UI
             if (!ignore)
             {
                 ignore = true;
-                this.numericUpDown.Value = (int)this.colorSlider.Value;
+                this.numericUpDown.Value = this.colorSlider.Value;
                 ignore = false;
             }
             OnValueChanged();

@@ -295,7 +295,7 @@ namespace DraleLia.Effects.ChannelMask
             else if (options == MaskOption.Hue)
             {
                 ColorHSV hsv = ColorHSV.FromColor(mask.ToColor());
-                return (int)hsv.Hue;
+                return hsv.Hue;
             }
             else if (options == MaskOption.Saturation)
             {

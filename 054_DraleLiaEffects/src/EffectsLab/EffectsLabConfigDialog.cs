@@ -890,7 +890,7 @@ namespace DraleLia.Effects.EffectsLab
                 {
                     // The child dialog is shown modeless. The select button stays disabled until
                     // DialogClosed, so only one child dialog is open at a time.
-                    dialog = (EffectConfigDialog)effect.CreateConfigDialog();
+                    dialog = effect.CreateConfigDialog();
                     // The chosen effect starts with its own dialog's first token, not the token of
                     // an effect chosen before.
                     token = dialog.EffectToken;
@@ -903,7 +903,7 @@ namespace DraleLia.Effects.EffectsLab
                     dialog.Selection = this.Selection;
                     dialog.Effect = effect;
 
-                    ((Form)dialog).Text = (string)effect.Name;
+                    ((Form)dialog).Text = effect.Name;
 
                     if (effect.Image != null)
                     {
@@ -929,7 +929,7 @@ namespace DraleLia.Effects.EffectsLab
                     this.dialog = null;
                 }
 
-                this.labelEffectName.Text = (string)effect.Name;
+                this.labelEffectName.Text = effect.Name;
 
                 this.pictureBoxEffectIcon.Image = (effect.Image == null) ? PluginResources.GetImage("PluginIcon") : effect.Image;
             }

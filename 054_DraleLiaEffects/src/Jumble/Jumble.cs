@@ -19,7 +19,7 @@ namespace DraleLia.Effects.Jumble
 
         public static string StaticName
         {
-            get { return (string)PluginResources.GetString("Effects.Jumble.Name"); }
+            get { return PluginResources.GetString("Effects.Jumble.Name"); }
         }
 
         public static Bitmap StaticIcon

@@ -210,13 +210,13 @@ namespace GradientBlurEffect
             // means.
             iBlurMode = (int)newToken.GetProperty<StaticListChoiceProperty>(PropertyNames.BlurMode).Value; 
 
-            offset = (Pair<double, double>)newToken.GetProperty<DoubleVectorProperty>(PropertyNames.Offset).Value;
+            offset = newToken.GetProperty<DoubleVectorProperty>(PropertyNames.Offset).Value;
 
-            DistM = (bool)newToken.GetProperty<BooleanProperty>(PropertyNames.DistMode).Value;
+            DistM = newToken.GetProperty<BooleanProperty>(PropertyNames.DistMode).Value;
 
-            SwapB = (bool)newToken.GetProperty<BooleanProperty>(PropertyNames.SwapBlur).Value;
+            SwapB = newToken.GetProperty<BooleanProperty>(PropertyNames.SwapBlur).Value;
 
-            Bord = (bool)newToken.GetProperty<BooleanProperty>(PropertyNames.Borders).Value;
+            Bord = newToken.GetProperty<BooleanProperty>(PropertyNames.Borders).Value;
 
             // The base call is kept last so it runs after the fields have been filled from the new
             // token.

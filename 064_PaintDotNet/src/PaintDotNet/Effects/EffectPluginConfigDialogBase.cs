@@ -690,13 +690,13 @@ namespace PaintDotNet.Effects
 		{
 			// Reset values must stay inside the box's range or the setter throws. The ValueChanged
 			// handler stores the field and moves the slider.
-			numericUpDown1.Value = (int)1;  // Factor
+			numericUpDown1.Value = 1;  // Factor
 			this.doUpdate();
 		}
 
 		protected virtual void OnbtnResetAntiAliasClicked(object sender, System.EventArgs e)
 		{
-			this.numericUpDown2.Value = (int)2;  // Anti-Alias
+			this.numericUpDown2.Value = 2;  // Anti-Alias
 			this.doUpdate();
 		}
 
@@ -720,25 +720,25 @@ namespace PaintDotNet.Effects
 
 		protected virtual void OnbtnResetRedClicked(object sender, System.EventArgs e)
 		{
-			this.nupRed.Value = (int)-768;  // Red
+			this.nupRed.Value = -768;  // Red
 			this.doUpdate();
 		}
 
 		protected virtual void OnbtnResetGreenClicked(object sender, System.EventArgs e)
 		{
-			this.nupGreen.Value = (int)-512;  // Green
+			this.nupGreen.Value = -512;  // Green
 			this.doUpdate();
 		}
 
 		protected virtual void OnbtnResetBlueClicked(object sender, System.EventArgs e)
 		{
-			this.nupBlue.Value = (int)-256;  // Blue
+			this.nupBlue.Value = -256;  // Blue
 			this.doUpdate();
 		}
 
 		protected virtual void OnbtnResetAlphaClicked(object sender, System.EventArgs e)
 		{
-			this.nupAlpha.Value = (int)0;  // Alpha
+			this.nupAlpha.Value = 0;  // Alpha
 			this.doUpdate();
 		}
 

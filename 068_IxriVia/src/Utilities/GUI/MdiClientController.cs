@@ -93,7 +93,7 @@ namespace IxriVia.Utilities.GUI
                 case Win32API.WM_NCCALCSIZE:
                     // The scroll bars are hidden before default processing, so the client area is
                     // computed without them.
-                    Win32API.ShowScrollBar(m.HWnd, (int)Win32API.SB_BOTH, 0);
+                    Win32API.ShowScrollBar(m.HWnd, Win32API.SB_BOTH, 0);
                     break;
             }
             base.WndProc(ref m);
