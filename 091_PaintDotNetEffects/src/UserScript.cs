@@ -58,10 +58,10 @@ namespace PaintDotNet.Effects
           // Column-to-angle and row-to-radius map: radius is y divided by (2 - adjScale), so at
           // the default scaling of 100 the divisor is 2 and row 200 samples 100 pixels from the
           // centre; at 200 the divisor is 1.
-          float radius = ((float)y) / ((float)(2 - adjScale));
+          float radius = ((float)y) / (2 - adjScale);
           // One full turn spans the destination width, so column 0 is angle 0 and the right edge
           // approaches 2π.
-          float angle = (float)((Math.PI * 2) * (((float)x) / ((float)width)));
+          float angle = (float)((Math.PI * 2) * (((float)x) / width));
 
           angle += (float)((Math.PI / 180) * this.Amount1);
 

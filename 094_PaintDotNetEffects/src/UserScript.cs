@@ -15,7 +15,7 @@ namespace PaintDotNet.Effects
             }
         }
 
-        public UserScript() : base(("Primary Color Difference"), (Bitmap)(new Bitmap(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("PrimColOnly.png"))), ("Adjustment"), false)
+        public UserScript() : base(("Primary Color Difference"), new Bitmap(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("PrimColOnly.png")), ("Adjustment"), false)
         {
         }
 

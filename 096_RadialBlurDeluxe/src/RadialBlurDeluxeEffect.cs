@@ -160,13 +160,13 @@ namespace RadialBlurDeluxe
             int x = fx;
             int y = fy;
 
-            fx = (int)x 
-                - (((int)y>>8) * fr>>8)
-                - (((int)x>>14)*fr2>>8);
+            fx = x 
+                - ((y>>8) * fr>>8)
+                - ((x>>14)*fr2>>8);
 
-            fy = (int)y 
-                + (((int)x>>8) * fr>>8)
-                - (((int)y>>14)*fr2>>8);
+            fy = y 
+                + ((x>>8) * fr>>8)
+                - ((y>>14)*fr2>>8);
                 
         }
 

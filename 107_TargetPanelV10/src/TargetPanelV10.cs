@@ -236,10 +236,10 @@ namespace TargetPanelV10
                         // Strength is in thousandths: 1000 lands exactly on the target, 0 leaves
                         // the channel as it is. Example: blue 100, target 200, strength 250 gives
                         // 100 + (200 - 100) * 0.25 = 125.
-                        db += (Amount9 - db) * (Double)(Amount10 / 1000d);
-                        dg += (Amount11 - dg) * (Double)(Amount12 / 1000d);
-                        dr += (Amount13 - dr) * (Double)(Amount14 / 1000d);
-                        da += (Amount15 - da) * (Double)(Amount16 / 1000d);
+                        db += (Amount9 - db) * (Amount10 / 1000d);
+                        dg += (Amount11 - dg) * (Amount12 / 1000d);
+                        dr += (Amount13 - dr) * (Amount14 / 1000d);
+                        da += (Amount15 - da) * (Amount16 / 1000d);
                     }
 
                     // The weighted step stays between the source value and the target, both within

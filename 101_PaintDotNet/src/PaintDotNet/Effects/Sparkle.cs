@@ -643,14 +643,14 @@ namespace PaintDotNet.Effects
 				// The centre colour is scaled first by its distance fade, then by the user's
 				// intensity, and then blended over what tmp already holds.
 				newPixel = BlendPixel(			// <=== The first Pixel Blend
-				  			(ColorBgra)tmp[xx, yy],
+				  			tmp[xx, yy],
 				  			IntensifyPixel(  	// <== the second Pixel blend
 				   				IntensifyPixel(centerPixel,tmpFade,false), Brightness, false),
 							BlendMode,false);
 
 				// With Process Center off, the centre pixel keeps its current value in tmp.
 				if ((!ProcessCenterPixel) && (xTmp == 0) && (yTmp == 0))
-					{newPixel = (ColorBgra)tmp[xx,yy];}
+					{newPixel = tmp[xx,yy];}
 
 			    tmp[xx,yy] = newPixel;
 			   }//tmpFade

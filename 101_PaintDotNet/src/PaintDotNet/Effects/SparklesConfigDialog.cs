@@ -110,7 +110,7 @@ namespace PaintDotNet.Effects
 
 			// The intensity slider runs 0..1000, so it maps to a brightness factor of 0..10.
 			token.intensity = ((double)this.intensity.Value) / 100.0;
-			token.threshold = (int)this.threshold.Value;
+			token.threshold = this.threshold.Value;
 			token.maxSize = (int)this.maxSize.Value;
 			token.minSize = (int)this.minSize.Value;
 			token.probability = (double)this.probability.Value;
