@@ -13,7 +13,7 @@ namespace Pellano
         { }
 
         /// <summary>
-        /// Mirrors along the diagonal from top-left to bottom-right of a square centred in the
+        /// Mirrors along the diagonal from top-right to bottom-left of a square centred in the
         /// selection, so source and destination swap axes.
         /// </summary>
         public override void Render(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs, System.Drawing.Rectangle[] rois, int startIndex, int length)

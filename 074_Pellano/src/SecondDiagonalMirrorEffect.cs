@@ -13,7 +13,7 @@ namespace Pellano
         { }
 
         /// <summary>
-        /// Mirrors along the other diagonal, from top-right to bottom-left of the centred square.
+        /// Mirrors along the other diagonal, from top-left to bottom-right of the centred square.
         /// </summary>
         public override void Render(EffectConfigToken parameters, RenderArgs dstArgs, RenderArgs srcArgs, System.Drawing.Rectangle[] rois, int startIndex, int length)
         {
