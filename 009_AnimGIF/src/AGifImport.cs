@@ -86,26 +86,26 @@ namespace AnimGIF
             BinaryWriter writer = new BinaryWriter(output);
             Byte[] temparray;
 
-            Byte[] gifheader = new Byte[19];
-            gifheader[0] = 0x21;
-            gifheader[1] = 0xff;
-            gifheader[2] = 0x0b;
-            gifheader[3] = 0x4e; //N
-            gifheader[4] = 0x45; //E
-            gifheader[5] = 0x54; //T
-            gifheader[6] = 0x53; //S
-            gifheader[7] = 0x43; //C
-            gifheader[8] = 0x41; //A
-            gifheader[9] = 0x50; //P
-            gifheader[10] = 0x45; //E
-            gifheader[11] = 0x32; //2
-            gifheader[12] = 0x2e; //.
-            gifheader[13] = 0x30; //0
-            gifheader[14] = 0x03;
-            gifheader[15] = 0x01;
-            gifheader[16] = r0;
-            gifheader[17] = r1;
-            gifheader[18] = 0x00;
+            Byte[] loopExtension = new Byte[19];
+            loopExtension[0] = 0x21;
+            loopExtension[1] = 0xff;
+            loopExtension[2] = 0x0b;
+            loopExtension[3] = 0x4e; //N
+            loopExtension[4] = 0x45; //E
+            loopExtension[5] = 0x54; //T
+            loopExtension[6] = 0x53; //S
+            loopExtension[7] = 0x43; //C
+            loopExtension[8] = 0x41; //A
+            loopExtension[9] = 0x50; //P
+            loopExtension[10] = 0x45; //E
+            loopExtension[11] = 0x32; //2
+            loopExtension[12] = 0x2e; //.
+            loopExtension[13] = 0x30; //0
+            loopExtension[14] = 0x03;
+            loopExtension[15] = 0x01;
+            loopExtension[16] = r0;
+            loopExtension[17] = r1;
+            loopExtension[18] = 0x00;
 
             // This block is written before every frame. Its delay byte comes from "delay", whose
             // range 0 to 40 always fits a byte.
@@ -146,7 +146,7 @@ namespace AnimGIF
                     //1st image
                     writer.Write(temparray, 0, headLength);
                     //ANIMATION HEADER
-                    writer.Write(gifheader, 0, 19);
+                    writer.Write(loopExtension, 0, 19);
                 }
                 //Frame start block
                 writer.Write(ctrlExt, 0, 8);

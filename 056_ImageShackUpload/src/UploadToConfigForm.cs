@@ -202,9 +202,9 @@ namespace ImageShackUpload
 
                 for (int i = 0; i < CrossThreadQueueTemp.Count; i++)
                 {
-                    int indexOfFirstSemi = CrossThreadQueueTemp[i].IndexOf(':');
-                    string type = CrossThreadQueueTemp[i].Substring(0, indexOfFirstSemi);
-                    string content = CrossThreadQueueTemp[i].Substring(indexOfFirstSemi + 1);
+                    int colonIndex = CrossThreadQueueTemp[i].IndexOf(':');
+                    string type = CrossThreadQueueTemp[i].Substring(0, colonIndex);
+                    string content = CrossThreadQueueTemp[i].Substring(colonIndex + 1);
 
                     switch (type)
                     {

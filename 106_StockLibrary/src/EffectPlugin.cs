@@ -47,11 +47,11 @@ namespace StockLibrary
 			FrameConfigToken token = (FrameConfigToken)parameters;
 			if (token.StockImage != null)
 			{
-				string currentExe = System.IO.Path.Combine(PdnInfo.UserDataPath, "Stock");
+				string stockFolder = System.IO.Path.Combine(PdnInfo.UserDataPath, "Stock");
 				this.isbad = false;
 				// The stock image is scaled to the exact canvas size here, so Render can index ts
 				// with canvas coordinates directly.
-				Image ti = Bitmap.FromFile(System.IO.Path.Combine(currentExe, token.StockImage));
+				Image ti = Bitmap.FromFile(System.IO.Path.Combine(stockFolder, token.StockImage));
 				Bitmap bb = new Bitmap(ti, dstArgs.Width, dstArgs.Height);
 				ti.Dispose();
 				if (ts != null)

@@ -49,11 +49,9 @@ namespace PaintDotNet.Effects
               mySparkle.FirstTime = false;           
               }
               
-            Sparkle effecttoken = mySparkle;
-
             // The lists are filled anew on every call (the constructor's and the load's).
             this.shape.Items.Clear();
-            this.shape.Items.AddRange(effecttoken.shape_Array);
+            this.shape.Items.AddRange(mySparkle.shape_Array);
             // The bullet marks the token's current shape, and token.shape must be a valid index
             // into the list.
             this.shape.Items[token.shape] = 
@@ -61,7 +59,7 @@ namespace PaintDotNet.Effects
             this.shape.SelectedIndex = token.shape;
 
             this.blendMode.Items.Clear();
-            foreach (string o in effecttoken.mode_Array)
+            foreach (string o in mySparkle.mode_Array)
             {
             	this.blendMode.Items.AddRange(new string[] {o});
             }
