@@ -61,7 +61,7 @@ namespace PaintDotNet.Effects
         {
             byte cR, cG, cB, cA;
             int di, ds;
-            double dblRED, dblBLUE;
+            double primaryWeight, secondaryWeight;
             bool affectRedBool, affectGreenBool, affectBlueBool, affectAlphaBool;
 
             // Only exactly 1 turns alpha on.
@@ -120,13 +120,13 @@ namespace PaintDotNet.Effects
                     // is a whole number of the Amount1 steps. For example, with Amount1 = 256, di
                     // = 100 and ds = 300, this gives 256*300/401 = 191 and the next line gives 63.
                     // The two weights sum to at most Amount1.
-                    dblRED = Amount1 * ds / (di + ds + 1);
-                    dblBLUE = Amount1 * di / (di + ds + 1);
+                    primaryWeight = Amount1 * ds / (di + ds + 1);
+                    secondaryWeight = Amount1 * di / (di + ds + 1);
                     if (Amount1 == 0) { dst[X, Y] = cNew; continue; }
-                    if (affectRedBool) { cNew.R = Utility.ClampToByte((dblRED * pr + dblBLUE * sr) / Amount1); }
-                    if (affectGreenBool) { cNew.G = Utility.ClampToByte((dblRED * pg + dblBLUE * sg) / Amount1); }
-                    if (affectBlueBool) { cNew.B = Utility.ClampToByte((dblRED * pb + dblBLUE * sb) / Amount1); }
-                    if (affectAlphaBool) { cNew.A = Utility.ClampToByte((dblRED * pa + dblBLUE * sa) / Amount1); }
+                    if (affectRedBool) { cNew.R = Utility.ClampToByte((primaryWeight * pr + secondaryWeight * sr) / Amount1); }
+                    if (affectGreenBool) { cNew.G = Utility.ClampToByte((primaryWeight * pg + secondaryWeight * sg) / Amount1); }
+                    if (affectBlueBool) { cNew.B = Utility.ClampToByte((primaryWeight * pb + secondaryWeight * sb) / Amount1); }
+                    if (affectAlphaBool) { cNew.A = Utility.ClampToByte((primaryWeight * pa + secondaryWeight * sa) / Amount1); }
                     dst[X, Y] = cNew; // Change current pixel to cNew
 
                 }

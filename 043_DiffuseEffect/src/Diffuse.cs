@@ -199,8 +199,8 @@ namespace DiffuseEffect
             // 256^3, the weight of the 1st channel slot.
             const double constDimFactor = 256 * 256 * 256;
             Rectangle selection = this.EnvironmentParameters.GetSelection(src.Bounds).GetBoundsInt();
-            ColorBgra chance = this.EnvironmentParameters.PrimaryColor;
-            ColorBgra chance2 = this.EnvironmentParameters.SecondaryColor;
+            ColorBgra primary = this.EnvironmentParameters.PrimaryColor;
+            ColorBgra secondary = this.EnvironmentParameters.SecondaryColor;
             int w1 = selection.Width;
             int h1 = selection.Height;
 
@@ -447,10 +447,10 @@ namespace DiffuseEffect
 
                     // amt=1 gives the primary colour and amt=0 the secondary. The cast truncates
                     // toward zero.
-                    int red = (int)((chance.R - chance2.R) * amt + chance2.R);
-                    int green = (int)((chance.G - chance2.G) * amt + chance2.G);
-                    int blue = (int)((chance.B - chance2.B) * amt + chance2.B);
-                    int alpha = (int)((chance.A - chance2.A) * amt + chance2.A);
+                    int red = (int)((primary.R - secondary.R) * amt + secondary.R);
+                    int green = (int)((primary.G - secondary.G) * amt + secondary.G);
+                    int blue = (int)((primary.B - secondary.B) * amt + secondary.B);
+                    int alpha = (int)((primary.A - secondary.A) * amt + secondary.A);
 
                     // The clamp keeps every channel inside 0..255 before it is packed into the
                     // pixel.

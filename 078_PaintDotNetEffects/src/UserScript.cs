@@ -47,8 +47,8 @@ namespace PaintDotNet.Effects
 
         unsafe void Render(Surface dst, Surface src, Rectangle rect)
         {
-            double szynkmul1 = Amount1 / 10.0;
-            double szynkmul2 = Amount2 / 10.0;
+            double xFactor = Amount1 / 10.0;
+            double yFactor = Amount2 / 10.0;
 
             int width = dst.Width;
             int height = dst.Height;
@@ -62,8 +62,8 @@ namespace PaintDotNet.Effects
                     // Scaling by Amount/10 then subtracting the surface size centres the swirl;
                     // with the default 20 the factor is 2, so the centre lands at x = width/2, y =
                     // height/2.
-                    int dx = (int)(szynkmul1 * (x) - width);
-                    int dy = (int)(szynkmul2 * (y) - height);
+                    int dx = (int)(xFactor * (x) - width);
+                    int dy = (int)(yFactor * (y) - height);
 
                     *dstPtr = Func(System.Math.Sqrt(dx*dx+dy*dy),System.Math.Atan2(dy,dx));
 
