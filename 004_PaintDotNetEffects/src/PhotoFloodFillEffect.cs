@@ -43,8 +43,8 @@ namespace PaintDotNet.Effects
             BitmapData bitmapData = null;
             byte* ptr = null;
             ColorPalette palette = null;
-            // Read once: the token loads its picture on first use, and every thread must lock and
-            // unlock the same bitmap.
+            // Read once: the token loads its picture on first use, and every thread must lock,
+            // read and unlock the same bitmap.
             System.Drawing.Bitmap image = token.Image;
             if (image != null)
             {
@@ -83,12 +83,12 @@ namespace PaintDotNet.Effects
                         int Y1 = 0;
                         int Y1_line = 0;
 
-                        if (token.Image != null)
+                        if (image != null)
                         {
                             // Tiling is anchored at the selection's top-left corner. With a
                             // pattern 100 high, aY 10 and y 235, refY is 2 and Y1 is 25.
-                            refY = (y - aY) / token.Image.Height;
-                            Y1 = y - aY - refY * token.Image.Height;
+                            refY = (y - aY) / image.Height;
+                            Y1 = y - aY - refY * image.Height;
                             Y1_line = Y1 * bitmapData.Stride;
                         }
                         
@@ -101,10 +101,10 @@ namespace PaintDotNet.Effects
                             ColorBgra src = srcArgs.Surface[x, y];
                             int num = 255;
 
-                            if (token.Image != null)
+                            if (image != null)
                             {
-                                int refX = (x - aX) / token.Image.Width;
-                                int X1 = x - aX - refX * token.Image.Width;
+                                int refX = (x - aX) / image.Width;
+                                int X1 = x - aX - refX * image.Width;
 
                                 try
                                 {

@@ -43,8 +43,8 @@ namespace PaintDotNet.Effects
 
             ColorPalette imagePallete = null;
 
-            // Read once: the token loads its picture on first use, and every thread must lock and
-            // unlock the same bitmap.
+            // Read once: the token loads its picture on first use, and every thread must lock,
+            // read and unlock the same bitmap.
             Bitmap image = cToken.Image;
             if (image != null)
             {
@@ -78,13 +78,13 @@ namespace PaintDotNet.Effects
                     for (int y = areasToRender.Top; y < areasToRender.Bottom; ++y)
                     {
                         int i = 0, j = 0, o = 0;
-                        if (cToken.Image != null)
+                        if (image != null)
                         {
                             // i counts whole tiles above this row and j is the row inside the
                             // tile, taken from the selection's top. Example: height 100 and y -
                             // top 250 give i 2 and j 50.
-                            i = (y - selectionTop) / cToken.Image.Height;
-                            j = (y - selectionTop) - (i * cToken.Image.Height);
+                            i = (y - selectionTop) / image.Height;
+                            j = (y - selectionTop) - (i * image.Height);
 
                             if (cToken.ImageYOffset != 0)
                             {
@@ -94,14 +94,14 @@ namespace PaintDotNet.Effects
                                     // the row stays inside the tile only while the offset is below
                                     // the height. Example: height 100, offset 30, j 80 gives 110,
                                     // then 10.
-                                    j = cToken.ImageYOffset + j >= cToken.Image.Height ? cToken.ImageYOffset + j - cToken.Image.Height : cToken.ImageYOffset + j;
+                                    j = cToken.ImageYOffset + j >= image.Height ? cToken.ImageYOffset + j - image.Height : cToken.ImageYOffset + j;
                                 }
                                 else
                                 {
                                     // This tests whether offset plus j is non-negative. If it is
                                     // negative, the height is added once. Example: height 100,
                                     // offset -30, j 10 gives -20, then 80.
-                                    j = cToken.Image.Height + cToken.ImageYOffset + j >= cToken.Image.Height ? cToken.ImageYOffset + j : cToken.Image.Height + cToken.ImageYOffset + j;
+                                    j = image.Height + cToken.ImageYOffset + j >= image.Height ? cToken.ImageYOffset + j : image.Height + cToken.ImageYOffset + j;
                                 }
                             }
                             
@@ -112,23 +112,23 @@ namespace PaintDotNet.Effects
                         for (int x = areasToRender.Left; x < areasToRender.Right; ++x)
                         {
                             ColorBgra pixelToModify = srcArgs.Surface[x, y];
-                            if (cToken.Image != null)
+                            if (image != null)
                             {
                                 // With the mask on, only pixels exactly equal to the mask colour
                                 // are replaced. All others pass through unchanged.
                                 if (!cToken.UseMaskColor || (cToken.UseMaskColor && pixelToModify.Equals(cToken.MaskColor)))
                                 {
-                                    int k = (x - selectionLeft) / cToken.Image.Width;
-                                    int l = (x - selectionLeft) - (k * cToken.Image.Width);
+                                    int k = (x - selectionLeft) / image.Width;
+                                    int l = (x - selectionLeft) - (k * image.Width);
                                     if (cToken.ImageXOffset != 0)
                                     {
                                         if (cToken.ImageXOffset > 0)
                                         {
-                                            l = cToken.ImageXOffset + l >= cToken.Image.Width ? cToken.ImageXOffset + l - cToken.Image.Width : cToken.ImageXOffset + l;
+                                            l = cToken.ImageXOffset + l >= image.Width ? cToken.ImageXOffset + l - image.Width : cToken.ImageXOffset + l;
                                         }
                                         else
                                         {
-                                            l = cToken.Image.Width + cToken.ImageXOffset + l >= cToken.Image.Width ? cToken.ImageXOffset + l : cToken.Image.Width + cToken.ImageXOffset + l;
+                                            l = image.Width + cToken.ImageXOffset + l >= image.Width ? cToken.ImageXOffset + l : image.Width + cToken.ImageXOffset + l;
                                         }
                                     }
                                     try
