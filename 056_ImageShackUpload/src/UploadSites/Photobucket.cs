@@ -1,7 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Text;
+using System.Text.RegularExpressions;
 using System.Drawing;
 using ImageShackUpload.UploadSites;
 using System.Windows.Forms;
@@ -125,27 +124,12 @@ namespace ImageShackUpload.UploadSites
 
         private static string[] SplitRegCode(string regCode)
         {
-            var parts = new List<string>();
-            var current = new StringBuilder();
-            for (int i = 0; i < regCode.Length; i++)
+            string[] parts = Regex.Split(regCode, @"(?<!\\)-");
+            for (int i = 0; i < parts.Length; i++)
             {
-                char c = regCode[i];
-                if (c == '\\' && i + 1 < regCode.Length && regCode[i + 1] == '-')
-                {
-                    current.Append(regCode[++i]);
-                }
-                else if (c == '-')
-                {
-                    parts.Add(current.ToString());
-                    current.Length = 0;
-                }
-                else
-                {
-                    current.Append(c);
-                }
+                parts[i] = parts[i].Replace(@"\-", "-");
             }
-            parts.Add(current.ToString());
-            return parts.ToArray();
+            return parts;
         }
 
         public const string ApiKey = "YOUR_API_KEY";
