@@ -36,6 +36,7 @@ namespace DraleLia.Common
             int startIndex,
             int length)
         {
+            // An empty range yields Int32RectUtil.Zero; only a missing array is refused.
             if (length == 0)
             {
                 Validate.Begin().IsNotNull(rects, "rects").Check();
@@ -47,12 +48,6 @@ namespace DraleLia.Common
                 IsIndexInBounds(rects, startIndex, "startIndex").
                 IsIndexInBounds(rects, startIndex + length - 1, "startIndex + length").
                 Check();
-
-            // An empty range yields Int32RectUtil.Zero.
-            if (length == 0)
-            {
-                return Int32RectUtil.Zero;
-            }
 
             // Seeded with the first rectangle rather than Zero, so the origin is not pulled into
             // the bounds.
@@ -68,6 +63,7 @@ namespace DraleLia.Common
 
         public static Int32Rect Bounds(this Int32Rect[] rects, int startIndex, int length)
         {
+            // An empty range yields Int32RectUtil.Zero; only a missing array is refused.
             if (length == 0)
             {
                 Validate.Begin().IsNotNull(rects, "rects").Check();
@@ -79,11 +75,6 @@ namespace DraleLia.Common
                 IsIndexInBounds(rects, startIndex, "startIndex").
                 IsIndexInBounds(rects, startIndex + length - 1, "startIndex + length").
                 Check();
-
-            if (length == 0)
-            {
-                return Int32RectUtil.Zero;
-            }
 
             Int32Rect bounds = rects[startIndex];
 

@@ -26,6 +26,7 @@ namespace DraleLia.Common
 
         public static Rect Bounds(this Rect[] rects, int startIndex, int length)
         {
+            // An empty range yields RectUtil.Zero; only a missing array is refused.
             if (length == 0)
             {
                 Validate.Begin().IsNotNull(rects, "rects").Check();
@@ -34,11 +35,6 @@ namespace DraleLia.Common
 
             // Both startIndex and startIndex + length - 1 must be valid indexes into rects.
             Validate.Begin().IsNotNull(rects, "rects").IsIndexInBounds(rects, startIndex, "startIndex").IsIndexInBounds(rects, startIndex + length - 1, "startIndex + length").Check();
-
-            if (length == 0)
-            {
-                return RectUtil.Zero;
-            }
 
             Rect bounds = rects[startIndex];
 
