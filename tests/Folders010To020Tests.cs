@@ -17,10 +17,11 @@ namespace Tests
         {
             // Left half opaque, right half transparent. Radius 5 / 2 - 1 = 1: (4,3) sees three
             // opaque neighbours, plus one for "None" = 4; alpha (4 - 2) / ((1000 - 980) / 5) * 255.
+            // The colour is the average of the opaque samples alone.
             Surface src = Image(8, 8, (x, y) => x < 4 ? Bgra(0, 0, 200) : Bgra(0, 0, 0, 0));
             Surface dst = Run("Antialias", src);
-            Assert.Equal(Bgra(0, 0, 150, 127), dst[4, 3]);
-            Assert.Equal(Bgra(0, 0, 166, 255), dst[3, 3]);
+            Assert.Equal(Bgra(0, 0, 200, 127), dst[4, 3]);
+            Assert.Equal(Bgra(0, 0, 200, 255), dst[3, 3]);
             Assert.Equal(Bgra(0, 0, 200), dst[1, 3]);
             // Soft outline: no extra count, so the colour stays and alpha is (3 - 2) / 4 * 255.
             Assert.Equal(Bgra(0, 0, 200, 63), Run("Antialias", src, "Amount3=1")[4, 3]);

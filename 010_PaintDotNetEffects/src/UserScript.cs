@@ -194,17 +194,17 @@ namespace PaintDotNet.Effects
                 }
             }
 
+            newR /= pixCount;
+            newG /= pixCount;
+            newB /= pixCount;
+
             // Add a bonus for using the 'none' setting
             if (Amount3 == 0 && highA == 255f)
             {
                 // When Soft Outline is 0 and some sample is fully opaque, the extra count raises
-                // the alpha below. The colour sums are also divided by one more.
+                // the alpha below; the colour is already averaged.
                 pixCount++;
             }
-
-            newR /= pixCount;
-            newG /= pixCount;
-            newB /= pixCount;
 
             if (pixCount > 1)
             {
