@@ -1,3 +1,4 @@
+using System.Drawing;
 using PaintDotNet;
 using PaintDotNet.Effects;
 using Xunit;
@@ -129,6 +130,26 @@ namespace Tests
             // (1,1): sqrt 3 * 200 / 10 = 34; x = (4 - 34)^2 / 4 = 225, y = 34^2 / 4 = 289; then
             // 34 - 191 = -157 and 34 - 255 = -221, wrapped by 8 to 3 and 3.
             Assert.Equal(Bgra(3, 3, 0), Run("Strange Bulger Kaleidoscope", Coords(8))[1, 1]);
+        }
+
+        [Theory]
+        [InlineData("Inverto pushing Kaleidoscope")]
+        [InlineData("Quadro Disorter B")]
+        [InlineData("Quadro Disorter")]
+        [InlineData("Strange Bulger")]
+        [InlineData("Strange Bulger Kaleidoscope")]
+        public void Wrapping_KeepsEverySampleInASelectionAwayFromTheOrigin(string name)
+        {
+            // The selection covers 4..9 on both axes; wrapping by its width and height keeps
+            // every sample there.
+            Effect effect = Effect(name);
+            Surface dst = Render(effect, Token(effect, Coords(12)), Coords(12), new PdnRegion(new Rectangle(4, 4, 6, 6)));
+            for (int y = 4; y < 10; ++y)
+                for (int x = 4; x < 10; ++x)
+                {
+                    Assert.InRange(dst[x, y].B, 4, 9);
+                    Assert.InRange(dst[x, y].G, 4, 9);
+                }
         }
 
         [Fact]

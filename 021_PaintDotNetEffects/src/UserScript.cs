@@ -146,15 +146,14 @@ namespace PaintDotNet.Effects
                         x = ((x - zero) * 1000) / limit;
                         y = ((y - loadPoint) * 1000) / limit;
 
-                        // The wrap steps by srcRect.Right and srcRect.Bottom rather than by the
-                        // width and height. Each loop repeats until the coordinate lies between
-                        // Left and Right - 1, or between Top and Bottom - 1.
+                        // The wrap steps by the width and height. Each loop repeats until the
+                        // coordinate lies between Left and Right - 1, or between Top and Bottom - 1.
                         if (boundry)
                         {
-                            while (x < srcRect.Left) x += srcRect.Right;
-                            while (x > srcRect.Right - 1) x -= srcRect.Right;
-                            while (y < srcRect.Top) y += srcRect.Bottom;
-                            while (y > srcRect.Bottom - 1) y -= srcRect.Bottom;
+                            while (x < srcRect.Left) x += srcRect.Width;
+                            while (x > srcRect.Right - 1) x -= srcRect.Width;
+                            while (y < srcRect.Top) y += srcRect.Height;
+                            while (y > srcRect.Bottom - 1) y -= srcRect.Height;
                         }
 
                         // The coordinates are already whole numbers here, so bilinear sampling
@@ -172,10 +171,10 @@ namespace PaintDotNet.Effects
 
                         if (boundry)
                         {
-                            while (x < srcRect.Left) x += srcRect.Right;
-                            while (x > srcRect.Right - 1) x -= srcRect.Right;
-                            while (y < srcRect.Top) y += srcRect.Bottom;
-                            while (y > srcRect.Bottom - 1) y -= srcRect.Bottom;
+                            while (x < srcRect.Left) x += srcRect.Width;
+                            while (x > srcRect.Right - 1) x -= srcRect.Width;
+                            while (y < srcRect.Top) y += srcRect.Height;
+                            while (y > srcRect.Bottom - 1) y -= srcRect.Height;
                         }
 
                         dst[dx, dy] = src.GetBilinearSample((float)x, (float)y);
@@ -190,10 +189,10 @@ namespace PaintDotNet.Effects
 
                         if (boundry)
                         {
-                            while (x < srcRect.Left) x += srcRect.Right;
-                            while (x > srcRect.Right - 1) x -= srcRect.Right;
-                            while (y < srcRect.Top) y += srcRect.Bottom;
-                            while (y > srcRect.Bottom - 1) y -= srcRect.Bottom;
+                            while (x < srcRect.Left) x += srcRect.Width;
+                            while (x > srcRect.Right - 1) x -= srcRect.Width;
+                            while (y < srcRect.Top) y += srcRect.Height;
+                            while (y > srcRect.Bottom - 1) y -= srcRect.Height;
                         }
 
                         dst[dx, dy] = src.GetBilinearSample((float)x, (float)y);
@@ -209,10 +208,10 @@ namespace PaintDotNet.Effects
 
                         if (boundry)
                         {
-                            while (x < srcRect.Left) x += srcRect.Right;
-                            while (x > srcRect.Right - 1) x -= srcRect.Right;
-                            while (y < srcRect.Top) y += srcRect.Bottom;
-                            while (y > srcRect.Bottom - 1) y -= srcRect.Bottom;
+                            while (x < srcRect.Left) x += srcRect.Width;
+                            while (x > srcRect.Right - 1) x -= srcRect.Width;
+                            while (y < srcRect.Top) y += srcRect.Height;
+                            while (y > srcRect.Bottom - 1) y -= srcRect.Height;
                         }
 
                         dst[dx, dy] = src.GetBilinearSample((float)x, (float)y);

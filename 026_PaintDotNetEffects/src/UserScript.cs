@@ -79,12 +79,12 @@ namespace PaintDotNet.Effects
 					
 					
 					if (wrapping) {
-						// These loops step by the selection's right and bottom edges until the
-						// point lies inside the selection bounds.
-						for (; xx < selection.Left; xx += selection.Right) { }
-						for (; xx > (selection.Right - 1); xx -= selection.Right) { }
-						for (; yy < selection.Top; yy += selection.Bottom) { }
-						for (; yy > (selection.Bottom - 1); yy -= selection.Bottom) { }
+						// These loops step by the selection's width and height until the point
+						// lies inside the selection bounds.
+						for (; xx < selection.Left; xx += selection.Width) { }
+						for (; xx > (selection.Right - 1); xx -= selection.Width) { }
+						for (; yy < selection.Top; yy += selection.Height) { }
+						for (; yy > (selection.Bottom - 1); yy -= selection.Height) { }
 					}
 					
 					dst[x, y] = src.GetBilinearSample(xx , yy );

@@ -92,10 +92,10 @@ namespace PaintDotNet.Effects
                     // before sampling.
                     if (border)
                     {
-                        while (Xt < selection.Left) Xt += selection.Right;
-                        while (Xt > selection.Right - 1) Xt -= selection.Right;
-                        while (Yt < selection.Top) Yt += selection.Bottom;
-                        while (Yt > selection.Bottom - 1) Yt -= selection.Bottom;
+                        while (Xt < selection.Left) Xt += selection.Width;
+                        while (Xt > selection.Right - 1) Xt -= selection.Width;
+                        while (Yt < selection.Top) Yt += selection.Height;
+                        while (Yt > selection.Bottom - 1) Yt -= selection.Height;
                     }
 
                dst[x,y] = src.GetBilinearSample(Xt, Yt);

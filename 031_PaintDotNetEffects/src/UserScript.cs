@@ -80,13 +80,13 @@ namespace PaintDotNet.Effects
                    {
                        // These empty loops wrap x and y back into the selection bounds by repeated
                        // shifts, so the sample point stays inside the selection.
-                       for (; x < selection.Left; x += selection.Right)
+                       for (; x < selection.Left; x += selection.Width)
                        { }
-                       for (; x > selection.Right - 1; x -= selection.Right)
+                       for (; x > selection.Right - 1; x -= selection.Width)
                        { }
-                       for (; y < selection.Top; y += selection.Bottom)
+                       for (; y < selection.Top; y += selection.Height)
                        { }
-                       for (; y > selection.Bottom - 1; y -= selection.Bottom)
+                       for (; y > selection.Bottom - 1; y -= selection.Height)
                        { }
                    }
 

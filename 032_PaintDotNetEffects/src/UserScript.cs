@@ -128,14 +128,14 @@ namespace PaintDotNet.Effects
                     srcX = (srcX - offsetX) * 1000 / zoom;
                     srcY = (srcY - offsetY) * 1000 / zoom;
 
-                    // Wraps by repeatedly adding or subtracting Right and Bottom, which needs both
+                    // Wraps by repeatedly adding or subtracting Width and Height, which needs both
                     // to be positive for the loops to end.
                     if (tile)
                     {
-                        while (srcX < selection.Left) srcX += selection.Right;
-                        while (srcX > selection.Right - 1) srcX -= selection.Right;
-                        while (srcY < selection.Top) srcY += selection.Bottom;
-                        while (srcY > selection.Bottom - 1) srcY -= selection.Bottom;
+                        while (srcX < selection.Left) srcX += selection.Width;
+                        while (srcX > selection.Right - 1) srcX -= selection.Width;
+                        while (srcY < selection.Top) srcY += selection.Height;
+                        while (srcY > selection.Bottom - 1) srcY -= selection.Height;
                     }
                     dst[x, y] = src.GetBilinearSample(srcX, srcY);
                 }

@@ -84,10 +84,10 @@ namespace PaintDotNet.Effects
                 // selection wrapping
                 if(wrap)
                 {
-                    while(rx<selection.Left) {rx += selection.Right;}
-                    while(rx>selection.Right-1) {rx -= selection.Right;}
-                    while(ry<selection.Top) {ry += selection.Bottom;}
-                    while(ry>selection.Bottom-1) {ry -= selection.Bottom;}
+                    while(rx<selection.Left) {rx += selection.Width;}
+                    while(rx>selection.Right-1) {rx -= selection.Width;}
+                    while(ry<selection.Top) {ry += selection.Height;}
+                    while(ry>selection.Bottom-1) {ry -= selection.Height;}
                 }
                 
                 // Coordinates that fall outside the source still go to GetBilinearSample. They are
@@ -103,10 +103,10 @@ namespace PaintDotNet.Effects
                 // selection wrapping
                 if(wrap)
                 {
-                    while(rx<selection.Left) {rx += selection.Right;}
-                    while(rx>selection.Right-1) {rx -= selection.Right;}
-                    while(ry<selection.Top) {ry += selection.Bottom;}
-                    while(ry>selection.Bottom-1) {ry -= selection.Bottom;}
+                    while(rx<selection.Left) {rx += selection.Width;}
+                    while(rx>selection.Right-1) {rx -= selection.Width;}
+                    while(ry<selection.Top) {ry += selection.Height;}
+                    while(ry>selection.Bottom-1) {ry -= selection.Height;}
                 }
                 
                 dst[x,y] = src.GetBilinearSample((float)rx,(float)ry);
@@ -120,10 +120,10 @@ namespace PaintDotNet.Effects
                 // selection wrapping
                 if(wrap)
                 {
-                    while(rx<selection.Left) {rx += selection.Right;}
-                    while(rx>selection.Right-1) {rx -= selection.Right;}
-                    while(ry<selection.Top) {ry += selection.Bottom;}
-                    while(ry>selection.Bottom-1) {ry -= selection.Bottom;}
+                    while(rx<selection.Left) {rx += selection.Width;}
+                    while(rx>selection.Right-1) {rx -= selection.Width;}
+                    while(ry<selection.Top) {ry += selection.Height;}
+                    while(ry>selection.Bottom-1) {ry -= selection.Height;}
                 }
                 
                 dst[x,y] = src.GetBilinearSample((float)rx,(float)ry);
@@ -145,10 +145,10 @@ namespace PaintDotNet.Effects
                 // selection wrapping
                 if(wrap)
                 {
-                    while(rx<selection.Left) {rx += selection.Right;}
-                    while(rx>selection.Right-1) {rx -= selection.Right;}
-                    while(ry<selection.Top) {ry += selection.Bottom;}
-                    while(ry>selection.Bottom-1) {ry -= selection.Bottom;}
+                    while(rx<selection.Left) {rx += selection.Width;}
+                    while(rx>selection.Right-1) {rx -= selection.Width;}
+                    while(ry<selection.Top) {ry += selection.Height;}
+                    while(ry>selection.Bottom-1) {ry -= selection.Height;}
                 }
                 
                 dst[x,y] = src.GetBilinearSample((float)rx,(float)ry);
