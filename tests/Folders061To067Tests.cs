@@ -4,6 +4,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Windows.Forms;
 using PaintDotNet;
 using PaintDotNet.Effects;
@@ -94,6 +95,21 @@ namespace Tests
         }
 
         [Fact]
+        public void Mandelbrot_OffsetSliderStepsTheValueByOne()
+        {
+            // The X offset starts at -0.7, so its slider sits at -1; one step left gives -1.7.
+            using (EffectConfigDialog dialog = EffectHost.CreateDialog(Effect("Fractal: Mandelbrot"), Fill(40, 30, White)))
+            {
+                dialog.Show();
+                TrackBar slider = Controls(dialog).OfType<TrackBar>().Single(c => c.Name == "trackBar4");
+                slider.Value -= 1;
+                typeof(TrackBar).GetMethod("OnScroll", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(slider, new object[] { System.EventArgs.Empty });
+                Assert.Equal(-1.7m, Controls(dialog).OfType<NumericUpDown>().Single(c => c.Name == "numericUpDown4").Value);
+                Assert.Equal(-2, slider.Value);
+            }
+        }
+
+        [Fact]
         public void GradientBlur_LeavesTheCentreAndBlursBeyondTheBlurredDistance()
         {
             Surface src = Image(40, 40, (x, y) => (x + y) % 2 == 0 ? Black : White);
@@ -119,6 +135,11 @@ namespace Tests
             // Measured from the selection's left edge on every row: x = 2 of 3 steps.
             Assert.Equal(170, dst[2, 0].R);
             Assert.Equal(170, dst[2, 3].R);
+            // Diagonal over 4x2 (3 by 1 steps): each pixel's place is its projection on the
+            // diagonal, (3x + y) / sqrt 10 of sqrt 10, so 0.1 at (0,1) and 0.9 at (3,0).
+            Surface diagonal = Run("Gradient", Fill(4, 2, Bgra(1, 2, 3)), "Direction=DIAGONAL_UL2LR");
+            Assert.Equal(25, diagonal[0, 1].R);
+            Assert.Equal(229, diagonal[3, 0].R);
         }
 
         [Fact]

@@ -838,8 +838,9 @@ namespace PaintDotNet.Effects
 		private void numericUpDown4_Change(object sender, System.EventArgs e)
 		{
 			this.xOffset = (double)this.numericUpDown4.Value;
-			// Truncation toward zero puts -0.07 at 0 on the slider.
-			this.trackBar4.Value = (int)this.numericUpDown4.Value;
+			// The slider sits at the floor, as the scroll handler keeps the fraction above it:
+			// -0.07 puts it at -1.
+			this.trackBar4.Value = (int)Math.Floor(this.numericUpDown4.Value);
 			this.doUpdate();
 		}
 
@@ -889,7 +890,7 @@ namespace PaintDotNet.Effects
 		private void numericUpDown5_Change(object sender, System.EventArgs e)
 		{
 			this.yOffset = (double)this.numericUpDown5.Value;
-			this.trackBar5.Value = (int)this.numericUpDown5.Value;
+			this.trackBar5.Value = (int)Math.Floor(this.numericUpDown5.Value);
 			this.doUpdate();
 		}
 
