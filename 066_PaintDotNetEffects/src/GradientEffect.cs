@@ -30,7 +30,7 @@ namespace PaintDotNet.Effects
       int width = rect.Width-1;
       int height = rect.Height-1;
       double slope = (double)height / (double)width;
-      double slopeRad = (double)width / (double)height;
+      double slopeRad = Math.Atan(slope);
       // This is integer division before widening, so a width of 5 gives 2, not 2.5.
       double halfwidth = width / 2;
       double halfheight = height / 2;
