@@ -102,6 +102,8 @@ namespace Tests
             Assert.Equal(Bgra(128, 255, 128), dst[4, 4]);
             // (5,4): radius 2, so r = 0.02: 128 + 127 sin 0.02 = 130, 128 + 127 cos 0.02 = 254.
             Assert.Equal(Bgra(130, 254, 125), dst[5, 4]);
+            // X factor 20 at x = 2999: dx = 56980, whose square is past the int range; r = 569.8.
+            Assert.Equal(Bgra(10, 78, 245), Run("Nebulous", Fill(3000, 1, Bgra(1, 2, 3)), "Amount1=200")[2999, 0]);
         }
 
         [Fact]
@@ -117,9 +119,9 @@ namespace Tests
         {
             Surface src = Image(3, 1, (x, y) => Bgra(7, 9, 50 + 75 * x, 40));
             Surface dst = Run("Normalize", src);
-            Assert.Equal(Bgra(7, 9, 0), dst[0, 0]);
-            Assert.Equal(Bgra(7, 9, 127), dst[1, 0]);
-            Assert.Equal(Bgra(7, 9, 255), dst[2, 0]);
+            Assert.Equal(Bgra(7, 9, 0, 40), dst[0, 0]);
+            Assert.Equal(Bgra(7, 9, 127, 40), dst[1, 0]);
+            Assert.Equal(Bgra(7, 9, 255, 40), dst[2, 0]);
         }
 
         [Fact]

@@ -65,7 +65,7 @@ namespace PaintDotNet.Effects
                     int dx = (int)(xFactor * (x) - width);
                     int dy = (int)(yFactor * (y) - height);
 
-                    *dstPtr = Func(System.Math.Sqrt(dx*dx+dy*dy),System.Math.Atan2(dy,dx));
+                    *dstPtr = Func(System.Math.Sqrt((double)dx*dx+(double)dy*dy),System.Math.Atan2(dy,dx));
 
                     // The pointer advances in step with x, since each row's address is fetched
                     // only once.

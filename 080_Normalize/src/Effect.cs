@@ -105,8 +105,8 @@ namespace Normalize
                         byte r = kR > 0 ? (byte)((src[x, y].R - minR) * kR) : src[x, y].R;
                         byte g = kG > 0 ? (byte)((src[x, y].G - minG) * kG) : src[x, y].G;
                         byte b = kB > 0 ? (byte)((src[x, y].B - minB) * kB) : src[x, y].B;
-                        // FromBgr sets alpha to 255, so every output pixel is fully opaque.
-                        dst[x, y] = ColorBgra.FromBgr(b, g, r);
+                        // Alpha is kept as it is.
+                        dst[x, y] = ColorBgra.FromBgra(b, g, r, src[x, y].A);
                     }
                 }
             }
