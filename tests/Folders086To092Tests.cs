@@ -98,6 +98,10 @@ namespace Tests
             Surface dst = Run("Power Stretch", src, "Amount1=100", "Amount3=40", "Amount4=-30");
             Assert.NotEqual(src[20, 20], dst[20, 20]);
             Assert.Equal(src[0, 0], dst[0, 0]);
+            // A 10x10 selection at (30,30): r is 100 * 5 / 101 = 4 around (35,35), so its corner
+            // stays as it was.
+            Surface boxed = Render(Effect("Power Stretch"), Token(Effect("Power Stretch"), src, "Amount1=100"), src, new PdnRegion(new Rectangle(30, 30, 10, 10)));
+            Assert.Equal(src[30, 30], boxed[30, 30]);
         }
     }
 }

@@ -118,8 +118,8 @@ namespace PowerStretch20Beta
         {
             Rectangle selection = EnvironmentParameters.GetSelection(src.Bounds).GetBoundsInt();
 
-            // Integer midpoint of the selection bounds; later used both as centre and as the
-            // half-size scale for r and Amount5.
+            // Integer midpoint of the selection bounds; its distance from the selection's left and
+            // top edges is the half-size scale for r and Amount5.
             long centerX = ((selection.Right - selection.Left) / 2) + selection.Left;
             long centerY = ((selection.Bottom - selection.Top) / 2) + selection.Top;
 
@@ -137,9 +137,9 @@ namespace PowerStretch20Beta
             double DistortionRatio = (Amount2 / 190.0) + 1.0;
 
             // Amount5 ranges over -1..1, so the centre can move from the selection's near edge
-            // (left or top) to about twice the centre coordinate.
-            long imageCenterX = (long)(centerX + Amount5.First * centerX);
-            long imageCenterY = (long)(centerY + Amount5.Second * centerY);
+            // (left or top) to about its far edge.
+            long imageCenterX = (long)(centerX + Amount5.First * (centerX - selection.Left));
+            long imageCenterY = (long)(centerY + Amount5.Second * (centerY - selection.Top));
 
             #region declare
             double r; //size
@@ -169,7 +169,7 @@ namespace PowerStretch20Beta
             // Radius of the warped area: Amount1 percent of the smaller half-extent of the
             // selection, divided by 101 so 100 stays just inside. With Amount1 = 50 and a
             // half-extent of 200, r = 99 (the long product truncates before conversion).
-            r = Amount1 * ((centerX > centerY) ? centerY : centerX) / 101;
+            r = Amount1 * ((centerX - selection.Left > centerY - selection.Top) ? centerY - selection.Top : centerX - selection.Left) / 101;
 
             // Offsets of the inner focus point from the centre, as a share of r; the small
             // constants keep m and n from being exactly zero.
