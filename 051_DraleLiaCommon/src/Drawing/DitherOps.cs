@@ -516,18 +516,14 @@ namespace DraleLia.Common.Drawing
         {
             byte[] values = new byte[levels];
 
-            float inc = 1f / (levels - 1);
-
             int i = 0;
-            float level = 0f;
 
-            // The loop runs while the accumulated level is at most 1. Each step writes to the next
-            // slot, so the number of entries written depends on the float sum.
-            while (level <= 1f)
+            // Each slot gets its share of 255 in whole numbers, so the first is 0 and the last
+            // 255 for any count.
+            while (i < levels)
             {
-                values[i] = (byte)(255f * level);
+                values[i] = (byte)(255 * i / (levels - 1));
                 i++;
-                level += inc;
             }
 
             return values;

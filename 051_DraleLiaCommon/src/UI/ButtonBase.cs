@@ -285,6 +285,17 @@ namespace DraleLia.Common.UI
             this.Invalidate(true);
         }
 
+        protected override void OnClick(EventArgs e)
+        {
+            // As with a standard button, the result goes to the form, which closes a dialog.
+            Form form = this.FindForm();
+            if (form != null)
+            {
+                form.DialogResult = dialogResult;
+            }
+            base.OnClick(e);
+        }
+
         #endregion
 
         #region Initializer
