@@ -44,9 +44,10 @@ namespace IxriVia.ImageProcessing.Operations
                     neighborhood[count] = SrcPlane[_x, _y];
                 }
             }
-            // Passes count - 1 because QuickSelect takes an inclusive last index. Rank count / 2
-            // is the middle element, or the upper middle for an even count.
-            return SortUtils.QuickSelect(neighborhood, (count - 1), count / 2);
+            // Passes count - 1 because QuickSelect takes an inclusive last index. Rank
+            // (count + 1) / 2, counted from 1, is the middle element, or the upper middle for an
+            // even count.
+            return SortUtils.QuickSelect(neighborhood, (count - 1), (count + 1) / 2);
         }
 
         public void Apply(BitmapPlane srcPlane, BitmapPlane dstPlane)
