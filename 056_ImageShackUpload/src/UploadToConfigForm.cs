@@ -323,6 +323,7 @@ namespace ImageShackUpload
 
         private void EffectForm_FormClosing(object sender, FormClosingEventArgs e)
         {
+            timer.Stop();
             SelectedStage.Closing();
             GC.Collect();
         }

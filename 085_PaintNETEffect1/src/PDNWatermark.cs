@@ -349,8 +349,8 @@ namespace Paint.NET_Effect1
                                 byte[] bytes = Convert.FromBase64String(data);
                                 MemoryStream ms = new MemoryStream(bytes);
                                 Image image = Image.FromStream(ms);
-                                ms.Close();
                                 DrawImage(image, overlayCanvasG, currentNode);
+                                ms.Close();
                                 break;
                             default:
                                 break;

@@ -353,17 +353,17 @@ namespace kill_colorEffect
 			double Z = Y - b * 0.005;
 	
 			// The inverse of the cube-root step in rgbtolab.
-			if (X > 6.94564886016e-7)
+			if (X > 0.206893034)
 				X = X*X*X;
 			else
 				X = (X - 16.0/116.0) * (1.0/7.787);
 			
-			if (Y > 6.94564886016e-7)
+			if (Y > 0.206893034)
 				Y = Y*Y*Y;
 			else
 				Y = (Y - 16.0/116.0) * (1.0/7.787);
 			
-			if (Z > 6.94564886016e-7)
+			if (Z > 0.206893034)
 				Z = Z*Z*Z;
 			else
 				Z = (Z - 16.0/116.0) * (1.0/7.787);
