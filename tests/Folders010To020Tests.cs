@@ -25,6 +25,9 @@ namespace Tests
             Assert.Equal(Bgra(0, 0, 200), dst[1, 3]);
             // Soft outline: no extra count, so the colour stays and alpha is (3 - 2) / 4 * 255.
             Assert.Equal(Bgra(0, 0, 200, 63), Run("Antialias", src, "Amount3=1")[4, 3]);
+            // Amount 50 samples 24 pixels around, more than the 8 x 8 image: the window is cut
+            // at the image's edges, here all to column 0.
+            Assert.Equal(Bgra(0, 0, 200), Run("Antialias", src, "Amount1=50")[4, 3]);
         }
 
         [Fact]
