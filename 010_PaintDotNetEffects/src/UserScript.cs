@@ -160,8 +160,8 @@ namespace PaintDotNet.Effects
                         }
 
                         // A window wider or taller than the selection is cut at its edges.
-                        nx = System.Math.Min(System.Math.Max(nx, selection.Left), selection.Right - 1);
-                        ny = System.Math.Min(System.Math.Max(ny, selection.Top), selection.Bottom - 1);
+                        nx = Utility.Clamp(nx, selection.Left, selection.Right - 1);
+                        ny = Utility.Clamp(ny, selection.Top, selection.Bottom - 1);
 
                         test[arrayIndex] = src[nx, ny];
                         arrayIndex++;

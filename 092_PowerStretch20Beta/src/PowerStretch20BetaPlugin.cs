@@ -169,7 +169,7 @@ namespace PowerStretch20Beta
             // Radius of the warped area: Amount1 percent of the smaller half-extent of the
             // selection, divided by 101 so 100 stays just inside. With Amount1 = 50 and a
             // half-extent of 200, r = 99 (the long product truncates before conversion).
-            r = Amount1 * ((centerX - selection.Left > centerY - selection.Top) ? centerY - selection.Top : centerX - selection.Left) / 101;
+            r = Amount1 * Math.Min(centerX - selection.Left, centerY - selection.Top) / 101;
 
             // Offsets of the inner focus point from the centre, as a share of r; the small
             // constants keep m and n from being exactly zero.
