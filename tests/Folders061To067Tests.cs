@@ -140,6 +140,9 @@ namespace Tests
             Surface diagonal = Run("Gradient", Fill(4, 2, Bgra(1, 2, 3)), "Direction=DIAGONAL_UL2LR");
             Assert.Equal(25, diagonal[0, 1].R);
             Assert.Equal(229, diagonal[3, 0].R);
+            // The lower-left to upper-right diagonal mirrors it, counted from the last column:
+            // (3,1) is the mirror of (0,1), and the colours run the other way.
+            Assert.Equal(230, Run("Gradient", Fill(4, 2, Bgra(1, 2, 3)), "Direction=DIAGONAL_LL2UR")[3, 1].R);
         }
 
         [Fact]

@@ -126,11 +126,12 @@ namespace Tests
             Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), png.GetPixel(width - 2, height / 2).ToArgb());
         }
 
-        // A root server path ("/" or empty) stores the file in the server's own folder.
+        // A root server path ("/" or empty) stores the file in the server's own folder; an upload
+        // dir uri without a scheme gets http://, one with https:// keeps it.
         [Theory]
-        [InlineData("/up", "up")]
-        [InlineData("/", "")]
-        public void Ftp_UploadsTheResizedPng_AndFinishedCopiesEachLinkFormat(string serverPath, string folder)
+        [InlineData("/up", "up", "pics.example/up", "http://pics.example/up/")]
+        [InlineData("/", "", "https://pics.example/up", "https://pics.example/up/")]
+        public void Ftp_UploadsTheResizedPng_AndFinishedCopiesEachLinkFormat(string serverPath, string folder, string uploadDirUri, string linkFolder)
         {
             int port = FreePort();
             string root = TempFile("");
@@ -140,7 +141,7 @@ namespace Tests
             {
                 WebRequest.DefaultWebProxy = null;
                 Profile("My FTP", "FTP", 0, "Server", "127.0.0.1:" + port, "Username", "pat", "Password", "secret",
-                    "Server path", serverPath, "Upload dir uri", "pics.example/up");
+                    "Server path", serverPath, "Upload dir uri", uploadDirUri);
                 string[] links;
                 using (Form dialog = Upload(Picture(), "My FTP", "160x130", out links))
                 {
@@ -148,7 +149,7 @@ namespace Tests
                     string file = Directory.GetFiles(Path.Combine(root, folder)).Single();
                     using (Bitmap png = new Bitmap(file))
                         AssertPicture(png, 160, 130);
-                    string url = "http://pics.example/up/" + Path.GetFileName(file);
+                    string url = linkFolder + Path.GetFileName(file);
                     Click(dialog, "BBCode");
                     Assert.Equal("[url=" + url + "][img]" + url + "[/img][/url]", Clipboard.GetText());
                     Click(dialog, "HTML");

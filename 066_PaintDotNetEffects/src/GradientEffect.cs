@@ -111,9 +111,9 @@ namespace PaintDotNet.Effects
               }
               else if (token.Direction == GradientEffectConfigToken.GRADIENT_DIR.DIAGONAL_LL2UR)
               {
-                // x is counted from the right edge so that this diagonal mirrors the upper-left to
+                // x is counted from the last column so that this diagonal mirrors the upper-left to
                 // lower-right one.
-                int local_x = rect.Right - x;
+                int local_x = rect.Right - 1 - x;
                 int local_y = y - rect.Top;
 
                 double yDist = slope * local_x;

@@ -27,7 +27,7 @@ namespace ImageShackUpload.UploadSites {
             // First the protocoll bits
             if (!ftpServer.StartsWith("ftp://", StringComparison.Ordinal))
                 ftpServer = "ftp://" + ftpServer;
-            if (!ftpTransformUrl.StartsWith("http://", StringComparison.Ordinal))
+            if (!ftpTransformUrl.StartsWith("http://", StringComparison.Ordinal) && !ftpTransformUrl.StartsWith("https://", StringComparison.Ordinal))
                 ftpTransformUrl = "http://" + ftpTransformUrl;
 
             // Remove / end the path starting with /'s
