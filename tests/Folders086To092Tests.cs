@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Drawing.Imaging;
 using PaintDotNet;
+using PaintDotNet.Effects;
 using Xunit;
 using static Tests.Host;
 
@@ -100,7 +101,8 @@ namespace Tests
             Assert.Equal(src[0, 0], dst[0, 0]);
             // A 10x10 selection at (30,30): r is 100 * 5 / 101 = 4 around (35,35), so its corner
             // stays as it was.
-            Surface boxed = Render(Effect("Power Stretch"), Token(Effect("Power Stretch"), src, "Amount1=100"), src, new PdnRegion(new Rectangle(30, 30, 10, 10)));
+            Effect stretch = Effect("Power Stretch");
+            Surface boxed = Render(stretch, Token(stretch, src, "Amount1=100"), src, new PdnRegion(new Rectangle(30, 30, 10, 10)));
             Assert.Equal(src[30, 30], boxed[30, 30]);
         }
     }
